@@ -1,0 +1,88 @@
+using System.Runtime.InteropServices;
+
+// The native cut objects, polygon sets and colours that 002_part/src/Module1.cs reaches through
+// pointers, with the native members it calls. A cut object (88 bytes) holds its polygon set at 8,
+// its colour at 16, its page at 72 and its line width at 80; a polygon set, polygon or sub-polygon
+// keeps its reference count at 4.
+[StructLayout(LayoutKind.Sequential, Size = 88)] internal struct CCutObject { }
+[StructLayout(LayoutKind.Sequential, Size = 20)] internal struct CCutObjects { }
+[StructLayout(LayoutKind.Sequential, Size = 56)] internal struct CQColor { }
+internal struct CFeatureBitsDialog { }
+internal struct CMfcExtensionDialog { }
+
+namespace cdl
+{
+    internal struct proxy_base { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct cc { }
+}
+
+namespace CPT
+{
+    [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct Polygon { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct PolygonEntry { }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] internal struct PolygonEntryVector { }
+    [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct SubPoly { }
+    [StructLayout(LayoutKind.Sequential, Size = 48)] internal struct SubPolyEntry { }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] internal struct SubPolyEntryVector { }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] internal struct VertexVector { }
+}
+
+namespace PT
+{
+    [StructLayout(LayoutKind.Sequential, Size = 28)] internal struct bm { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct bo { }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] internal struct bp { }
+    [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct bq { }
+    [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct bs { }
+}
+
+namespace WI.Simple
+{
+    [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct ck { }
+    [StructLayout(LayoutKind.Sequential, Size = 48)] internal struct bn { }
+}
+
+internal partial class Module1
+{
+    /// <summary>Constructs an empty polygon set in a 24-byte block: count 0, no entries.</summary>
+    internal static unsafe PT.bs* avb(PT.bs* memory)
+    {
+        for (int i = 0; i < 24; i += 4) *(int*)((byte*)memory + i) = 0;
+        return memory;
+    }
+
+    /// <summary>Frees a polygon set's block once DestroyPolygons has released its entries.</summary>
+    internal static unsafe void cxa(PT.bs* polygons) => delete(polygons);
+
+    /// <summary>Copy-constructs a cut object at _Ptr: an empty one, then assigned from _Val.</summary>
+    internal static unsafe void arf(CCutObject* _Ptr, CCutObject* _Val)
+    {
+        for (int i = 0; i < 88; i += 4) *(int*)((byte*)_Ptr + i) = 0;
+        AssignCutObject(_Ptr, _Val);
+    }
+
+    internal static unsafe void axm(CQColor* target, CQColor* source)
+    {
+        for (int i = 0; i < 56; i += 4) *(int*)((byte*)target + i) = *(int*)((byte*)source + i);
+    }
+
+    /// <summary>
+    /// Assigns a 48-byte sub-polygon entry: the sub-polygon at 0 is shared by count (raised before
+    /// the old one is released), the rest is copied.
+    /// </summary>
+    internal static unsafe void awe(WI.Simple.bn* target, WI.Simple.bn* source)
+    {
+        if (target != source)
+        {
+            CPT.SubPoly* previous = *(CPT.SubPoly**)target;
+            CPT.SubPoly* subPoly = *(CPT.SubPoly**)source;
+            *(CPT.SubPoly**)target = subPoly;
+            if (subPoly != null && *(int*)((byte*)subPoly + 4) >= 0)
+            {
+                *(int*)((byte*)subPoly + 4) += 1;
+            }
+            ReleaseSubPoly(previous);
+        }
+        for (int i = 4; i < 48; i += 4) *(int*)((byte*)target + i) = *(int*)((byte*)source + i);
+    }
+}
