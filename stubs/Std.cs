@@ -1,6 +1,9 @@
 // Stand-in for the C++ standard library internals that the bridge calls by their short names:
-// the iterator tags, and vector<CCutObject> (first, last and end of storage at 4, 8 and 12;
-// 88-byte elements). Written from the bridge's callers; not the library's own code.
+// the iterator tags; vector<CCutObject> (first, last and end of storage at 4, 8 and 12; 88-byte
+// elements); and the red-black trees of the driver records (12 bytes: head node at 4, size at 8;
+// a 24-byte node has left, parent and right at 0, 4 and 8, a CStringA and an int at 12 and 16,
+// its colour at 20 and the head's nil flag at 21). Written from the bridge's callers; not the
+// library's own code.
 using System;
 using System.Runtime.InteropServices;
 
@@ -20,6 +23,46 @@ namespace std
     internal struct ch { }
     internal struct ci { }
     internal struct cj { }
+    internal struct cg { }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct iq { }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct ir { }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct iu { }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct jm { }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct jn { }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct jo { }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct jp { }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct eq { internal struct iterator { } internal struct const_iterator { } }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct er { internal struct iterator { } internal struct const_iterator { } }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct il { internal struct iterator { } internal struct const_iterator { } }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct im { internal struct iterator { } internal struct const_iterator { } }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct iv { internal struct iterator { } internal struct const_iterator { } }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct iw { internal struct iterator { } internal struct const_iterator { } }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct jj { internal struct iterator { } internal struct const_iterator { } }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct jk { internal struct iterator { } internal struct const_iterator { } }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct jl { internal struct iterator { } internal struct const_iterator { } }
+    internal struct jb { [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct _Node { } }
+    internal struct jc { [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct _Node { } }
+    internal struct jd { [StructLayout(LayoutKind.Sequential, Size = 36)] internal struct _Node { } }
+    internal struct je { [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct _Node { } }
+    internal struct jt { [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct _Node { } }
+    internal struct ju { [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct _Node { } }
+    internal struct jv { [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct _Node { } }
+    internal struct ew { [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct _Node { } }
+    internal struct ez { [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct _Node { } }
+    internal struct fd { }
+    internal struct fe { }
+    internal struct ix { }
+    internal struct iy { }
+    internal struct iz { }
+    internal struct ja { }
+    internal struct jq { }
+    internal struct jr { }
+    internal struct js { }
+    internal struct jg { }
+    internal struct ji { }
+    internal struct ka { }
+    internal struct kc { }
+    internal struct ke { }
 }
 
 internal partial class Module1
@@ -134,5 +177,112 @@ internal partial class Module1
             AssignCutObject((CCutObject*)(where + i * 88u), (CCutObject*)((byte*)_Source + i * step));
         }
         *(byte**)((byte*)vector + 8) = end + _Count * 88u;
+    }
+
+    internal static unsafe void bzy(std.il.const_iterator* b) => TreeIncrement(b, 33);
+    internal static unsafe void cbc(std.il.const_iterator* b) => TreeDecrement(b, 33);
+    internal static unsafe void bzz(std.im.const_iterator* b) => TreeIncrement(b, 21);
+    internal static unsafe void cbd(std.im.const_iterator* b) => TreeDecrement(b, 21);
+    internal static unsafe void cao(std.iv.const_iterator* b) => TreeIncrement(b, 21);
+    internal static unsafe void cap(std.eq.const_iterator* b) => TreeIncrement(b, 21);
+    internal static unsafe void caq(std.iw.const_iterator* b) => TreeIncrement(b, 21);
+    internal static unsafe void cnx(std.er.const_iterator* b) => TreeIncrement(b, 21);
+    internal static unsafe void cny(std.jk.const_iterator* b) => TreeIncrement(b, 21);
+    internal static unsafe void cnz(std.jl.const_iterator* b) => TreeIncrement(b, 21);
+    internal static unsafe void coa(std.jj.const_iterator* b) => TreeIncrement(b, 21);
+    internal static unsafe void cdu(CCDControl* b) => TreeClear((byte*)b + 96);
+    internal static unsafe void cfy(CCDProcess* b) => TreeClear((byte*)b + 16);
+    internal static unsafe void cfz(CCDProcess* b) => TreeClear((byte*)b + 28);
+    internal static unsafe void chr(CCutterData* b) => TreeClear((byte*)b + 36);
+    internal static unsafe void chs(CCutterData* b) => TreeClear((byte*)b + 48);
+    internal static unsafe void cht(CCutterData* b) => TreeClear((byte*)b + 60);
+    internal static unsafe void chu(CCutterData* b) => TreeClear((byte*)b + 72);
+    internal static unsafe void chv(CCutterData* b) => TreeClear((byte*)b + 84);
+    internal static unsafe void chw(CCutterData* b) => TreeClear((byte*)b + 96);
+    internal static unsafe void chx(CCutterData* b) => TreeClear((byte*)b + 108);
+    internal static unsafe void cpc(std.ir* source, std.ir* target) => TreeCopy(source, target);
+    internal static unsafe void cpd(std.jm* source, std.jm* target) => TreeCopy(source, target);
+    internal static unsafe void cpe(std.iq* source, std.iq* target) => TreeCopy(source, target);
+    internal static unsafe void cpf(std.jn* source, std.jn* target) => TreeCopy(source, target);
+    internal static unsafe void cpg(std.jo* source, std.jo* target) => TreeCopy(source, target);
+    internal static unsafe void cph(std.jp* source, std.jp* target) => TreeCopy(source, target);
+
+    /// <summary>Moves a tree iterator to the next node in order; the nil flag is at nil.</summary>
+    static unsafe void TreeIncrement(void* iterator, int nil)
+    {
+        byte* node = *(byte**)iterator;
+        byte* next = *(byte**)(node + 8);
+        if (next[nil] == 0)
+        {
+            while ((*(byte**)next)[nil] == 0) next = *(byte**)next;
+        }
+        else
+        {
+            while ((next = *(byte**)(node + 4))[nil] == 0 && node == *(byte**)(next + 8)) node = next;
+        }
+        *(byte**)iterator = next;
+    }
+
+    /// <summary>Moves a tree iterator to the node before; from the end that is the last node.</summary>
+    static unsafe void TreeDecrement(void* iterator, int nil)
+    {
+        byte* node = *(byte**)iterator;
+        byte* next = *(byte**)node;
+        if (node[nil] != 0)
+        {
+            next = *(byte**)(node + 8);
+        }
+        else if (next[nil] == 0)
+        {
+            while ((*(byte**)(next + 8))[nil] == 0) next = *(byte**)(next + 8);
+        }
+        else
+        {
+            while ((next = *(byte**)(node + 4))[nil] == 0 && node == *(byte**)next) node = next;
+        }
+        *(byte**)iterator = next;
+    }
+
+    /// <summary>Frees every node and leaves the tree empty, its head kept.</summary>
+    static unsafe void TreeClear(void* tree)
+    {
+        byte* head = *(byte**)((byte*)tree + 4);
+        IvTreeErase((std.iv*)tree, *(std.jb._Node**)(head + 4));
+        *(byte**)head = *(byte**)(head + 4) = *(byte**)(head + 8) = head;
+        *(int*)((byte*)tree + 8) = 0;
+    }
+
+    /// <summary>Makes target a copy of source, node for node.</summary>
+    static unsafe void TreeCopy(void* source, void* target)
+    {
+        TreeClear(target);
+        byte* head = *(byte**)((byte*)target + 4);
+        byte* root = CopyTreeNodes(*(byte**)(*(byte**)((byte*)source + 4) + 4), head, head);
+        if (root != head)
+        {
+            byte* node = root;
+            while ((*(byte**)node)[21] == 0) node = *(byte**)node;
+            *(byte**)head = node;
+            for (node = root; (*(byte**)(node + 8))[21] == 0; node = *(byte**)(node + 8)) { }
+            *(byte**)(head + 8) = node;
+        }
+        *(byte**)(head + 4) = root;
+        *(int*)((byte*)target + 8) = *(int*)((byte*)source + 8);
+    }
+
+    static unsafe byte* CopyTreeNodes(byte* node, byte* parent, byte* head)
+    {
+        if (node[21] != 0)
+        {
+            return head;
+        }
+        byte* copy = (byte*)@new(24u);
+        CStringAssign((ATL.CStringA*)(copy + 12), (ATL.CStringA*)(node + 12));
+        *(int*)(copy + 16) = *(int*)(node + 16);
+        copy[20] = node[20];
+        *(byte**)(copy + 4) = parent;
+        *(byte**)copy = CopyTreeNodes(*(byte**)node, copy, head);
+        *(byte**)(copy + 8) = CopyTreeNodes(*(byte**)(node + 8), copy, head);
+        return copy;
     }
 }
