@@ -2,8 +2,10 @@
 // the iterator tags; vector<CCutObject> (first, last and end of storage at 4, 8 and 12; 88-byte
 // elements); and the red-black trees of the driver records (12 bytes: head node at 4, size at 8;
 // a 24-byte node has left, parent and right at 0, 4 and 8, a CStringA and an int at 12 and 16,
-// its colour at 20 and the head's nil flag at 21). Written from the bridge's callers; not the
-// library's own code.
+// its colour at 20 and the head's nil flag at 21); and the vectors of 003's cut geometry (24
+// bytes: the auxiliary block at 0, allocators at 4 and 8, first, last and end of storage at 12,
+// 16 and 20; their iterators hold the auxiliary block and the element). Written from the
+// bridge's callers; not the library's own code.
 using System;
 using System.Runtime.InteropServices;
 
@@ -31,7 +33,7 @@ namespace std
     [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct jn { }
     [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct jo { }
     [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct jp { }
-    [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct eq { internal struct iterator { } internal struct const_iterator { } }
+    [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct eq { internal struct iterator { } internal struct const_iterator { } }
     [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct er { internal struct iterator { } internal struct const_iterator { } }
     [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct il { internal struct iterator { } internal struct const_iterator { } }
     [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct im { internal struct iterator { } internal struct const_iterator { } }
@@ -51,6 +53,21 @@ namespace std
     internal struct ez { [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct _Node { } }
     internal struct fd { }
     internal struct fe { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct _Aux_cont { }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct ej { }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct ek { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct eo { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ep { }
+    [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct fc { }
+    [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct fp { }
+    [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct fr { }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct fm { }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct fn { }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct fy { }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct fz { }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct ga { }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct gb { }
+    internal struct ft { }
     internal struct ix { }
     internal struct iy { }
     internal struct iz { }
@@ -64,6 +81,12 @@ namespace std
     internal struct kc { }
     internal struct ke { }
 }
+
+// The element allocators of 003's vectors.
+internal struct fu { }
+internal struct fv { }
+internal struct gc { }
+internal struct gd { }
 
 internal partial class Module1
 {
@@ -284,5 +307,92 @@ internal partial class Module1
         *(byte**)copy = CopyTreeNodes(*(byte**)node, copy, head);
         *(byte**)(copy + 8) = CopyTreeNodes(*(byte**)(node + 8), copy, head);
         return copy;
+    }
+
+    internal static void bdp() => throw new ArgumentOutOfRangeException(null, "vector<T> too long");
+    internal static void bgs() => throw new ArgumentOutOfRangeException(null, "vector<T> too long");
+    internal static unsafe CCutObject* ben(std.er* allocator, uint _Count) => (CCutObject*)@new(_Count * 32u);
+    internal static unsafe uint cng(fv* allocator) => 0x3FFFFFFFu;
+    internal static unsafe WI.Simple.ey* cnf(fv* allocator, uint _Count, int hint) => (WI.Simple.ey*)@new(_Count * 4u);
+    internal static unsafe void cmn(void* memory) => delete(memory);
+    internal static unsafe void cmr(fu* allocator, int memory, uint count) => delete(memory);
+    internal static unsafe void cms(fv* allocator, WI.Simple.ey* memory, uint count) => delete(memory);
+    internal static unsafe void cmu(gc* allocator, WI.Simple.ez* memory, uint count) => delete(memory);
+    internal static unsafe void cmw(gd* allocator, WI.Simple.ew* memory, uint count) => delete(memory);
+    internal static unsafe void cni(fv* allocator, WI.Simple.ey* item) => bbh((PT.fa*)item);
+    internal static unsafe void cnk(gc* allocator, WI.Simple.ez* item) => bbi((PT.fb*)item);
+    /// <summary>Points are five doubles: nothing to destroy.</summary>
+    internal static unsafe void cnm(gd* allocator, WI.Simple.ew* item) { }
+
+    /// <summary>Destroys [first, last) of the cut-object list: its objects hold plain values.</summary>
+    internal static unsafe void bdl(std.eq* self, CCutObject* first, CCutObject* last) { }
+
+    /// <summary>clear(): the objects are destroyed, the storage kept.</summary>
+    internal static unsafe void bdh(std.eq* self)
+    {
+        bdl(self, *(CCutObject**)((byte*)self + 12), *(CCutObject**)((byte*)self + 16));
+        *(int*)((byte*)self + 16) = *(int*)((byte*)self + 12);
+    }
+
+    /// <summary>Copy-constructs [first, last) into raw storage at dest; returns its end.</summary>
+    internal static unsafe CCutObject* bgb(std.eq* self, CCutObject* first, CCutObject* last, CCutObject* dest)
+    {
+        for (; first != last; first = (CCutObject*)((byte*)first + 32), dest = (CCutObject*)((byte*)dest + 32))
+        {
+            bha((std.er*)((byte*)self + 8), dest, first);
+        }
+        return dest;
+    }
+
+    /// <summary>assign(n, value): the value is copied first, since it may live in the list.</summary>
+    internal static unsafe void bdj(std.eq* self, uint _Count, CCutObject* _Val)
+    {
+        CCutObject value;
+        bar(&value, _Val);
+        bdh(self);
+        std.ej begin;
+        bdn(self, *bcn(self, &begin), _Count, &value);
+    }
+
+    /// <summary>
+    /// insert(where, n, value): storage grows by half, at least to fit; the objects from where on
+    /// move back by n.
+    /// </summary>
+    internal static unsafe void bdn(std.eq* self, std.ej _Where, uint _Count, CCutObject* _Val)
+    {
+        CCutObject value;
+        bar(&value, _Val);
+        byte* first = *(byte**)((byte*)self + 12), last = *(byte**)((byte*)self + 16);
+        byte* where = *(byte**)((byte*)&_Where + 4);
+        uint size = bct(self), capacity = bcm(self);
+        if (_Count > capacity - size)
+        {
+            if (bcu(self) - size < _Count)
+            {
+                bdp();
+            }
+            std.eq grown;
+            bdk(&grown, Math.Max(size + _Count, capacity + capacity / 2u));
+            CCutObject* end = bgb(self, (CCutObject*)first, (CCutObject*)where, *(CCutObject**)((byte*)&grown + 12));
+            end = bgb(self, (CCutObject*)where, (CCutObject*)last, (CCutObject*)((byte*)end + _Count * 32u));
+            if (first != null)
+            {
+                bdl(self, (CCutObject*)first, (CCutObject*)last);
+                delete(first);
+            }
+            where = *(byte**)((byte*)&grown + 12) + (where - first);
+            *(byte**)((byte*)self + 12) = *(byte**)((byte*)&grown + 12);
+            *(byte**)((byte*)self + 20) = *(byte**)((byte*)&grown + 20);
+            last = (byte*)end - _Count * 32u;
+        }
+        else
+        {
+            bge((CCutObject*)where, (CCutObject*)last, (CCutObject*)(last + _Count * 32u));
+        }
+        for (uint i = 0; i < _Count; i++)
+        {
+            bha((std.er*)((byte*)self + 8), (CCutObject*)(where + i * 32u), &value);
+        }
+        *(byte**)((byte*)self + 16) = last + _Count * 32u;
     }
 }
