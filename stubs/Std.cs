@@ -54,6 +54,8 @@ namespace std
     internal struct fd { }
     internal struct fe { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct _Aux_cont { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct dq { }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct dr { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct ej { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct ek { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct eo { }

@@ -51,9 +51,9 @@ public unsafe class CutObjectTests
     }
 
     [Fact]
-    public void AssigningACutObjectCountsOnceAndSelfAssignmentKeepsTheCount()
+    public void AssigningACutObjectCountsOnceAndACountNeverGoesBelowZero()
     {
-        var source = NewCutObject(1, out _);
+        var source = NewCutObject(1, out var polygon);
         var target = (CCutObject*)Module1.@new(88u);
         Module1.AssignCutObject(target, source);
         Module1.AssignCutObject(target, source);
@@ -61,14 +61,14 @@ public unsafe class CutObjectTests
         Assert.Equal(2, Count(source));
         Assert.Equal(1, Module1.GetPage(target));
 
-        Module1.ReleasePolygonsPointer((cdl.cc*)((byte*)target + 8));
-        Module1.ReleasePolygonsPointer((cdl.cc*)((byte*)target + 8));
-        Assert.Equal(0, Count(source));
+        Assert.True(Module1.DetachPolygonsPointer((cdl.cc*)((byte*)target + 8)) != null);
+        Assert.True(*(int*)((byte*)target + 8) == 0);
+        Assert.Equal(1, Count(source));
+        *(int*)(*(byte**)((byte*)source + 8) + 4) = 0;
         Module1.ReleasePolygonsPointer((cdl.cc*)((byte*)source + 8));
         Assert.Equal(0, Count(source));
+        Assert.Equal(2, *(int*)((byte*)polygon + 4));
         Assert.False(Module1.CreatePolygonsIfMissing((cdl.cc*)((byte*)source + 8)));
-        Assert.True(Module1.DetachPolygonsPointer((cdl.cc*)((byte*)source + 8)) != null);
-        Assert.True(*(int*)((byte*)source + 8) == 0);
     }
 
     [Fact]

@@ -1,9 +1,30 @@
 using System.Collections.Generic;
+using System.Runtime.InteropServices;
 
 /// <summary>The host's part in native memory: strings and trees as the native records hold them.</summary>
 internal static unsafe class Native
 {
     internal static byte* New(uint size) => (byte*)Module1.@new(size);
+
+    /// <summary>A native wrapper of `size` bytes whose slot at 4 roots `target`, as the native constructors did.</summary>
+    internal static byte* Wrap(object target, uint size = 8u)
+    {
+        byte* wrapper = New(size);
+        *(int*)(wrapper + 4) = GCHandle.ToIntPtr(GCHandle.Alloc(target)).ToInt32();
+        return wrapper;
+    }
+
+    internal static object Target(byte* wrapper) => GCHandle.FromIntPtr(new System.IntPtr(*(int*)(wrapper + 4))).Target;
+
+    /// <summary>A native ANSI string for the bridge's sbyte* parameters.</summary>
+    internal static sbyte* Ansi(string value) => (sbyte*)Marshal.StringToHGlobalAnsi(value);
+
+    internal static byte* CString(string value)
+    {
+        byte* text = New(4u);
+        Set(text, value);
+        return text;
+    }
 
     internal static void Set(byte* field, string value) => Module1.CStringSet((ATL.CStringA*)field, value);
 

@@ -79,3 +79,96 @@ internal partial class Module1
         }
     }
 }
+
+// The native wrappers of the colour actions and cutters: each keeps the GCHandle of its managed
+// object at 4. A cutter holds its colour action interface at 28.
+[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct CColorAction
+{
+    internal enum AdjustStartPointTypes { }
+    internal enum OutlineTypes { }
+}
+[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct CColorActionInterface { }
+[StructLayout(LayoutKind.Sequential, Size = 40)] internal struct CCutterBase { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] internal struct SmartOpenColorList { }
+/// <summary>An instruction: an int at 4 and a CStringA at 8.</summary>
+[StructLayout(LayoutKind.Sequential, Size = 12)] internal struct CCutInstruction { }
+/// <summary>A list of instructions at 4 (std.dr).</summary>
+[StructLayout(LayoutKind.Sequential, Size = 16)] internal struct INSTRUCTION_LIST { }
+internal struct CCutInstructionFactory { }
+/// <summary>A handle slot: the 32-bit value of a GCHandle.</summary>
+[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct gcroot { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct dg { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct di { }
+
+namespace msclr
+{
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct df { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct dh { }
+}
+
+internal partial class Module1
+{
+    /// <summary>Copy-constructs a colour action: the target roots its own copy of the source's.</summary>
+    internal static unsafe void CColorAction_CColorAction(CColorAction* target, CColorAction* source)
+    {
+        *(int*)target = *(int*)source;
+        var color = (PSQueueNet.Cutting.ColorAction)GCHandle.FromIntPtr(new System.IntPtr(*(int*)((byte*)source + 4))).Target;
+        ColorActionRoot_Construct((msclr.df*)((byte*)target + 4), new PSQueueNet.Cutting.ColorAction(color));
+    }
+
+    internal static unsafe void clp(CColorAction* target, CColorAction* source) => CColorAction_CColorAction(target, source);
+
+    /// <summary>Copy-constructs a colour action interface through its root's constructor.</summary>
+    internal static unsafe void CColorActionInterface_CColorActionInterface(CColorActionInterface* target, CColorActionInterface* source)
+    {
+        *(int*)target = *(int*)source;
+        ColorActionListRoot_Construct((msclr.dh*)((byte*)target + 4), (msclr.dh*)((byte*)source + 4));
+    }
+
+    internal static unsafe void openbracketequalclosebracket_CColorAction_CColorAction(CColorAction* slot, PSQueueNet.Cutting.ColorAction color) => ColorActionRoot_Assign((msclr.df*)slot, color);
+
+    /// <summary>Constructs a cutter's handle slot rooting the given cutter.</summary>
+    internal static unsafe void gcroot_gcroot_PSQueueNetCutting_CutterBase_gcroot_PSQueueNetCutting_CutterBase(gcroot* slot, PSQueueNet.Cutting.CutterBase cutter)
+    {
+        *(int*)slot = GCHandle.ToIntPtr(GCHandle.Alloc(cutter)).ToInt32();
+    }
+
+    /// <summary>The cutter's colour action interface.</summary>
+    internal static unsafe CColorActionInterface* bpf(CCutterBase* cutter) => (CColorActionInterface*)((byte*)cutter + 28);
+
+    internal static unsafe bool bnz(CCutterBase* cutter, uint nIndex, CColorAction* color) => PSQueueBridge.Module1.CCutterBase_GetColorActionAt(cutter, nIndex, color);
+
+    /// <summary>
+    /// Assigns an instruction list (std::list: head node at 4, size at 8; a node holds next and
+    /// previous at 0 and 4 and the instruction at 8): the target's nodes are freed, the source's
+    /// copied.
+    /// </summary>
+    internal static unsafe void axf(std.dr* self, std.dr* other)
+    {
+        if (self == other)
+        {
+            return;
+        }
+        byte* head = *(byte**)((byte*)self + 4);
+        for (byte* node = *(byte**)head; node != head;)
+        {
+            byte* next = *(byte**)node;
+            clu((ATL.bw*)(node + 16));
+            delete(node);
+            node = next;
+        }
+        *(byte**)head = *(byte**)(head + 4) = head;
+        byte* from = *(byte**)((byte*)other + 4);
+        for (byte* node = *(byte**)from; node != from; node = *(byte**)node)
+        {
+            byte* copy = (byte*)@new(20u);
+            *(byte**)copy = head;
+            *(byte**)(copy + 4) = *(byte**)(head + 4);
+            *(byte**)(*(byte**)(head + 4)) = copy;
+            *(byte**)(head + 4) = copy;
+            *(int*)(copy + 8) = *(int*)(node + 8);
+            CCutInstruction_Assign((CCutInstruction*)(copy + 8), (CCutInstruction*)(node + 8));
+        }
+        *(int*)((byte*)self + 8) = *(int*)((byte*)other + 8);
+    }
+}

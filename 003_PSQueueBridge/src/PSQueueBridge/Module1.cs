@@ -1,6 +1,7 @@
 using System;
 using ATL;
 using msclr;
+using static Module1;
 
 namespace PSQueueBridge
 {
