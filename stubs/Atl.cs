@@ -60,8 +60,23 @@ internal partial class Module1
         *(byte**)text = block + 8;
     }
 
+    /// <summary>Compares the characters byte by byte, as strcmp does.</summary>
+    internal static unsafe int CompareCString(ATL.CStringA* left, sbyte* right)
+    {
+        byte* l = (byte*)GetCString((ATL.CSimpleStringA*)left), r = (byte*)right;
+        for (; *l != 0 && *l == *r; l++, r++) { }
+        return *l - *r;
+    }
+
     internal static unsafe sbyte* cls(ATL.bx* text) => GetCString((ATL.CSimpleStringA*)text);
     internal static unsafe void cwr(ATL.dl* target, ATL.dl* source) => CStringAssign((ATL.CStringA*)target, (ATL.CStringA*)source);
+    /// <summary>Copy-constructs a string in raw storage.</summary>
+    internal static unsafe void clt(ATL.bw* target, ATL.bw* source)
+    {
+        *(int*)target = 0;
+        CStringAssign((ATL.CStringA*)target, (ATL.CStringA*)source);
+    }
+
     internal static unsafe void clp(ATL.bw* target, ATL.bw* source) => CStringAssign((ATL.CStringA*)target, (ATL.CStringA*)source);
     internal static unsafe void cws(ATL.dl* text) => CStringRelease((ATL.CStringA*)text);
     internal static unsafe void clu(ATL.bw* text) => CStringRelease((ATL.CStringA*)text);

@@ -12,6 +12,17 @@ using System.Runtime.InteropServices;
 namespace std
 {
     internal struct _Nonscalar_ptr_iterator_tag { }
+    internal struct forward_iterator_tag { }
+    /// <summary>std::string: 16 bytes of characters, or a pointer to them once the room (at 20)
+    /// reaches 16; the length at 16.</summary>
+    [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct StdString { }
+    /// <summary>A map keyed by CStringA, its head node at 24; an iterator holds the map and the node.</summary>
+    [StructLayout(LayoutKind.Sequential, Size = 32)] internal struct KeyMap { internal struct iterator { } internal struct const_iterator { } }
+    internal struct KeyTree { [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct _Node { } }
+    internal struct KeyLess { }
+    internal struct KeyValuePair { }
+    internal struct NodeAllocator { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct OwnedPointer { }
     internal struct random_access_iterator_tag { }
     internal struct _Range_checked_iterator_tag { }
     internal struct bt { }
@@ -70,9 +81,17 @@ namespace std
     [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct ga { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct gb { }
     internal struct ft { }
+    internal struct hm { }
+    internal struct hp { }
+    internal struct hq { }
+    internal struct hs { [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct _Node { } }
+    internal struct hu { }
+    internal struct hw { }
+    internal struct ia { }
+    internal struct ib { }
     internal struct ix { }
     internal struct iy { }
-    internal struct iz { }
+    internal struct iz { [StructLayout(LayoutKind.Sequential, Size = 44)] internal struct _Node { } }
     internal struct ja { }
     internal struct jq { }
     internal struct jr { }
@@ -232,6 +251,35 @@ internal partial class Module1
     internal static unsafe void cpg(std.jo* source, std.jo* target) => TreeCopy(source, target);
     internal static unsafe void cph(std.jp* source, std.jp* target) => TreeCopy(source, target);
 
+    internal static unsafe void Increment(std.KeyMap.const_iterator* iterator) => TreeIncrement((byte*)iterator + 4, 21);
+
+    internal static unsafe sbyte* StdStringData(std.StdString* text) => *(uint*)((byte*)text + 20) >= 16u ? *(sbyte**)text : (sbyte*)text;
+
+    internal static unsafe void StdStringAssign(std.StdString* text, byte* characters, int length)
+    {
+        StdStringRelease(text);
+        if (length >= 16)
+        {
+            *(void**)text = @new((uint)length + 1u);
+            *(int*)((byte*)text + 20) = length;
+        }
+        byte* target = (byte*)StdStringData(text);
+        for (int i = 0; i < length; i++) target[i] = characters[i];
+        target[length] = 0;
+        *(int*)((byte*)text + 16) = length;
+    }
+
+    internal static unsafe void StdStringRelease(std.StdString* text)
+    {
+        if (*(uint*)((byte*)text + 20) >= 16u)
+        {
+            delete(*(void**)text);
+        }
+        *(int*)((byte*)text + 20) = 15;
+        *(int*)((byte*)text + 16) = 0;
+        *(byte*)text = 0;
+    }
+
     /// <summary>Moves a tree iterator to the next node in order; the nil flag is at nil.</summary>
     static unsafe void TreeIncrement(void* iterator, int nil)
     {
@@ -282,32 +330,63 @@ internal partial class Module1
     {
         TreeClear(target);
         byte* head = *(byte**)((byte*)target + 4);
-        byte* root = CopyTreeNodes(*(byte**)(*(byte**)((byte*)source + 4) + 4), head, head);
-        if (root != head)
-        {
-            byte* node = root;
-            while ((*(byte**)node)[21] == 0) node = *(byte**)node;
-            *(byte**)head = node;
-            for (node = root; (*(byte**)(node + 8))[21] == 0; node = *(byte**)(node + 8)) { }
-            *(byte**)(head + 8) = node;
-        }
-        *(byte**)(head + 4) = root;
+        SetTreeHead(head, CopyTreeNodes(*(byte**)(*(byte**)((byte*)source + 4) + 4), head, head, 24u, 21), 21);
         *(int*)((byte*)target + 8) = *(int*)((byte*)source + 8);
     }
 
-    static unsafe byte* CopyTreeNodes(byte* node, byte* parent, byte* head)
+    /// <summary>
+    /// Tree assignment for the trees of 44-byte nodes (head at 24, size at 28; plain values at 12,
+    /// colour at 40, nil flag at 41).
+    /// </summary>
+    internal static unsafe void cfz(std.iw* target, std.iw* source)
     {
-        if (node[21] != 0)
+        if (target != source)
+        {
+            byte* head = *(byte**)((byte*)target + 24);
+            FreeTreeNodes(*(byte**)(head + 4), 41);
+            SetTreeHead(head, CopyTreeNodes(*(byte**)(*(byte**)((byte*)source + 24) + 4), head, head, 44u, 41), 41);
+            *(int*)((byte*)target + 28) = *(int*)((byte*)source + 28);
+        }
+    }
+
+    static unsafe void FreeTreeNodes(byte* node, int nil)
+    {
+        if (node[nil] == 0)
+        {
+            FreeTreeNodes(*(byte**)node, nil);
+            FreeTreeNodes(*(byte**)(node + 8), nil);
+            delete(node);
+        }
+    }
+
+    /// <summary>The head's links: the root, and the first and last nodes (the head itself when empty).</summary>
+    static unsafe void SetTreeHead(byte* head, byte* root, int nil)
+    {
+        byte* first = root, last = root;
+        while (first[nil] == 0 && (*(byte**)first)[nil] == 0) first = *(byte**)first;
+        while (last[nil] == 0 && (*(byte**)(last + 8))[nil] == 0) last = *(byte**)(last + 8);
+        *(byte**)head = first;
+        *(byte**)(head + 4) = root;
+        *(byte**)(head + 8) = last;
+    }
+
+    /// <summary>Copies a subtree; the value and colour are copied, a 24-byte node's string shared by count.</summary>
+    static unsafe byte* CopyTreeNodes(byte* node, byte* parent, byte* head, uint size, int nil)
+    {
+        if (node[nil] != 0)
         {
             return head;
         }
-        byte* copy = (byte*)@new(24u);
-        CStringAssign((ATL.CStringA*)(copy + 12), (ATL.CStringA*)(node + 12));
-        *(int*)(copy + 16) = *(int*)(node + 16);
-        copy[20] = node[20];
+        byte* copy = (byte*)@new(size);
+        for (int i = 12; i < nil; i++) copy[i] = node[i];
+        if (size == 24u)
+        {
+            *(int*)(copy + 12) = 0;
+            CStringAssign((ATL.CStringA*)(copy + 12), (ATL.CStringA*)(node + 12));
+        }
         *(byte**)(copy + 4) = parent;
-        *(byte**)copy = CopyTreeNodes(*(byte**)node, copy, head);
-        *(byte**)(copy + 8) = CopyTreeNodes(*(byte**)(node + 8), copy, head);
+        *(byte**)copy = CopyTreeNodes(*(byte**)node, copy, head, size, nil);
+        *(byte**)(copy + 8) = CopyTreeNodes(*(byte**)(node + 8), copy, head, size, nil);
         return copy;
     }
 

@@ -101,6 +101,7 @@ internal enum CD_ERROR { CD_ERROR_NONE, CD_ERROR_FILE_NOT_FOUND, CD_ERROR_INVALI
     internal enum CONTROL_TYPE { }
     internal enum VARIABLE_TYPE { }
     internal enum ROUNDING_TYPE { }
+    internal enum MEASUREMENT_TYPE { MT_NONE, MT_LENGTH, MT_TIME, MT_VELOCITY, MT_ACCELERATION, MT_ANGLE, MT_PERCENTAGE, MT_WEIGHT }
 }
 [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct CCDEvent { internal enum EVENT_TYPE { } }
 [StructLayout(LayoutKind.Sequential, Size = 40)] internal struct CCDProcess { internal enum TOOL_TYPE { } }

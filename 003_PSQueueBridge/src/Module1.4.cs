@@ -621,21 +621,19 @@ internal partial class Module1
 		((Cutting.Control)gCHandle.Target).MaximumRange = dValue;
 	}
 	/// <summary>
-	/// The native and managed enums are converted by numeric value, so both must keep identical
-	/// numbering. A native value with no managed counterpart is stored unchanged, because C# enum
-	/// casts do not check range.
+	/// The managed control holds the native enum types, so the value is stored as given.
 	/// </summary>
 	internal static unsafe void SetControlType(CCDControl* a, CCDControl.CONTROL_TYPE eControlType)
 	{
 		IntPtr intPtr = new IntPtr(*((Int32*)((byte*)a + 4)));
 		System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
-		((Cutting.Control)gCHandle.Target).ControlType = (Cutting.Control.ControlType)eControlType;
+		((Cutting.Control)gCHandle.Target).ControlType = eControlType;
 	}
 	internal static unsafe void SetVariableType(CCDControl* a, CCDControl.VARIABLE_TYPE eVariableType)
 	{
 		IntPtr intPtr = new IntPtr(*((Int32*)((byte*)a + 4)));
 		System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
-		((Cutting.Control)gCHandle.Target).VariableType = (Cutting.Control.VariableType)eVariableType;
+		((Cutting.Control)gCHandle.Target).VariableType = eVariableType;
 	}
 	internal static unsafe void SetMachineUnits(CCDControl* a, ATL.bw* szValue)
 	{
@@ -722,8 +720,7 @@ internal partial class Module1
 		return ((Cutting.Control)gCHandle.Target).MaximumRange;
 	}
 	/// <summary>
-	/// The reverse conversion follows the same numbering rule. A managed value with no native
-	/// counterpart reaches native code unchanged.
+	/// The value goes back to native code as the managed control holds it.
 	/// </summary>
 	internal static unsafe CCDControl.CONTROL_TYPE GetControlType(CCDControl* a)
 	{

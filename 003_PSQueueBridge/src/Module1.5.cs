@@ -15,59 +15,59 @@ internal partial class Module1
 		// NONE, so NONE does not mean the control has no unit.
 		if (((Cutting.Control)widget.Target).MeasurementType.Equals(PSQueueNet.Utilities.MeasurementTypes.None))
 		{
-			return CCDControl.MEASUREMENT_TYPE.NONE;
+			return CCDControl.MEASUREMENT_TYPE.MT_NONE;
 		}
 		else if (((Cutting.Control)widget.Target).MeasurementType.Equals(PSQueueNet.Utilities.MeasurementTypes.Length))
 		{
-			return CCDControl.MEASUREMENT_TYPE.LENGTH;
+			return CCDControl.MEASUREMENT_TYPE.MT_LENGTH;
 		}
 		else if (((Cutting.Control)widget.Target).MeasurementType.Equals(PSQueueNet.Utilities.MeasurementTypes.Area))
 		{
-			return CCDControl.MEASUREMENT_TYPE.NONE;
+			return CCDControl.MEASUREMENT_TYPE.MT_NONE;
 		}
 		else if (((Cutting.Control)widget.Target).MeasurementType.Equals(PSQueueNet.Utilities.MeasurementTypes.Volume))
 		{
-			return CCDControl.MEASUREMENT_TYPE.NONE;
+			return CCDControl.MEASUREMENT_TYPE.MT_NONE;
 		}
 		else if (((Cutting.Control)widget.Target).MeasurementType.Equals(PSQueueNet.Utilities.MeasurementTypes.Time))
 		{
-			return CCDControl.MEASUREMENT_TYPE.TIME;
+			return CCDControl.MEASUREMENT_TYPE.MT_TIME;
 		}
 		else if (((Cutting.Control)widget.Target).MeasurementType.Equals(PSQueueNet.Utilities.MeasurementTypes.Velocity))
 		{
-			return CCDControl.MEASUREMENT_TYPE.VELOCITY;
+			return CCDControl.MEASUREMENT_TYPE.MT_VELOCITY;
 		}
 		else if (((Cutting.Control)widget.Target).MeasurementType.Equals(PSQueueNet.Utilities.MeasurementTypes.Acceleration))
 		{
-			return CCDControl.MEASUREMENT_TYPE.ACCELERATION;
+			return CCDControl.MEASUREMENT_TYPE.MT_ACCELERATION;
 		}
 		else if (((Cutting.Control)widget.Target).MeasurementType.Equals(PSQueueNet.Utilities.MeasurementTypes.Angle))
 		{
-			return CCDControl.MEASUREMENT_TYPE.ANGLE;
+			return CCDControl.MEASUREMENT_TYPE.MT_ANGLE;
 		}
 		else if (((Cutting.Control)widget.Target).MeasurementType.Equals(PSQueueNet.Utilities.MeasurementTypes.Percentage))
 		{
-			return CCDControl.MEASUREMENT_TYPE.PERCENTAGE;
+			return CCDControl.MEASUREMENT_TYPE.MT_PERCENTAGE;
 		}
 		else if (((Cutting.Control)widget.Target).MeasurementType.Equals(PSQueueNet.Utilities.MeasurementTypes.Resolution))
 		{
-			return CCDControl.MEASUREMENT_TYPE.NONE;
+			return CCDControl.MEASUREMENT_TYPE.MT_NONE;
 		}
 		else if (((Cutting.Control)widget.Target).MeasurementType.Equals(PSQueueNet.Utilities.MeasurementTypes.Celsius))
 		{
-			return CCDControl.MEASUREMENT_TYPE.NONE;
+			return CCDControl.MEASUREMENT_TYPE.MT_NONE;
 		}
 		else if (((Cutting.Control)widget.Target).MeasurementType.Equals(PSQueueNet.Utilities.MeasurementTypes.Fahrenheit))
 		{
-			return CCDControl.MEASUREMENT_TYPE.NONE;
+			return CCDControl.MEASUREMENT_TYPE.MT_NONE;
 		}
 		else if (((Cutting.Control)widget.Target).MeasurementType.Equals(PSQueueNet.Utilities.MeasurementTypes.Weight))
 		{
-			return CCDControl.MEASUREMENT_TYPE.WEIGHT;
+			return CCDControl.MEASUREMENT_TYPE.MT_WEIGHT;
 		}
 		else
 		{
-			return CCDControl.MEASUREMENT_TYPE.NONE;
+			return CCDControl.MEASUREMENT_TYPE.MT_NONE;
 		}
 	}
 

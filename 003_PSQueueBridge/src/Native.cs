@@ -27,6 +27,28 @@ namespace PT
     [StructLayout(LayoutKind.Sequential, Size = 32)] internal struct eu { }
 }
 
+namespace WI
+{
+    [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct Colour { }
+}
+
+// Styles and nodes count their references at 4. A style (52 bytes) holds its name, a std::string,
+// at 8, two colours at 32 and 40 and a flag at 48; a node holds plain values. A reference is the
+// 4-byte pointer; a node entry adds an int.
+namespace WI.Simple
+{
+    [StructLayout(LayoutKind.Sequential, Size = 52)] internal struct Style { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct StyleRef { }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct Node { }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NodeEntry { }
+}
+
+namespace PT
+{
+    /// <summary>An archive: the 32-bit GCHandle, at 0, of the stream it reads or writes.</summary>
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct Archive { }
+}
+
 namespace cdl
 {
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct es { }
@@ -95,16 +117,25 @@ internal partial class Module1
 /// <summary>A list of instructions at 4 (std.dr).</summary>
 [StructLayout(LayoutKind.Sequential, Size = 16)] internal struct INSTRUCTION_LIST { }
 internal struct CCutInstructionFactory { }
-/// <summary>A handle slot: the 32-bit value of a GCHandle.</summary>
-[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct gcroot { }
-[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct dg { }
-[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct di { }
 
-namespace msclr
-{
-    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct df { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct dh { }
-}
+// The other native wrappers of the driver, the process database and the dialog container: each
+// keeps the GCHandle of its managed object at 4.
+[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct CCutterList { }
+[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct CCDRegistrationMark { }
+[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct CCDInterrogationEvent { }
+[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct CCDPause { }
+[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct CLanguageParserResult { }
+[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct CProcessCondition { }
+[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct CProcessValue { }
+[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct CCutProcessDatabase { }
+[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct CCutProcessDatabaseRecord { }
+/// <summary>The native side of the cut stream variables: the managed ones' handle at 36, the Z mode at 40.</summary>
+[StructLayout(LayoutKind.Sequential, Size = 44)] internal struct CutStreamVariables { }
+internal enum CV_Z_MODES { }
+/// <summary>A renderer's settings: an int line width at 0, a dash flag at 4.</summary>
+[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct CCutRenderer { }
+/// <summary>The MFC window that holds the cut action dialog.</summary>
+[StructLayout(LayoutKind.Sequential, Size = 64)] internal struct CCutActionDialogContainer { }
 
 internal partial class Module1
 {
@@ -170,5 +201,84 @@ internal partial class Module1
             CCutInstruction_Assign((CCutInstruction*)(copy + 8), (CCutInstruction*)(node + 8));
         }
         *(int*)((byte*)self + 8) = *(int*)((byte*)other + 8);
+    }
+
+    // The handle slots' assignments that stand under a second name.
+    internal static unsafe void buy(msclr.hx* slot, Cutting.Control control) => Assign(slot, control);
+    internal static unsafe void bse(msclr.ha* slot, Cutting.LanguageParser.Result result) => ResetParserResult(slot, result);
+    internal static unsafe void bwy(msclr.ic* slot, Cutting.InterrogationEvent interrogationEvent) => Assign(slot, interrogationEvent);
+    internal static unsafe void byk(msclr.ie* slot, Cutting.Port port) => Assign(slot, port);
+    internal static unsafe void brh(msclr.gy* slot, Cutting.CutterData cutterData) => ResetCutterData(slot, cutterData);
+    internal static unsafe void ccg(msclr.dz* slot, Cutting.ProcessDatabase.ProcessCondition condition) => ConditionReset(slot, condition);
+    internal static unsafe void ccx(msclr.ik* slot, Cutting.ProcessDatabase.ProcessValue value) => ResetProcessValueHandle(slot, value);
+    internal static unsafe void bjk(msclr.gq* slot, Cutting.ProcessDatabase.CutProcessDatabaseRecord record) => ResetRoot((msclr.AutoRootRecord*)slot, record);
+    internal static unsafe void bly(msclr.gz* slot, Cutting.Global global) => ResetRoot((msclr.AutoRootGlobal*)slot, global);
+    internal static unsafe void azl(msclr.dy* slot, Cutting.Pause pause) => ResetRoot((msclr.AutoRootPause*)slot, pause);
+
+    internal static unsafe void ResetRoot(msclr.AutoRootPause* root, Cutting.Pause _new_ptr) => Retarget(root, _new_ptr);
+    internal static unsafe void azi(msclr.dv* slot, Cutting.Process process) => Retarget(slot, process);
+    internal static unsafe void azj(msclr.dw* slot, Cutting.Command command) => Retarget(slot, command);
+    internal static unsafe void azk(msclr.dx* slot, Cutting.CuttingEvent cuttingEvent) => Retarget(slot, cuttingEvent);
+
+    /// <summary>
+    /// Retargets a handle slot as its neighbours do: the same object is kept; otherwise the old
+    /// target is disposed first when it is IDisposable.
+    /// </summary>
+    static unsafe void Retarget(void* slot, object _new_ptr)
+    {
+        GCHandle handle = GCHandle.FromIntPtr(new System.IntPtr(*(void**)slot));
+        if (handle.Target != _new_ptr)
+        {
+            (handle.Target as System.IDisposable)?.Dispose();
+            handle.Target = _new_ptr;
+        }
+    }
+
+    /// <summary>A node holds plain values: nothing to destroy.</summary>
+    internal static unsafe void DestroyNode(WI.Simple.Node* node) { }
+
+    internal static unsafe void DestroyStyle(WI.Simple.Style* style) => StdStringRelease((std.StdString*)((byte*)style + 8));
+
+    internal static unsafe void FreeObject(void* memory) => delete(memory);
+
+    static System.IO.Stream ArchiveStream(int archive) => (System.IO.Stream)GCHandle.FromIntPtr(new System.IntPtr(archive)).Target;
+
+    /// <summary>Reads exactly count bytes from the archive's stream.</summary>
+    internal static unsafe void ReadBytes(int archive, void* buffer, uint count)
+    {
+        var bytes = new byte[count];
+        for (int read = 0, got; read < count; read += got)
+        {
+            if ((got = ArchiveStream(archive).Read(bytes, read, (int)count - read)) == 0)
+            {
+                throw new System.IO.EndOfStreamException();
+            }
+        }
+        Marshal.Copy(bytes, 0, (System.IntPtr)buffer, (int)count);
+    }
+
+    internal static unsafe void WriteBytes(int archive, void* buffer, uint count)
+    {
+        var bytes = new byte[count];
+        Marshal.Copy((System.IntPtr)buffer, bytes, 0, (int)count);
+        ArchiveStream(archive).Write(bytes, 0, (int)count);
+    }
+
+    /// <summary>A string goes to an archive as its length (4 bytes) and its characters.</summary>
+    internal static unsafe void WriteString(PT.Archive* archive, std.StdString* text)
+    {
+        int length = *(int*)((byte*)text + 16);
+        WriteBytes(*(int*)archive, &length, 4u);
+        WriteBytes(*(int*)archive, StdStringData(text), (uint)length);
+    }
+
+    internal static unsafe void ReadString(PT.Archive* archive, std.StdString* text)
+    {
+        int length;
+        ReadBytes(*(int*)archive, &length, 4u);
+        byte* characters = (byte*)@new((uint)length + 1u);
+        ReadBytes(*(int*)archive, characters, (uint)length);
+        StdStringAssign(text, characters, length);
+        delete(characters);
     }
 }
