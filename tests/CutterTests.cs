@@ -128,3 +128,26 @@ public unsafe class CutterTests
         Assert.False(Bridge.CCutterBase_HasColorActions(cutter));
     }
 }
+
+public unsafe class CutterSettingTests
+{
+    [Fact]
+    public void WeedingTemplateAndColourActionComparisonGoThroughTheCutter()
+    {
+        var cutter = CutterTests.NewCutter();
+        Module1.SetWeedBordersOffset(cutter, 0.75);
+        Module1.SetPageWeedBordersEnabled(cutter, true);
+        Module1.SetPowerWeedOffset(cutter, 1.25);
+        Module1.SetTemplateEnabled(cutter, true);
+        Assert.Equal(0.75, PSQueueBridge.Module1.CCutterBase_GetWeedBordersOffset(cutter));
+        Assert.True(Module1.GetPageWeedBordersEnabled(cutter) && Module1.GetTemplateEnabled(cutter));
+        Assert.Equal(1.25, Module1.GetPowerWeedOffset(cutter));
+
+        var other = CutterTests.NewCutter();
+        Module1.CColorActionInterface_Add(Module1.bpf(other), CutterTests.Color(5, "Cut"));
+        Assert.False(Module1.CompareForSameColorActions(cutter, other, false));
+        Assert.Equal(0, Module1.CColorActionInterface_GetCount(Module1.bpf(cutter)));
+        Assert.False(Module1.CompareForSameColorActions(cutter, other, true));
+        Assert.True(Module1.CompareForSameColorActions(cutter, other, false));
+    }
+}
