@@ -1,6 +1,7 @@
-// Stand-in for the parts of MFC that the cut action dialog container calls: the module state
-// (its current resource handle at 12), CWnd::PreCreateWindow, and the runtime class and message
-// map that MFC's macros give a window class. Written from the bridge's callers; not MFC's code.
+// Stand-in for the parts of MFC that the bridge calls: the module state (its current resource
+// handle at 12), CWnd::PreCreateWindow, the runtime class and message map that MFC's macros give
+// the cut action dialog container, and the native dialogs that the WPF event handlers hold.
+// Written from the bridge's callers; not MFC's code.
 using System.Runtime.InteropServices;
 
 /// <summary>CREATESTRUCTA (48 bytes): the style at 32, the window class name at 40.</summary>
@@ -12,6 +13,19 @@ using System.Runtime.InteropServices;
 /// <summary>The base map's getter at 0, the entries at 4, ended by an entry of zeros.</summary>
 [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct AFX_MSGMAP { }
 internal struct CWnd { }
+internal struct CFeatureBitsDialog { }
+internal struct CMfcExtensionDialog { }
+internal struct CManagedChildDlg { }
+
+/// <summary>The cut process dialog: its modal result, which ending the dialog sets.</summary>
+internal struct CCutProcessDialog
+{
+    internal const int IDCANCEL = 2;
+    internal int m_nModalResult;
+
+    /// <summary>Ends the dialog with the cancel result.</summary>
+    internal void OnCancel() => m_nModalResult = IDCANCEL;
+}
 internal struct CDataExchange { }
 internal struct CArchive { }
 

@@ -7,8 +7,6 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 88)] internal struct CCutObject { }
 [StructLayout(LayoutKind.Sequential, Size = 20)] internal struct CCutObjects { }
 [StructLayout(LayoutKind.Sequential, Size = 56)] internal struct CQColor { }
-internal struct CFeatureBitsDialog { }
-internal struct CMfcExtensionDialog { }
 
 namespace cdl
 {
