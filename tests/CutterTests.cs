@@ -30,13 +30,16 @@ public unsafe class CutterTests
     {
         var source = NewCutter();
         *(int*)((byte*)source + 36) = 7;
+        Module1.CColorActionInterface_Add(Module1.bpf(source), Color(9));
         var target = (CCutterBase*)Native.New(40u);
         var managed = Managed(source);
         Bridge.CCutterBase_CCutterBase(target, source);
         Assert.Same(managed, Managed(target));
         Assert.Null(Native.Target((byte*)source));
         Assert.Equal(7, *(int*)((byte*)target + 36));
-        Assert.IsType<ColorActionList>(Native.Target((byte*)Module1.bpf(target)));
+        Module1.CColorActionInterface_Add(Module1.bpf(target), Color(1));
+        Assert.Equal(2, Module1.CColorActionInterface_GetCount(Module1.bpf(target)));
+        Assert.Equal(1, Module1.CColorActionInterface_GetCount(Module1.bpf(source)));
 
         Bridge.CCutterBase_SetCommonResolution(target, 600);
         Bridge.CCutterBase_SetZResolution(target, 300);

@@ -149,11 +149,12 @@ internal partial class Module1
 
     internal static unsafe void clp(CColorAction* target, CColorAction* source) => CColorAction_CColorAction(target, source);
 
-    /// <summary>Copy-constructs a colour action interface through its root's constructor.</summary>
+    /// <summary>Copy-constructs a colour action interface: the target roots its own copy of the source's list.</summary>
     internal static unsafe void CColorActionInterface_CColorActionInterface(CColorActionInterface* target, CColorActionInterface* source)
     {
         *(int*)target = *(int*)source;
-        ColorActionListRoot_Construct((msclr.dh*)((byte*)target + 4), (msclr.dh*)((byte*)source + 4));
+        var list = (PSQueueNet.Cutting.ColorActionList)GCHandle.FromIntPtr(new System.IntPtr(*(int*)((byte*)source + 4))).Target;
+        *(int*)((byte*)target + 4) = GCHandle.ToIntPtr(GCHandle.Alloc(new PSQueueNet.Cutting.ColorActionList(list))).ToInt32();
     }
 
     internal static unsafe void openbracketequalclosebracket_CColorAction_CColorAction(CColorAction* slot, PSQueueNet.Cutting.ColorAction color) => ColorActionRoot_Assign((msclr.df*)slot, color);
