@@ -143,7 +143,7 @@ internal partial class Module1
     internal static unsafe void CColorAction_CColorAction(CColorAction* target, CColorAction* source)
     {
         *(int*)target = *(int*)source;
-        var color = (PSQueueNet.Cutting.ColorAction)GCHandle.FromIntPtr(new System.IntPtr(*(int*)((byte*)source + 4))).Target;
+        var color = AttributeTarget<PSQueueNet.Cutting.ColorAction>(source);
         ColorActionRoot_Construct((msclr.df*)((byte*)target + 4), new PSQueueNet.Cutting.ColorAction(color));
     }
 
@@ -153,7 +153,7 @@ internal partial class Module1
     internal static unsafe void CColorActionInterface_CColorActionInterface(CColorActionInterface* target, CColorActionInterface* source)
     {
         *(int*)target = *(int*)source;
-        var list = (PSQueueNet.Cutting.ColorActionList)GCHandle.FromIntPtr(new System.IntPtr(*(int*)((byte*)source + 4))).Target;
+        var list = AttributeTarget<PSQueueNet.Cutting.ColorActionList>(source);
         *(int*)((byte*)target + 4) = GCHandle.ToIntPtr(GCHandle.Alloc(new PSQueueNet.Cutting.ColorActionList(list))).ToInt32();
     }
 
