@@ -20,7 +20,9 @@ public unsafe class CutterListTests
         Assert.Equal("Second", ((CutterData)Target((byte*)found)).Name);
 
         Assert.True(Module1.GetCutter(list, Key("First"), found));
+        Assert.Same(first, Target((byte*)found));
         Assert.False(Module1.GetCutter(list, Key("Third"), found));
+        Assert.Same(first, Target((byte*)found));
 
         var moved = (CCutterList*)Wrap(null);
         Module1.MoveAssignCutterList(moved, list);

@@ -224,8 +224,8 @@ internal partial class Module1
 	}
 	/// <summary>
 	/// Looks the cutter up by name. The wrapper's current object and the converted name go to
-	/// CutterList.GetCutter, with the object passed by reference, and that call's result is
-	/// returned.
+	/// CutterList.GetCutter, with the object passed by reference; when that call finds the
+	/// cutter, the wrapper's handle is retargeted to it. That call's result is returned.
 	/// </summary>
 	internal static unsafe System.Boolean GetCutter(CCutterList* a, ATL.bw* szCutter, CCutterData* cutterDataWrapper)
 	{
@@ -238,7 +238,12 @@ internal partial class Module1
 		Cutting.CutterData target = (Cutting.CutterData)gCHandle2.Target;
 		intPtr = new IntPtr(*((Int32*)((byte*)a + 4)));
 		gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
-		return ((Cutting.CutterList)gCHandle.Target).GetCutter(new String(cls((ATL.bx*)szCutter)), ref target);
+		if (!((Cutting.CutterList)gCHandle.Target).GetCutter(new String(cls((ATL.bx*)szCutter)), ref target))
+		{
+			return false;
+		}
+		ResetCutterData((msclr.gy*)((byte*)cutterDataWrapper + 4), target);
+		return true;
 	}
 	internal static unsafe void AddCutter(CCutterList* a, CCutterData* cutterData)
 	{
