@@ -47,6 +47,7 @@ public unsafe class CutterTests
         Assert.Equal((600, 600, 300, 1), (Bridge.CCutterBase_GetXResolution(target), Bridge.CCutterBase_GetYResolution(target), Bridge.CCutterBase_GetZResolution(target), Bridge.CCutterBase_GetResolutionMode(target)));
         var other = NewCutter();
         Bridge.CCutterBase_CopyResolution(other, target);
+        Assert.True(Bridge.CCutterBase_IsSameResolution(other, target));
         Bridge.CCutterBase_SetXResolution(other, 1);
         Assert.Equal(600, Bridge.CCutterBase_GetXResolution(target));
         Assert.False(Bridge.CCutterBase_IsSameResolution(other, target));
@@ -75,6 +76,11 @@ public unsafe class CutterTests
         Assert.True(Bridge.CCutterBase_GetWeedBordersEnabled(other));
         Assert.Equal(0x0000FFu, Bridge.CCutterBase_GetWeedBordersColor(other));
         Assert.Equal(0.5, Bridge.CCutterBase_GetWeedBordersOffset(other));
+        Assert.True(Bridge.CCutterBase_IsSameWeedBorders(other, target));
+        Bridge.CCutterBase_SetWeedBordersColor(other, 0x00FF00u);
+        Assert.False(Bridge.CCutterBase_IsSameWeedBorders(other, target));
+        Assert.True(Bridge.CCutterBase_IsSameRegistration(other, NewCutter()));
+        Assert.False(Bridge.CCutterBase_IsSameRegistration(other, target));
         Managed(target).IsAxisSwapped = true;
         Assert.True(Bridge.CCutterBase_IsAxisSwapped(target));
     }

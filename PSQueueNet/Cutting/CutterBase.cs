@@ -34,6 +34,13 @@ namespace PSQueueNet.Cutting
             Offset = from.Offset;
             Color = new ColorAction(from.Color);
         }
+
+        public static bool operator ==(WeedBorders a, WeedBorders b) => a is null ? b is null : a.Equals(b);
+        public static bool operator !=(WeedBorders a, WeedBorders b) => !(a == b);
+
+        public override bool Equals(object obj) => obj is WeedBorders other && other.Enabled == Enabled && other.Offset == Offset && Equals(other.Color, Color);
+
+        public override int GetHashCode() => Offset.GetHashCode();
     }
 
     internal class PowerWeed
@@ -58,6 +65,16 @@ namespace PSQueueNet.Cutting
         public double EndLineOffset { get; set; }
         public double WhiteBorderWidth { get; set; }
         public int Mode { get; set; }
+
+        (bool, bool, double, double, double, double, double, double, double, int) Values =>
+            (Enabled, CutFromEndofRoll, ReserveLeftSpace, ReserveRightSpace, ReserveTopSpace, ReserveBottomSpace, StartLineOffset, EndLineOffset, WhiteBorderWidth, Mode);
+
+        public static bool operator ==(Registration a, Registration b) => a is null ? b is null : a.Equals(b);
+        public static bool operator !=(Registration a, Registration b) => !(a == b);
+
+        public override bool Equals(object obj) => obj is Registration other && other.Values.Equals(Values);
+
+        public override int GetHashCode() => Values.GetHashCode();
     }
 
     internal class ResolutionBase
@@ -78,6 +95,14 @@ namespace PSQueueNet.Cutting
         public int YResolution { get; set; }
         public int ZResolution { get; set; }
         public ResMode ResolutionMode { get; set; }
+
+        public static bool operator ==(ResolutionBase a, ResolutionBase b) => a is null ? b is null : a.Equals(b);
+        public static bool operator !=(ResolutionBase a, ResolutionBase b) => !(a == b);
+
+        public override bool Equals(object obj) => obj is ResolutionBase other && other.XResolution == XResolution
+            && other.YResolution == YResolution && other.ZResolution == ZResolution && other.ResolutionMode == ResolutionMode;
+
+        public override int GetHashCode() => XResolution ^ YResolution << 8 ^ ZResolution << 16;
     }
 
     internal class Sorting
