@@ -58,7 +58,8 @@ namespace Cutting
                 return CD_ERROR.CD_ERROR_NONE;
             }
             catch (Exception error) when (error is XmlException || error is FormatException || error is OverflowException
-                || error is ArgumentException || error is InvalidOperationException || error is IOException)
+                || error is ArgumentException || error is InvalidOperationException || error is IOException
+                || error is TypeLoadException || error is MissingMethodException)
             {
                 return CD_ERROR.CD_ERROR_INVALID_DRIVER;
             }

@@ -54,8 +54,8 @@ namespace Cutting.ProcessDatabase
         /// <summary>
         /// Checks the value named like the control against the control's rules: a number within
         /// its range, a list value among its list values (separated by commas). A value that
-        /// breaks them is set back to the control's default value. False when the value broke
-        /// them or is missing.
+        /// breaks them is set back to the control's default value, where the control has one.
+        /// False when the value broke them or is missing.
         /// </summary>
         public bool Validate(Control control)
         {
@@ -75,7 +75,7 @@ namespace Cutting.ProcessDatabase
             {
                 valid = (control.ListValues ?? "").Split(',').Select(item => item.Trim()).Contains(value.Value);
             }
-            if (!valid)
+            if (!valid && control.DefaultValue != null)
             {
                 value.Value = control.DefaultValue;
             }

@@ -80,7 +80,7 @@ public unsafe class ColorActionTests
     public void AColourActionListParsesCountsUpdatesAndMoves()
     {
         var list = (CColorActionInterface*)Native.Wrap(new ColorActionList());
-        Module1.CColorActionInterface_ParseColorFromStdErr(list, Native.Ansi("job 1\nRGB 255 0 0\r\nCMYK 0 1 0 0.5\nRGB 255 0 0\n"), Native.Ansi("plotter"));
+        Module1.CColorActionInterface_ParseColorFromStdErr(list, Native.Ansi("job 1\nRGB 300 0 0\nCMYK a b c d\nRGB 255 0 0\r\nCMYK 0 1 0 0.5\nRGB 255 0 0\n"), Native.Ansi("plotter"));
         Assert.Equal(2, Module1.CColorActionInterface_GetCount(list));
         Assert.Equal(0u, Module1.CColorActionInterface_GetEnabledCount(list));
 

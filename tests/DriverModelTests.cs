@@ -53,6 +53,8 @@ public class DriverModelTests
         Assert.Equal(CD_ERROR.CD_ERROR_INVALID_DRIVER, data.LoadDriver(Driver("<CutterData Speed='1' />")));
         Assert.Equal(CD_ERROR.CD_ERROR_INVALID_DRIVER, data.LoadDriver(Driver("<CutterData MajorVersion='one' />")));
         Assert.Equal(CD_ERROR.CD_ERROR_INVALID_DRIVER, data.LoadDriver(Driver("<CutterData><Pauses><Pause /></Pauses></CutterData>")));
+        Assert.Equal(CD_ERROR.CD_ERROR_INVALID_DRIVER, data.LoadDriver(Driver("<CutterData><Processes><Proces Name='Kiss' /></Processes></CutterData>")));
+        Assert.Equal(CD_ERROR.CD_ERROR_INVALID_DRIVER, data.LoadDriver(Driver("<CutterData><UserGlobals><Control Name='X'><DisplayName /></Control></UserGlobals></CutterData>")));
         Assert.Equal(2, data.Processes.Count);
         Assert.Equal(CD_ERROR.CD_ERROR_NONE, data.LoadDriver(Driver("<CutterData />")));
         Assert.Empty(data.Processes);

@@ -45,6 +45,8 @@ public class ProcessDatabaseModelTests
         Assert.True(condition.Validate(new Control { Name = "Force", MinimumRange = 10, MaximumRange = 400 }));
         Assert.False(condition.Validate(new Control { Name = "Force", MinimumRange = 10, MaximumRange = 100, DefaultValue = "80" }));
         Assert.Equal("80", condition.ProcessValues[0].Value);
+        Assert.False(condition.Validate(new Control { Name = "Force", MinimumRange = 10, MaximumRange = 50 }));
+        Assert.Equal("80", condition.ProcessValues[0].Value);
         Assert.True(condition.Validate(new Control { Name = "Blade type", ListValues = "30, 45, 60" }));
         Assert.False(condition.Validate(new Control { Name = "Blade type", ListValues = "30,60", DefaultValue = "30" }));
         Assert.Equal("30", condition.ProcessValues[2].Value);

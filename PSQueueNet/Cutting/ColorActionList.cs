@@ -23,6 +23,9 @@ namespace PSQueueNet.Cutting
 
         public SortedView SortedView => new SortedView(this.OrderBy(color => color.Color.DisplayColor));
 
+        /// <summary>The number styles that double.Parse takes by default, for the CMYK values.</summary>
+        const NumberStyles Number = NumberStyles.Float | NumberStyles.AllowThousands;
+
         /// <summary>Adds each colour the cutter names that the list does not hold yet.</summary>
         public void ParseColorFromStdErr(string output, string cutter)
         {
@@ -30,19 +33,24 @@ namespace PSQueueNet.Cutting
             {
                 string[] words = line.Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
                 var color = new ColorAction { Cutter = cutter };
-                if (words.Length == 4 && words[0] == "RGB")
+                if (words.Length == 4 && words[0] == "RGB" && byte.TryParse(words[1], NumberStyles.Integer, CultureInfo.InvariantCulture, out byte r)
+                    && byte.TryParse(words[2], NumberStyles.Integer, CultureInfo.InvariantCulture, out byte g)
+                    && byte.TryParse(words[3], NumberStyles.Integer, CultureInfo.InvariantCulture, out byte b))
                 {
                     color.IsRGB = true;
-                    color.Color.R = byte.Parse(words[1], CultureInfo.InvariantCulture);
-                    color.Color.G = byte.Parse(words[2], CultureInfo.InvariantCulture);
-                    color.Color.B = byte.Parse(words[3], CultureInfo.InvariantCulture);
+                    color.Color.R = r;
+                    color.Color.G = g;
+                    color.Color.B = b;
                 }
-                else if (words.Length == 5 && words[0] == "CMYK")
+                else if (words.Length == 5 && words[0] == "CMYK" && double.TryParse(words[1], Number, CultureInfo.InvariantCulture, out double c)
+                    && double.TryParse(words[2], Number, CultureInfo.InvariantCulture, out double m)
+                    && double.TryParse(words[3], Number, CultureInfo.InvariantCulture, out double y)
+                    && double.TryParse(words[4], Number, CultureInfo.InvariantCulture, out double k))
                 {
-                    color.Color.C = double.Parse(words[1], CultureInfo.InvariantCulture);
-                    color.Color.M = double.Parse(words[2], CultureInfo.InvariantCulture);
-                    color.Color.Y = double.Parse(words[3], CultureInfo.InvariantCulture);
-                    color.Color.K = double.Parse(words[4], CultureInfo.InvariantCulture);
+                    color.Color.C = c;
+                    color.Color.M = m;
+                    color.Color.Y = y;
+                    color.Color.K = k;
                 }
                 else
                 {
