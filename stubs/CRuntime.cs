@@ -76,7 +76,7 @@ internal partial class Module1
         __native_startup_state = __enative_startup_state.__initializing;
         _initatexit_m();
         _initatexit_app_domain();
-        lt = lv = true;
+        lt = lv = lz = true;
         __native_startup_state = __enative_startup_state.__initialized;
     }
 

@@ -23,6 +23,7 @@ public unsafe class ModuleStartTests
 
         Assert.Equal(1, exitCalls);
         Assert.True(Module1.NeedsInitialization());
+        Assert.Equal(__enative_startup_state.__uninitialized, Module1.__native_startup_state);
     }
 
     [Fact]

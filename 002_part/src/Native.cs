@@ -88,9 +88,7 @@ internal partial class Module1
 // The cutter-driver records on the native side (002_part/src/module1.2.cs). Their strings are
 // ATL CStringA fields and their lists are std trees (12 bytes each). The 003 part's wrappers of
 // the same names hold the GCHandle of their managed record at offset 4 instead.
-[StructLayout(LayoutKind.Sequential, Size = 24)] internal struct CCDGlobal { internal enum CD_MEASUREMENT_TYPE { }
-/// <summary>What loading a cutter driver came to.</summary>
-internal enum CD_ERROR { CD_ERROR_NONE, CD_ERROR_FILE_NOT_FOUND, CD_ERROR_INVALID_DRIVER } }
+[StructLayout(LayoutKind.Sequential, Size = 24)] internal struct CCDGlobal { internal enum CD_MEASUREMENT_TYPE { } }
 [StructLayout(LayoutKind.Sequential, Size = 104)] internal struct CCDPort { }
 [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct CCDRegMark { }
 [StructLayout(LayoutKind.Sequential, Size = 16)] internal struct CCDCommand { }
