@@ -70,9 +70,9 @@ namespace PSQueueBridge
         }
 
         /// <summary>
-        /// Uses ==, so the result follows the equality defined by Registration's type. Without an
-        /// overload this is reference identity, and two cutters with equal but separate settings
-        /// compare false. The same holds for the Resolution and WeedBorders comparisons below.
+        /// Uses ==, which Registration's type overloads to compare values, so two cutters with equal
+        /// but separate settings compare the same. The same holds for the Resolution and WeedBorders
+        /// comparisons below.
         /// </summary>
         internal static bool CCutterBase_IsSameRegistration(CCutterBase* cutter, CCutterBase* data)
         {
