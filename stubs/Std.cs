@@ -250,6 +250,7 @@ internal partial class Module1
     internal static unsafe void cpf(std.jn* source, std.jn* target) => TreeCopy(source, target);
     internal static unsafe void cpg(std.jo* source, std.jo* target) => TreeCopy(source, target);
     internal static unsafe void cph(std.jp* source, std.jp* target) => TreeCopy(source, target);
+    internal static unsafe void cpi(std.iu* source, std.iu* target) => TreeCopy(source, target);
 
     internal static unsafe void Increment(std.KeyMap.const_iterator* iterator) => TreeIncrement((byte*)iterator + 4, 21);
 

@@ -19,6 +19,8 @@ public unsafe class DriverRecordTests
         *(int*)(source + 124) = -1;
         Native.Tree(source + 60, "a", "b", "c");
         Native.Tree(target + 60, "old");
+        Native.Tree(source + 108, "cut", "draw");
+        Native.Tree(target + 108, "old");
 
         Module1.CCutterDataAssign((CCutterData*)target, (CCutterData*)source);
         Module1.CCutterDataAssign((CCutterData*)target, (CCutterData*)target);
@@ -28,6 +30,7 @@ public unsafe class DriverRecordTests
         Assert.Equal(3, (int)Module1.CCutterDataDeviceType((CCutterData*)target));
         Assert.Equal(uint.MaxValue, Module1.CCutterDataStartTimeOut((CCutterData*)target));
         Assert.Equal(new[] { "a", "b", "c" }, Native.Keys((byte*)Module1.CCutterDataErrRegMark((CCutterData*)target)));
+        Assert.Equal(new[] { "cut", "draw" }, Native.Keys((byte*)Module1.CCutterDataProcess((CCutterData*)target)));
         Assert.Equal(new[] { "a", "b", "c" }, Native.Keys(source + 60));
         Assert.Equal("plotter", Native.Text(source + 4));
 

@@ -415,6 +415,8 @@ internal partial class Module1
 			cpg((std.jo*)(src + 84), (std.jo*)(dst + 84));
 			chw(b);
 			cph((std.jp*)(src + 96), (std.jp*)(dst + 96));
+			chx(b);
+			cpi((std.iu*)(src + 108), (std.iu*)(dst + 108));
 		}
 		return b;
 	}
