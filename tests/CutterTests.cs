@@ -35,7 +35,7 @@ public unsafe class CutterTests
         var managed = Managed(source);
         Bridge.CCutterBase_CCutterBase(target, source);
         Assert.Same(managed, Managed(target));
-        Assert.Null(Native.Target((byte*)source));
+        Assert.Same(managed, Managed(source));
         Assert.Equal(7, *(int*)((byte*)target + 36));
         Module1.CColorActionInterface_Add(Module1.bpf(target), Color(1));
         Assert.Equal(2, Module1.CColorActionInterface_GetCount(Module1.bpf(target)));

@@ -91,5 +91,22 @@ public unsafe class ProcessDatabaseBridgeTests
         Assert.Null(Target((byte*)database));
         Assert.Equal(0u, Module1.DatabaseGetRecordCount(movedDatabase));
         Assert.Throws<System.ArgumentOutOfRangeException>(() => Module1.RecordGetCondition(moved, 0x80000000u, condition));
+
+        MovesIntoItsOwnHandle(new CutProcessDatabaseRecord(), new CutProcessDatabaseRecord(), (root, right) => Module1.AssignRoot((msclr.AutoRootRecord*)root, (msclr.AutoRootRecord*)right));
+        MovesIntoItsOwnHandle(new CutProcessDatabase(), new CutProcessDatabase(), (root, right) => Module1.AssignRoot((msclr.AutoRootDatabase*)root, (msclr.AutoRootDatabase*)right));
+        MovesIntoItsOwnHandle(new Global(), new Global(), (root, right) => Module1.AssignRoot((msclr.AutoRootGlobal*)root, (msclr.AutoRootGlobal*)right));
+    }
+
+    delegate void RootAssign(void* root, void* right);
+
+    /// <summary>A root moved into keeps its own handle, retargeted to the moved object.</summary>
+    static void MovesIntoItsOwnHandle(object previous, object moved, RootAssign assign)
+    {
+        byte* held = Wrap(previous), right = Wrap(moved);
+        int handle = *(int*)(held + 4);
+        assign(held + 4, right + 4);
+        Assert.Equal(handle, *(int*)(held + 4));
+        Assert.Same(moved, Target(held));
+        Assert.Null(Target(right));
     }
 }

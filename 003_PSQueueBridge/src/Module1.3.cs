@@ -396,15 +396,15 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Transfers the object out of _right, leaving _right's handle holding null. The root receives
-    /// a newly allocated handle to that object.
+    /// Transfers the object out of _right, leaving _right's handle holding null. The root's own
+    /// handle is retargeted to that object through ResetRoot, which disposes the object it held.
     /// </summary>
     internal static unsafe msclr.AutoRootRecord* AssignRoot(msclr.AutoRootRecord* root, msclr.AutoRootRecord* _right)
     {
         GCHandle rightHandle = GCHandle.FromIntPtr(new IntPtr(*(void**)_right));
         object target = rightHandle.Target;
         rightHandle.Target = null;
-        *(void**)root = GCHandle.ToIntPtr(GCHandle.Alloc(target)).ToPointer();
+        ResetRoot(root, (Cutting.ProcessDatabase.CutProcessDatabaseRecord)target);
         return root;
     }
 
@@ -413,7 +413,7 @@ internal partial class Module1
         GCHandle rightHandle = GCHandle.FromIntPtr(new IntPtr(*(void**)_right));
         object target = rightHandle.Target;
         rightHandle.Target = null;
-        *(void**)root = GCHandle.ToIntPtr(GCHandle.Alloc(target)).ToPointer();
+        ResetRoot(root, (Cutting.ProcessDatabase.CutProcessDatabase)target);
         return root;
     }
 
@@ -610,7 +610,7 @@ internal partial class Module1
         GCHandle rightHandle = GCHandle.FromIntPtr(new IntPtr(*(void**)_right));
         object target = rightHandle.Target;
         rightHandle.Target = null;
-        *(void**)root = GCHandle.ToIntPtr(GCHandle.Alloc(target)).ToPointer();
+        ResetRoot(root, (Cutting.Global)target);
         return root;
     }
 

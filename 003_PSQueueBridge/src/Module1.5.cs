@@ -344,13 +344,12 @@ internal partial class Module1
 	// Assignment operator
 	internal static unsafe msclr.ic* Assign(msclr.ic* this_, msclr.ic* _right)
 	{
-		// This moves the object out of _right by clearing that handle's target. A new normal
-		// handle for the object is written into this_, and whatever value this_ held before is
-		// overwritten without being freed.
+		// This moves the object out of _right by clearing that handle's target. this_ keeps its
+		// own handle, retargeted to the object by the Assign below, which disposes what it held.
 		object target = GCHandle.FromIntPtr(new IntPtr(*(int*)_right)).Target;
 		GCHandle rightHandle = GCHandle.FromIntPtr(new IntPtr(*(int*)_right));
 		rightHandle.Target = null;
-		*(int*)this_ = GCHandle.ToIntPtr(GCHandle.Alloc(target)).ToInt32();
+		Assign(this_, (Cutting.InterrogationEvent)target);
 		return this_;
 	}
 

@@ -374,7 +374,7 @@ unsafe partial class Module1
 
     internal static void CColorActionInterface_Clear(CColorActionInterface* self)
     {
-        if ((IntPtr)((IntPtr)self + 4) != IntPtr.Zero)
+        if (((GCHandle)new IntPtr(*(int*)((IntPtr)self + 4))).Target != null)
         {
             ((PSQueueNet.Cutting.ColorActionList)((GCHandle)new IntPtr(*(int*)((IntPtr)self + 4))).Target).Clear();
         }

@@ -8,8 +8,8 @@ namespace PSQueueBridge
     internal unsafe partial class Module1
     {
         /// <summary>
-        /// Builds target from source. The managed cutter moves over to a new gcroot in the target,
-        /// and the remaining fields are copied across.
+        /// Builds target from source. The target's new gcroot roots the same managed cutter, which
+        /// the source keeps, and the remaining fields are copied across.
         /// </summary>
         internal static CCutterBase* CCutterBase_CCutterBase(CCutterBase* target, CCutterBase* source)
         {
@@ -21,13 +21,6 @@ namespace PSQueueBridge
             var handle = System.Runtime.InteropServices.GCHandle.FromIntPtr((IntPtr)ptr);
             var otherObj = (PSQueueNet.Cutting.CutterBase)handle.Target;
 
-            ptr = *(int*)((byte*)source + 4);
-            handle = System.Runtime.InteropServices.GCHandle.FromIntPtr((IntPtr)ptr);
-            // otherObj is read before the source's handle target is cleared; swapping these steps
-            // would hand null to the target's gcroot. After this, the source no longer refers to
-            // the cutter object, so CCutterBase_ calls made on the source afterwards find a null
-            // target.
-            handle.Target = null;
             gcroot_gcroot_PSQueueNetCutting_CutterBase_gcroot_PSQueueNetCutting_CutterBase(
                 (gcroot*)((byte*)target + 4), otherObj);
 
