@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-// The native cut geometry that 003_PSQueueBridge/src/Module1.2.cs reaches through pointers, with
+// The native cut geometry that Module1.CutGeometry.cs reaches through pointers, with
 // the native members it calls. A shape set (WI.Simple.et) holds a vector of 4-byte handles to
 // paths (WI.Simple.fi, PT.fe), each holding a vector of 8-byte entries (a handle to a point list,
 // WI.Simple.fh / PT.fg, and an int); a point list holds 40-byte points (five doubles: X, Y, a
