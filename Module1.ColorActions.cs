@@ -232,9 +232,9 @@ unsafe partial class Module1
         ((PSQueueNet.Cutting.ColorAction)((GCHandle)new IntPtr(*(int*)((IntPtr)self + 4))).Target).Action.OutlineUsesDifferentColor = bValue;
     }
 
-    internal static void CColorAction_SetCutter(CColorAction* self, ATL.bw* szCutter)
+    internal static void CColorAction_SetCutter(CColorAction* self, ATL.CStringA* szCutter)
     {
-        ((PSQueueNet.Cutting.ColorAction)((GCHandle)new IntPtr(*(int*)((IntPtr)self + 4))).Target).Cutter = new string(cls((ATL.bx*)szCutter));
+        ((PSQueueNet.Cutting.ColorAction)((GCHandle)new IntPtr(*(int*)((IntPtr)self + 4))).Target).Cutter = new string(GetCString((ATL.CSimpleStringA*)szCutter));
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -452,8 +452,8 @@ unsafe partial class Module1
     internal static CCutInstruction* CCutInstruction_Assign(CCutInstruction* self, CCutInstruction* other)
     {
         *(int*)((IntPtr)self + 4) = *(int*)((IntPtr)other + 4);
-        // The word at offset 4 is copied directly, while the field at offset 8 goes through clp.
-        clp((ATL.bw*)((IntPtr)self + 8), (ATL.bw*)((IntPtr)other + 8));
+        // The word at offset 4 is copied directly, while the field at offset 8 goes through CStringAssign.
+        CStringAssign((ATL.CStringA*)((IntPtr)self + 8), (ATL.CStringA*)((IntPtr)other + 8));
         return self;
     }
 

@@ -131,9 +131,9 @@ internal partial class Module1
     /// The native string is converted to a managed path, and the CD_ERROR from LoadDriver is
     /// returned to the caller unchanged.
     /// </summary>
-    internal static unsafe CD_ERROR CutterDataLoadDriver(CCutterData* self, ATL.bw* szDriverFile)
+    internal static unsafe CD_ERROR CutterDataLoadDriver(CCutterData* self, ATL.CStringA* szDriverFile)
     {
-      string driverPath=new string(cls((ATL.bx*)szDriverFile));
+      string driverPath=new string(GetCString((ATL.CSimpleStringA*)szDriverFile));
       nint handlePtr=*(int*)((byte*)self+4);
       GCHandle handle=GCHandle.FromIntPtr(handlePtr);
       return ((CutterData)handle.Target).LoadDriver(driverPath);
@@ -174,103 +174,103 @@ internal partial class Module1
       return (uint)cutterData.Revision;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool CutterDataHasGlobal(CCutterData* self, ATL.bw* szGlobalKey)
+    internal static unsafe bool CutterDataHasGlobal(CCutterData* self, ATL.CStringA* szGlobalKey)
     {
       nint handlePtr=*(int*)((byte*)self+4);
       GCHandle handle=GCHandle.FromIntPtr(handlePtr);
       CutterData cutterData=(CutterData)handle.Target;
-      return ((Dictionary<string,Cutting.Global>)cutterData.Globals).ContainsKey(new string(cls((ATL.bx*)szGlobalKey)));
+      return ((Dictionary<string,Cutting.Global>)cutterData.Globals).ContainsKey(new string(GetCString((ATL.CSimpleStringA*)szGlobalKey)));
     }
     /// <summary>
     /// The dictionary indexer throws KeyNotFoundException for an unknown key, so call
     /// CutterDataHasGlobal first. The same rule applies to every CutterDataGet* method that takes a
     /// key.
     /// </summary>
-    internal static unsafe void CutterDataGetGlobal(CCutterData* self, ATL.bw* szGlobalKey, CCDGlobal* globalWrapper)
+    internal static unsafe void CutterDataGetGlobal(CCutterData* self, ATL.CStringA* szGlobalKey, CCDGlobal* globalWrapper)
     {
       nint handlePtr=*(int*)((byte*)self+4);
       GCHandle handle=GCHandle.FromIntPtr(handlePtr);
       CutterData cutterData=(CutterData)handle.Target;
 
-      Global global=((Dictionary<string,Cutting.Global>)cutterData.Globals)[new string(cls((ATL.bx*)szGlobalKey))];
+      Global global=((Dictionary<string,Cutting.Global>)cutterData.Globals)[new string(GetCString((ATL.CSimpleStringA*)szGlobalKey))];
 
       bly((msclr.gz*)((byte*)globalWrapper+4), global);
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool CutterDataHasCommand(CCutterData* self, ATL.bw* szCommandKey)
+    internal static unsafe bool CutterDataHasCommand(CCutterData* self, ATL.CStringA* szCommandKey)
     {
       nint handlePtr=*(int*)((byte*)self+4);
       GCHandle handle=GCHandle.FromIntPtr(handlePtr);
       CutterData cutterData=(CutterData)handle.Target;
-      return ((Dictionary<string,Cutting.Command>)cutterData.Commands).ContainsKey(new string(cls((ATL.bx*)szCommandKey)));
+      return ((Dictionary<string,Cutting.Command>)cutterData.Commands).ContainsKey(new string(GetCString((ATL.CSimpleStringA*)szCommandKey)));
     }
     /// <summary>
     /// Throws KeyNotFoundException for an unknown key; check with CutterDataHasCommand first.
     /// </summary>
-    internal static unsafe void CutterDataGetCommand(CCutterData* self, ATL.bw* szCommandKey, CCDCommand* commandWrapper)
+    internal static unsafe void CutterDataGetCommand(CCutterData* self, ATL.CStringA* szCommandKey, CCDCommand* commandWrapper)
     {
       nint handlePtr=*(int*)((byte*)self+4);
       GCHandle handle=GCHandle.FromIntPtr(handlePtr);
       CutterData cutterData=(CutterData)handle.Target;
 
-      Command command=((Dictionary<string,Cutting.Command>)cutterData.Commands)[new string(cls((ATL.bx*)szCommandKey))];
+      Command command=((Dictionary<string,Cutting.Command>)cutterData.Commands)[new string(GetCString((ATL.CSimpleStringA*)szCommandKey))];
 
       azj((msclr.dw*)((byte*)commandWrapper+4), command);
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool CutterDataHasEvent(CCutterData* self, ATL.bw* szEventKey)
+    internal static unsafe bool CutterDataHasEvent(CCutterData* self, ATL.CStringA* szEventKey)
     {
       nint handlePtr=*(int*)((byte*)self+4);
       GCHandle handle=GCHandle.FromIntPtr(handlePtr);
       CutterData cutterData=(CutterData)handle.Target;
-      return ((Dictionary<string,CuttingEvent>)cutterData.Events).ContainsKey(new string(cls((ATL.bx*)szEventKey)));
+      return ((Dictionary<string,CuttingEvent>)cutterData.Events).ContainsKey(new string(GetCString((ATL.CSimpleStringA*)szEventKey)));
     }
-    internal static unsafe void CutterDataGetEvent(CCutterData* self, ATL.bw* szEventKey, CCDEvent* eventWrapper)
+    internal static unsafe void CutterDataGetEvent(CCutterData* self, ATL.CStringA* szEventKey, CCDEvent* eventWrapper)
     {
       nint handlePtr=*(int*)((byte*)self+4);
       GCHandle handle=GCHandle.FromIntPtr(handlePtr);
       CutterData cutterData=(CutterData)handle.Target;
 
-      CuttingEvent evt=((Dictionary<string,CuttingEvent>)cutterData.Events)[new string(cls((ATL.bx*)szEventKey))];
+      CuttingEvent evt=((Dictionary<string,CuttingEvent>)cutterData.Events)[new string(GetCString((ATL.CSimpleStringA*)szEventKey))];
 
       azk((msclr.dx*)((byte*)eventWrapper+4), evt);
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool CutterDataHasUserGlobal(CCutterData* self, ATL.bw* szUserGlobalKey)
+    internal static unsafe bool CutterDataHasUserGlobal(CCutterData* self, ATL.CStringA* szUserGlobalKey)
     {
       nint handlePtr=*(int*)((byte*)self+4);
       GCHandle handle=GCHandle.FromIntPtr(handlePtr);
       CutterData cutterData=(CutterData)handle.Target;
-      return ((Dictionary<string,Cutting.Control>)cutterData.UserGlobals).ContainsKey(new string(cls((ATL.bx*)szUserGlobalKey)));
+      return ((Dictionary<string,Cutting.Control>)cutterData.UserGlobals).ContainsKey(new string(GetCString((ATL.CSimpleStringA*)szUserGlobalKey)));
     }
-    internal static unsafe void CutterDataGetUserGlobal(CCutterData* self, ATL.bw* szUserGlobalKey, CCDControl* controlWrapper)
+    internal static unsafe void CutterDataGetUserGlobal(CCutterData* self, ATL.CStringA* szUserGlobalKey, CCDControl* controlWrapper)
     {
       nint handlePtr=*(int*)((byte*)self+4);
       GCHandle handle=GCHandle.FromIntPtr(handlePtr);
       CutterData cutterData=(CutterData)handle.Target;
 
-      Cutting.Control control=((Dictionary<string,Cutting.Control>)cutterData.UserGlobals)[new string(cls((ATL.bx*)szUserGlobalKey))];
+      Cutting.Control control=((Dictionary<string,Cutting.Control>)cutterData.UserGlobals)[new string(GetCString((ATL.CSimpleStringA*)szUserGlobalKey))];
 
       buy((msclr.hx*)((byte*)controlWrapper+4), control);
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool CutterDataHasProcess(CCutterData* self, ATL.bw* szProcessKey)
+    internal static unsafe bool CutterDataHasProcess(CCutterData* self, ATL.CStringA* szProcessKey)
     {
       nint handlePtr=*(int*)((byte*)self+4);
       GCHandle handle=GCHandle.FromIntPtr(handlePtr);
       CutterData cutterData=(CutterData)handle.Target;
-      return ((Dictionary<string,Cutting.Process>)cutterData.Processes).ContainsKey(new string(cls((ATL.bx*)szProcessKey)));
+      return ((Dictionary<string,Cutting.Process>)cutterData.Processes).ContainsKey(new string(GetCString((ATL.CSimpleStringA*)szProcessKey)));
     }
     /// <summary>
     /// Throws KeyNotFoundException for an unknown key; check with CutterDataHasProcess first.
     /// </summary>
-    internal static unsafe void CutterDataGetProcess(CCutterData* self, ATL.bw* szProcessKey, CCDProcess* processWrapper)
+    internal static unsafe void CutterDataGetProcess(CCutterData* self, ATL.CStringA* szProcessKey, CCDProcess* processWrapper)
     {
       nint handlePtr=*(int*)((byte*)self+4);
       GCHandle handle=GCHandle.FromIntPtr(handlePtr);
       CutterData cutterData=(CutterData)handle.Target;
 
-      Cutting.Process process=((Dictionary<string,Cutting.Process>)cutterData.Processes)[new string(cls((ATL.bx*)szProcessKey))];
+      Cutting.Process process=((Dictionary<string,Cutting.Process>)cutterData.Processes)[new string(GetCString((ATL.CSimpleStringA*)szProcessKey))];
 
       azi((msclr.dv*)((byte*)processWrapper+4), process);
     }
@@ -297,20 +297,20 @@ internal partial class Module1
       azi((msclr.dv*)((byte*)defaultProcess+4), dp);
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool CutterDataHasPort(CCutterData* self, ATL.bw* szPortKey)
+    internal static unsafe bool CutterDataHasPort(CCutterData* self, ATL.CStringA* szPortKey)
     {
       nint handlePtr=*(int*)((byte*)self+4);
       GCHandle handle=GCHandle.FromIntPtr(handlePtr);
       CutterData cutterData=(CutterData)handle.Target;
-      return ((Dictionary<string,Port>)cutterData.Ports).ContainsKey(new string(cls((ATL.bx*)szPortKey)));
+      return ((Dictionary<string,Port>)cutterData.Ports).ContainsKey(new string(GetCString((ATL.CSimpleStringA*)szPortKey)));
     }
-    internal static unsafe void CutterDataGetPort(CCutterData* self, ATL.bw* szPortKey, CCDPort* portWrapper)
+    internal static unsafe void CutterDataGetPort(CCutterData* self, ATL.CStringA* szPortKey, CCDPort* portWrapper)
     {
       nint handlePtr=*(int*)((byte*)self+4);
       GCHandle handle=GCHandle.FromIntPtr(handlePtr);
       CutterData cutterData=(CutterData)handle.Target;
 
-      Port port=((Dictionary<string,Port>)cutterData.Ports)[new string(cls((ATL.bx*)szPortKey))];
+      Port port=((Dictionary<string,Port>)cutterData.Ports)[new string(GetCString((ATL.CSimpleStringA*)szPortKey))];
 
       byk((msclr.ie*)((byte*)portWrapper+4), port);
     }
@@ -337,24 +337,24 @@ internal partial class Module1
       byk((msclr.ie*)((byte*)defaultPort+4), dp);
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool CutterDataHasRegistrationMark(CCutterData* self, ATL.bw* szRegistrationMarkKey)
+    internal static unsafe bool CutterDataHasRegistrationMark(CCutterData* self, ATL.CStringA* szRegistrationMarkKey)
     {
       nint handlePtr=*(int*)((byte*)self+4);
       GCHandle handle=GCHandle.FromIntPtr(handlePtr);
       CutterData cutterData=(CutterData)handle.Target;
-      return ((Dictionary<string,RegistrationMark>)cutterData.RegistrationMarks).ContainsKey(new string(cls((ATL.bx*)szRegistrationMarkKey)));
+      return ((Dictionary<string,RegistrationMark>)cutterData.RegistrationMarks).ContainsKey(new string(GetCString((ATL.CSimpleStringA*)szRegistrationMarkKey)));
     }
     /// <summary>
     /// Throws KeyNotFoundException for an unknown key. Otherwise the wrapper is retargeted in place
     /// through RegistrationMarkReset, which disposes any different mark it held before.
     /// </summary>
-    internal static unsafe void CutterDataGetRegistrationMark(CCutterData* self, ATL.bw* szRegistrationMarkKey, CCDRegistrationMark* registrationMarkWrapper)
+    internal static unsafe void CutterDataGetRegistrationMark(CCutterData* self, ATL.CStringA* szRegistrationMarkKey, CCDRegistrationMark* registrationMarkWrapper)
     {
       nint handlePtr=*(int*)((byte*)self+4);
       GCHandle handle=GCHandle.FromIntPtr(handlePtr);
       CutterData cutterData=(CutterData)handle.Target;
 
-      RegistrationMark registrationMark=((Dictionary<string,RegistrationMark>)cutterData.RegistrationMarks)[new string(cls((ATL.bx*)szRegistrationMarkKey))];
+      RegistrationMark registrationMark=((Dictionary<string,RegistrationMark>)cutterData.RegistrationMarks)[new string(GetCString((ATL.CSimpleStringA*)szRegistrationMarkKey))];
 
       RegistrationMarkReset((msclr.ih*)((byte*)registrationMarkWrapper+4), registrationMark);
     }
@@ -381,38 +381,38 @@ internal partial class Module1
       RegistrationMarkReset((msclr.ih*)((byte*)defaultRegistrationMark+4), regMark);
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool CutterDataHasInterrogationEvent(CCutterData* self, ATL.bw* szInterrogationEventKey)
+    internal static unsafe bool CutterDataHasInterrogationEvent(CCutterData* self, ATL.CStringA* szInterrogationEventKey)
     {
       nint handlePtr=*(int*)((byte*)self+4);
       GCHandle handle=GCHandle.FromIntPtr(handlePtr);
       CutterData cutterData=(CutterData)handle.Target;
-      return ((Dictionary<string,InterrogationEvent>)cutterData.InterrogationEvents).ContainsKey(new string(cls((ATL.bx*)szInterrogationEventKey)));
+      return ((Dictionary<string,InterrogationEvent>)cutterData.InterrogationEvents).ContainsKey(new string(GetCString((ATL.CSimpleStringA*)szInterrogationEventKey)));
     }
-    internal static unsafe void CutterDataGetInterrogationEvent(CCutterData* self, ATL.bw* szInterrogationEventKey, CCDInterrogationEvent* interrogationEventWrapper)
+    internal static unsafe void CutterDataGetInterrogationEvent(CCutterData* self, ATL.CStringA* szInterrogationEventKey, CCDInterrogationEvent* interrogationEventWrapper)
     {
       nint handlePtr=*(int*)((byte*)self+4);
       GCHandle handle=GCHandle.FromIntPtr(handlePtr);
       CutterData cutterData=(CutterData)handle.Target;
 
-      InterrogationEvent ie=((Dictionary<string,InterrogationEvent>)cutterData.InterrogationEvents)[new string(cls((ATL.bx*)szInterrogationEventKey))];
+      InterrogationEvent ie=((Dictionary<string,InterrogationEvent>)cutterData.InterrogationEvents)[new string(GetCString((ATL.CSimpleStringA*)szInterrogationEventKey))];
 
       bwy((msclr.ic*)((byte*)interrogationEventWrapper+4), ie);
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool CutterDataHasPause(CCutterData* self, ATL.bw* szPauseKey)
+    internal static unsafe bool CutterDataHasPause(CCutterData* self, ATL.CStringA* szPauseKey)
     {
       nint handlePtr=*(int*)((byte*)self+4);
       GCHandle handle=GCHandle.FromIntPtr(handlePtr);
       CutterData cutterData=(CutterData)handle.Target;
-      return ((Dictionary<string,Pause>)cutterData.Pauses).ContainsKey(new string(cls((ATL.bx*)szPauseKey)));
+      return ((Dictionary<string,Pause>)cutterData.Pauses).ContainsKey(new string(GetCString((ATL.CSimpleStringA*)szPauseKey)));
     }
-    internal static unsafe void CutterDataGetPause(CCutterData* self, ATL.bw* szPauseKey, CCDPause* pauseWrapper)
+    internal static unsafe void CutterDataGetPause(CCutterData* self, ATL.CStringA* szPauseKey, CCDPause* pauseWrapper)
     {
       nint handlePtr=*(int*)((byte*)self+4);
       GCHandle handle=GCHandle.FromIntPtr(handlePtr);
       CutterData cutterData=(CutterData)handle.Target;
 
-      Pause pause=((Dictionary<string,Pause>)cutterData.Pauses)[new string(cls((ATL.bx*)szPauseKey))];
+      Pause pause=((Dictionary<string,Pause>)cutterData.Pauses)[new string(GetCString((ATL.CSimpleStringA*)szPauseKey))];
 
       azl((msclr.dy*)((byte*)pauseWrapper+4), pause);
     }
@@ -428,12 +428,12 @@ internal partial class Module1
       handle.Free();
       *(int*)self=0;
     }
-    internal static unsafe void RecordSetName(CCutProcessDatabaseRecord* self, ATL.bw* szValue)
+    internal static unsafe void RecordSetName(CCutProcessDatabaseRecord* self, ATL.CStringA* szValue)
     {
       nint handlePtr=*(int*)((byte*)self+4);
       GCHandle handle=GCHandle.FromIntPtr(handlePtr);
       CutProcessDatabaseRecord cutProcessDatabaseRecord=(CutProcessDatabaseRecord)handle.Target;
-      cutProcessDatabaseRecord.Name=new string(cls((ATL.bx*)szValue));
+      cutProcessDatabaseRecord.Name=new string(GetCString((ATL.CSimpleStringA*)szValue));
     }
     internal static unsafe void RecordClearConditions(CCutProcessDatabaseRecord* self)
     {
@@ -453,12 +453,12 @@ internal partial class Module1
     /// HasCondition returns the matching condition or null; only presence is reported here.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool RecordHasCondition(CCutProcessDatabaseRecord* self, ATL.bw* szConditionName)
+    internal static unsafe bool RecordHasCondition(CCutProcessDatabaseRecord* self, ATL.CStringA* szConditionName)
     {
       nint handlePtr=*(int*)((byte*)self+4);
       GCHandle handle=GCHandle.FromIntPtr(handlePtr);
       CutProcessDatabaseRecord cutProcessDatabaseRecord=(CutProcessDatabaseRecord)handle.Target;
-      return (object)cutProcessDatabaseRecord.HasCondition(new string(cls((ATL.bx*)szConditionName)))!=null;
+      return (object)cutProcessDatabaseRecord.HasCondition(new string(GetCString((ATL.CSimpleStringA*)szConditionName)))!=null;
     }
     /// <summary>
     /// The index goes through a signed cast, so indexes above int.MaxValue become negative. For
@@ -479,13 +479,13 @@ internal partial class Module1
     /// Unlike the index overload, this wraps a new ProcessCondition constructed from the match
     /// instead of the record's own instance.
     /// </summary>
-    internal static unsafe void RecordGetCondition(CCutProcessDatabaseRecord* self, ATL.bw* szConditionName, CProcessCondition* condition)
+    internal static unsafe void RecordGetCondition(CCutProcessDatabaseRecord* self, ATL.CStringA* szConditionName, CProcessCondition* condition)
     {
       nint handlePtr=*(int*)((byte*)self+4);
       GCHandle handle=GCHandle.FromIntPtr(handlePtr);
       CutProcessDatabaseRecord cutProcessDatabaseRecord=(CutProcessDatabaseRecord)handle.Target;
 
-      ProcessCondition target=new ProcessCondition(cutProcessDatabaseRecord.HasCondition(new string(cls((ATL.bx*)szConditionName))));
+      ProcessCondition target=new ProcessCondition(cutProcessDatabaseRecord.HasCondition(new string(GetCString((ATL.CSimpleStringA*)szConditionName))));
 
       ConditionReset((msclr.dz*)((byte*)condition+4),target);
     }
@@ -494,10 +494,10 @@ internal partial class Module1
     /// true, so any failure in Add shows up as an exception, never as false.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool DatabaseAddRecord(CCutProcessDatabase* self, ATL.bw* szCutterName)
+    internal static unsafe bool DatabaseAddRecord(CCutProcessDatabase* self, ATL.CStringA* szCutterName)
     {
       CutProcessDatabaseRecord cutProcessDatabaseRecord=new CutProcessDatabaseRecord();
-      cutProcessDatabaseRecord.Name=new string(cls((ATL.bx*)szCutterName));
+      cutProcessDatabaseRecord.Name=new string(GetCString((ATL.CSimpleStringA*)szCutterName));
       nint handlePtr=*(int*)((byte*)self+4);
       GCHandle handle=GCHandle.FromIntPtr(handlePtr);
       CutProcessDatabase cutProcessDatabase=(CutProcessDatabase)handle.Target;
@@ -508,12 +508,12 @@ internal partial class Module1
     /// Returns whatever Remove reports, so false means no record was removed under that name.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool DatabaseRemoveRecord(CCutProcessDatabase* self, ATL.bw* szCutterName)
+    internal static unsafe bool DatabaseRemoveRecord(CCutProcessDatabase* self, ATL.CStringA* szCutterName)
     {
       nint handlePtr=*(int*)((byte*)self+4);
       GCHandle handle=GCHandle.FromIntPtr(handlePtr);
       CutProcessDatabase cutProcessDatabase=(CutProcessDatabase)handle.Target;
-      return cutProcessDatabase.Remove(new string(cls((ATL.bx*)szCutterName)));
+      return cutProcessDatabase.Remove(new string(GetCString((ATL.CSimpleStringA*)szCutterName)));
     }
     internal static unsafe uint DatabaseGetRecordCount(CCutProcessDatabase* self)
     {
@@ -526,24 +526,24 @@ internal partial class Module1
     /// HasRecord returns the matching record or null, so this reduces it to presence.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool DatabaseHasRecord(CCutProcessDatabase* self, ATL.bw* szKey)
+    internal static unsafe bool DatabaseHasRecord(CCutProcessDatabase* self, ATL.CStringA* szKey)
     {
       nint handlePtr=*(int*)((byte*)self+4);
       GCHandle handle=GCHandle.FromIntPtr(handlePtr);
       CutProcessDatabase cutProcessDatabase=(CutProcessDatabase)handle.Target;
-      return (object)cutProcessDatabase.HasRecord(new string(cls((ATL.bx*)szKey)))!=null;
+      return (object)cutProcessDatabase.HasRecord(new string(GetCString((ATL.CSimpleStringA*)szKey)))!=null;
     }
     /// <summary>
     /// HasRecord may return null for an unknown key, and that null is passed on to the record
     /// wrapper unchecked.
     /// </summary>
-    internal static unsafe void DatabaseGetRecord(CCutProcessDatabase* self, ATL.bw* szKey, CCutProcessDatabaseRecord* record)
+    internal static unsafe void DatabaseGetRecord(CCutProcessDatabase* self, ATL.CStringA* szKey, CCutProcessDatabaseRecord* record)
     {
       nint handlePtr=*(int*)((byte*)self+4);
       GCHandle handle=GCHandle.FromIntPtr(handlePtr);
       CutProcessDatabase cutProcessDatabase=(CutProcessDatabase)handle.Target;
 
-      CutProcessDatabaseRecord r=cutProcessDatabase.HasRecord(new string(cls((ATL.bx*)szKey)));
+      CutProcessDatabaseRecord r=cutProcessDatabase.HasRecord(new string(GetCString((ATL.CSimpleStringA*)szKey)));
 
       bjk((msclr.gq*)((byte*)record+4), r);
     }
@@ -593,19 +593,19 @@ internal partial class Module1
       ProcessCondition processCondition=(ProcessCondition)handle.Target;
       return processCondition.IsDefault;
     }
-    internal static unsafe void ConditionSetName(CProcessCondition* self, ATL.bw* szValue)
+    internal static unsafe void ConditionSetName(CProcessCondition* self, ATL.CStringA* szValue)
     {
       nint handlePtr=*(int*)((byte*)self+4);
       GCHandle handle=GCHandle.FromIntPtr(handlePtr);
       ProcessCondition processCondition=(ProcessCondition)handle.Target;
-      processCondition.Name=new string(cls((ATL.bx*)szValue));
+      processCondition.Name=new string(GetCString((ATL.CSimpleStringA*)szValue));
     }
-    internal static unsafe void ConditionSetCondition(CProcessCondition* self, ATL.bw* szValue)
+    internal static unsafe void ConditionSetCondition(CProcessCondition* self, ATL.CStringA* szValue)
     {
       nint handlePtr=*(int*)((byte*)self+4);
       GCHandle handle=GCHandle.FromIntPtr(handlePtr);
       ProcessCondition processCondition=(ProcessCondition)handle.Target;
-      processCondition.Condition=new string(cls((ATL.bx*)szValue));
+      processCondition.Condition=new string(GetCString((ATL.CSimpleStringA*)szValue));
     }
     internal static unsafe uint ConditionGetValueCount(CProcessCondition* self)
     {
@@ -618,12 +618,12 @@ internal partial class Module1
     /// Lookup is by key, while ConditionGetValue indexes the same ProcessValues by position.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ConditionHasValue(CProcessCondition* self, ATL.bw* szKey)
+    internal static unsafe bool ConditionHasValue(CProcessCondition* self, ATL.CStringA* szKey)
     {
       nint handlePtr=*(int*)((byte*)self+4);
       GCHandle handle=GCHandle.FromIntPtr(handlePtr);
       ProcessCondition processCondition=(ProcessCondition)handle.Target;
-      return processCondition.ProcessValues.ContainsKey(new string(cls((ATL.bx*)szKey)));
+      return processCondition.ProcessValues.ContainsKey(new string(GetCString((ATL.CSimpleStringA*)szKey)));
     }
     /// <summary>
     /// Indexes ProcessValues in list order, with the same signed-cast rule as RecordGetCondition.

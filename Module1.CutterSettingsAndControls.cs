@@ -227,7 +227,7 @@ internal partial class Module1
 	/// CutterList.GetCutter, with the object passed by reference; when that call finds the
 	/// cutter, the wrapper's handle is retargeted to it. That call's result is returned.
 	/// </summary>
-	internal static unsafe System.Boolean GetCutter(CCutterList* a, ATL.bw* szCutter, CCutterData* cutterDataWrapper)
+	internal static unsafe System.Boolean GetCutter(CCutterList* a, ATL.CStringA* szCutter, CCutterData* cutterDataWrapper)
 	{
 		IntPtr intPtr;
 		System.Runtime.InteropServices.GCHandle gCHandle;
@@ -238,7 +238,7 @@ internal partial class Module1
 		Cutting.CutterData target = (Cutting.CutterData)gCHandle2.Target;
 		intPtr = new IntPtr(*((Int32*)((byte*)a + 4)));
 		gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
-		if (!((Cutting.CutterList)gCHandle.Target).GetCutter(new String(cls((ATL.bx*)szCutter)), ref target))
+		if (!((Cutting.CutterList)gCHandle.Target).GetCutter(new String(GetCString((ATL.CSimpleStringA*)szCutter)), ref target))
 		{
 			return false;
 		}
@@ -415,7 +415,7 @@ internal partial class Module1
 				ptr = (std.hs._Node*)*((Int32*)ptr);
 				std.hp* _Right = (std.hp*)((byte*)_Rootnode + 12);
 				// The stored value at offset 12 is destroyed before its node is freed.
-				clu((ATL.bw*)_Right);
+				CStringRelease((ATL.CStringA*)_Right);
 				delete(_Rootnode);
 				_Rootnode = ptr;
 			}
@@ -433,7 +433,7 @@ internal partial class Module1
 	internal static unsafe void DestroyNodeValue(std.hu* a, std.hs._Node* _Ptr)
 	{
 		std.hp* val = (std.hp*)((byte*)_Ptr + 12);
-		clu((ATL.bw*)val);
+		CStringRelease((ATL.CStringA*)val);
 	}
 	internal static unsafe System.UInt32 GetDecimalPlaces(CLanguageParserResult* a)
 	{
@@ -493,23 +493,23 @@ internal partial class Module1
 	/// <summary>
 	/// Name is declared on Cutting.Base, so this cast works for any object deriving from it.
 	/// </summary>
-	internal static unsafe void SetCommandName(CCDCommand* a, ATL.bw* szValue)
+	internal static unsafe void SetCommandName(CCDCommand* a, ATL.CStringA* szValue)
 	{
 		IntPtr intPtr = new IntPtr(*((Int32*)((byte*)a + 4)));
 		System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
-		((Cutting.Base)gCHandle.Target).Name = new String(cls((ATL.bx*)szValue));
+		((Cutting.Base)gCHandle.Target).Name = new String(GetCString((ATL.CSimpleStringA*)szValue));
 	}
-	internal static unsafe void SetCommandString(CCDCommand* a, ATL.bw* szValue)
+	internal static unsafe void SetCommandString(CCDCommand* a, ATL.CStringA* szValue)
 	{
 		IntPtr intPtr = new IntPtr(*((Int32*)((byte*)a + 4)));
 		System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
-		((Cutting.Command)gCHandle.Target).CommandString = new String(cls((ATL.bx*)szValue));
+		((Cutting.Command)gCHandle.Target).CommandString = new String(GetCString((ATL.CSimpleStringA*)szValue));
 	}
-	internal static unsafe void SetModalCommandString(CCDCommand* a, ATL.bw* szValue)
+	internal static unsafe void SetModalCommandString(CCDCommand* a, ATL.CStringA* szValue)
 	{
 		IntPtr intPtr = new IntPtr(*((Int32*)((byte*)a + 4)));
 		System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
-		((Cutting.Command)gCHandle.Target).ModalCommandString = new String(cls((ATL.bx*)szValue));
+		((Cutting.Command)gCHandle.Target).ModalCommandString = new String(GetCString((ATL.CSimpleStringA*)szValue));
 	}
 	/// <summary>
 	/// Copies That's control into a as a new managed object, choosing the copy constructor by the
@@ -553,35 +553,35 @@ internal partial class Module1
 	/// Name is declared on Cutting.Base, so the cast needs only that base type, unlike the
 	/// Cutting.Control setters below.
 	/// </summary>
-	internal static unsafe void SetControlName(CCDControl* a, ATL.bw* szValue)
+	internal static unsafe void SetControlName(CCDControl* a, ATL.CStringA* szValue)
 	{
 		IntPtr intPtr = new IntPtr(*((Int32*)((byte*)a + 4)));
 		System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
-		((Cutting.Base)gCHandle.Target).Name = new String(cls((ATL.bx*)szValue));
+		((Cutting.Base)gCHandle.Target).Name = new String(GetCString((ATL.CSimpleStringA*)szValue));
 	}
-	internal static unsafe void SetDisplayName(CCDControl* a, ATL.bw* szValue)
+	internal static unsafe void SetDisplayName(CCDControl* a, ATL.CStringA* szValue)
 	{
 		IntPtr intPtr = new IntPtr(*((Int32*)((byte*)a + 4)));
 		System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
-		((Cutting.Control)gCHandle.Target).DisplayName = new String(cls((ATL.bx*)szValue));
+		((Cutting.Control)gCHandle.Target).DisplayName = new String(GetCString((ATL.CSimpleStringA*)szValue));
 	}
-	internal static unsafe void SetDescription(CCDControl* a, ATL.bw* szValue)
+	internal static unsafe void SetDescription(CCDControl* a, ATL.CStringA* szValue)
 	{
 		IntPtr intPtr = new IntPtr(*((Int32*)((byte*)a + 4)));
 		System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
-		((Cutting.Control)gCHandle.Target).Description = new String(cls((ATL.bx*)szValue));
+		((Cutting.Control)gCHandle.Target).Description = new String(GetCString((ATL.CSimpleStringA*)szValue));
 	}
-	internal static unsafe void SetFunctionOf(CCDControl* a, ATL.bw* szValue)
+	internal static unsafe void SetFunctionOf(CCDControl* a, ATL.CStringA* szValue)
 	{
 		IntPtr intPtr = new IntPtr(*((Int32*)((byte*)a + 4)));
 		System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
-		((Cutting.Control)gCHandle.Target).FunctionOf = new String(cls((ATL.bx*)szValue));
+		((Cutting.Control)gCHandle.Target).FunctionOf = new String(GetCString((ATL.CSimpleStringA*)szValue));
 	}
-	internal static unsafe void SetDefaultValue(CCDControl* a, ATL.bw* szValue)
+	internal static unsafe void SetDefaultValue(CCDControl* a, ATL.CStringA* szValue)
 	{
 		IntPtr intPtr = new IntPtr(*((Int32*)((byte*)a + 4)));
 		System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
-		((Cutting.Control)gCHandle.Target).DefaultValue = new String(cls((ATL.bx*)szValue));
+		((Cutting.Control)gCHandle.Target).DefaultValue = new String(GetCString((ATL.CSimpleStringA*)szValue));
 	}
 	internal static unsafe void SetSendTerminator(CCDControl* a, System.Boolean bValue)
 	{
@@ -640,47 +640,47 @@ internal partial class Module1
 		System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
 		((Cutting.Control)gCHandle.Target).VariableType = eVariableType;
 	}
-	internal static unsafe void SetMachineUnits(CCDControl* a, ATL.bw* szValue)
+	internal static unsafe void SetMachineUnits(CCDControl* a, ATL.CStringA* szValue)
 	{
 		IntPtr intPtr = new IntPtr(*((Int32*)((byte*)a + 4)));
 		System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
-		((Cutting.Control)gCHandle.Target).MachineUnits = new String(cls((ATL.bx*)szValue));
+		((Cutting.Control)gCHandle.Target).MachineUnits = new String(GetCString((ATL.CSimpleStringA*)szValue));
 	}
-	internal static unsafe void SetAlternativeUnits(CCDControl* a, ATL.bw* szValue)
+	internal static unsafe void SetAlternativeUnits(CCDControl* a, ATL.CStringA* szValue)
 	{
 		IntPtr intPtr = new IntPtr(*((Int32*)((byte*)a + 4)));
 		System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
-		((Cutting.Control)gCHandle.Target).AlternativeUnits = new String(cls((ATL.bx*)szValue));
+		((Cutting.Control)gCHandle.Target).AlternativeUnits = new String(GetCString((ATL.CSimpleStringA*)szValue));
 	}
-	internal static unsafe void SetConversionFromStandardUnit(CCDControl* a, ATL.bw* szValue)
+	internal static unsafe void SetConversionFromStandardUnit(CCDControl* a, ATL.CStringA* szValue)
 	{
 		IntPtr intPtr = new IntPtr(*((Int32*)((byte*)a + 4)));
 		System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
-		((Cutting.Control)gCHandle.Target).ConversionFromStandardUnit = new String(cls((ATL.bx*)szValue));
+		((Cutting.Control)gCHandle.Target).ConversionFromStandardUnit = new String(GetCString((ATL.CSimpleStringA*)szValue));
 	}
-	internal static unsafe void SetConversionToStandardUnit(CCDControl* a, ATL.bw* szValue)
+	internal static unsafe void SetConversionToStandardUnit(CCDControl* a, ATL.CStringA* szValue)
 	{
 		IntPtr intPtr = new IntPtr(*((Int32*)((byte*)a + 4)));
 		System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
-		((Cutting.Control)gCHandle.Target).ConversionToStandardUnit = new String(cls((ATL.bx*)szValue));
+		((Cutting.Control)gCHandle.Target).ConversionToStandardUnit = new String(GetCString((ATL.CSimpleStringA*)szValue));
 	}
-	internal static unsafe void SetHelpString(CCDControl* a, ATL.bw* szValue)
+	internal static unsafe void SetHelpString(CCDControl* a, ATL.CStringA* szValue)
 	{
 		IntPtr intPtr = new IntPtr(*((Int32*)((byte*)a + 4)));
 		System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
-		((Cutting.Control)gCHandle.Target).HelpString = new String(cls((ATL.bx*)szValue));
+		((Cutting.Control)gCHandle.Target).HelpString = new String(GetCString((ATL.CSimpleStringA*)szValue));
 	}
-	internal static unsafe void SetParentControl(CCDControl* a, ATL.bw* szValue)
+	internal static unsafe void SetParentControl(CCDControl* a, ATL.CStringA* szValue)
 	{
 		IntPtr intPtr = new IntPtr(*((Int32*)((byte*)a + 4)));
 		System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
-		((Cutting.Control)gCHandle.Target).ParentControl = new String(cls((ATL.bx*)szValue));
+		((Cutting.Control)gCHandle.Target).ParentControl = new String(GetCString((ATL.CSimpleStringA*)szValue));
 	}
-	internal static unsafe void SetListValues(CCDControl* a, ATL.bw* szValue)
+	internal static unsafe void SetListValues(CCDControl* a, ATL.CStringA* szValue)
 	{
 		IntPtr intPtr = new IntPtr(*((Int32*)((byte*)a + 4)));
 		System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
-		((Cutting.Control)gCHandle.Target).ListValues = new String(cls((ATL.bx*)szValue));
+		((Cutting.Control)gCHandle.Target).ListValues = new String(GetCString((ATL.CSimpleStringA*)szValue));
 	}
 	internal static unsafe System.Boolean GetSendTerminator(CCDControl* a)
 	{

@@ -107,7 +107,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool application_XChildrenContains(CCDControl* self, ATL.bw* szKey)
+	internal static unsafe bool application_XChildrenContains(CCDControl* self, ATL.CStringA* szKey)
 	{
 		GCHandle widget = GCHandle.FromIntPtr(new IntPtr(*(int*)((byte*)self + 4)));
 		if (widget.Target.GetType() == typeof(Cutting.CompositeControl))
@@ -115,14 +115,14 @@ internal partial class Module1
 			widget = GCHandle.FromIntPtr(new IntPtr(*(int*)((byte*)self + 4)));
 			// The native key is copied into a managed string, so matching depends on the text, not
 			// on the native pointer.
-			return ((Cutting.CompositeControl)widget.Target).Children.ContainsKey(new string(cls((ATL.bx*)szKey)));
+			return ((Cutting.CompositeControl)widget.Target).Children.ContainsKey(new string(GetCString((ATL.CSimpleStringA*)szKey)));
 		}
 
 		// Controls that are not composite never contain children.
 		return false;
 	}
 
-	internal static unsafe void application_XChildrenObject(CCDControl* self, ATL.bw* szKey, CCDControl* child)
+	internal static unsafe void application_XChildrenObject(CCDControl* self, ATL.CStringA* szKey, CCDControl* child)
 	{
 		GCHandle widget = GCHandle.FromIntPtr(new IntPtr(*(int*)((byte*)self + 4)));
 		if (widget.Target.GetType() == typeof(Cutting.CompositeControl))
@@ -130,7 +130,7 @@ internal partial class Module1
 			widget = GCHandle.FromIntPtr(new IntPtr(*(int*)((byte*)self + 4)));
 			// The key is not checked here, so call XChildrenContains first. If the control is not
 			// composite, child is left unchanged.
-			Cutting.Control control = ((Cutting.CompositeControl)widget.Target).Children[new string(cls((ATL.bx*)szKey))];
+			Cutting.Control control = ((Cutting.CompositeControl)widget.Target).Children[new string(GetCString((ATL.CSimpleStringA*)szKey))];
 			Assign((msclr.hx*)((byte*)child + 4), control);
 		}
 	}
@@ -169,53 +169,53 @@ internal partial class Module1
 
 	// ------------------------------------------------------
 	// String vector helpers
-	internal static unsafe void DestroyRange(std.hw* allocator, ATL.bw* _First, ATL.bw* _Last)
+	internal static unsafe void DestroyRange(std.hw* allocator, ATL.CStringA* _First, ATL.CStringA* _Last)
 	{
 		// The 4-byte stride equals one element slot. Each element is destroyed in place, and the
 		// storage is not freed.
-		for (ATL.bw* item = _First; item != _Last; item = (ATL.bw*)((byte*)item + 4))
+		for (ATL.CStringA* item = _First; item != _Last; item = (ATL.CStringA*)((byte*)item + 4))
 		{
-			clu(item);
+			CStringRelease(item);
 		}
 	}
 
-	internal static unsafe void Deallocate(std.ia* allocator, ATL.bw* _Ptr, uint count)
+	internal static unsafe void Deallocate(std.ia* allocator, ATL.CStringA* _Ptr, uint count)
 	{
 		// count is not used; delete frees the whole block.
 		delete((void*)_Ptr);
 	}
 
-	internal static unsafe ATL.bw* CopyBackward(ATL.bw* _First, ATL.bw* _Last, ATL.bw* _Dest)
+	internal static unsafe ATL.CStringA* CopyBackward(ATL.CStringA* _First, ATL.CStringA* _Last, ATL.CStringA* _Dest)
 	{
 		// The byte span is truncated to whole 4-byte elements. For example, 3 elements (12 bytes)
 		// gives result = _Dest - 12. Copying from the back keeps the copy correct when the ranges
 		// overlap and the destination lies after the source.
-		ATL.bw* result = (ATL.bw*)((byte*)_Dest - ((((byte*)_Last - (byte*)_First) >> 2) << 2));
-		ATL.bw* source = _Last;
+		ATL.CStringA* result = (ATL.CStringA*)((byte*)_Dest - ((((byte*)_Last - (byte*)_First) >> 2) << 2));
+		ATL.CStringA* source = _Last;
 		while (source != _First)
 		{
-			source = (ATL.bw*)((byte*)source - 4);
-			_Dest = (ATL.bw*)((byte*)_Dest - 4);
-			clp(_Dest, source);
+			source = (ATL.CStringA*)((byte*)source - 4);
+			_Dest = (ATL.CStringA*)((byte*)_Dest - 4);
+			CStringAssign(_Dest, source);
 		}
 		return result;
 	}
 
-	internal static unsafe void Construct(std.ia* allocator, ATL.bw* _Ptr, ATL.bw* _Val)
+	internal static unsafe void Construct(std.ia* allocator, ATL.CStringA* _Ptr, ATL.CStringA* _Val)
 	{
 		bool constructed = false;
 		try
 		{
 			if (_Ptr != null)
 			{
-				clt(_Ptr, _Val);
+				CStringConstruct(_Ptr, _Val);
 			}
 			constructed = true;
 		}
 		finally
 		{
-			// If clt throws, _Ptr is deleted here. A null _Ptr skips construction but still counts
-			// as success.
+			// If CStringConstruct throws, _Ptr is deleted here. A null _Ptr skips construction but
+			// still counts as success.
 			if (!constructed)
 			{
 				delete((void*)_Ptr, (void*)_Ptr);
@@ -234,15 +234,15 @@ internal partial class Module1
 		// The element range lies at offsets 12 (first) and 16 (last), and the word at 20 is
 		// cleared with them. Zeroing all three leaves an empty vector, so a second Tidy call does
 		// nothing.
-		ATL.bw* first = (ATL.bw*)*(int*)((byte*)vector + 12);
+		ATL.CStringA* first = (ATL.CStringA*)*(int*)((byte*)vector + 12);
 		if (first != null)
 		{
-			ATL.bw* last = (ATL.bw*)*(int*)((byte*)vector + 16);
+			ATL.CStringA* last = (ATL.CStringA*)*(int*)((byte*)vector + 16);
 			// Every element is destroyed before the block is freed, since delete runs no element
 			// cleanup.
-			for (ATL.bw* item = first; item != last; item = (ATL.bw*)((byte*)item + 4))
+			for (ATL.CStringA* item = first; item != last; item = (ATL.CStringA*)((byte*)item + 4))
 			{
-				clu(item);
+				CStringRelease(item);
 			}
 			delete((void*)*(int*)((byte*)vector + 12));
 		}
@@ -251,16 +251,16 @@ internal partial class Module1
 		*(int*)((byte*)vector + 20) = 0;
 	}
 
-	internal static unsafe ATL.bw* Copy(ATL.bw* _First, ATL.bw* _Last, ATL.bw* _Dest)
+	internal static unsafe ATL.CStringA* Copy(ATL.CStringA* _First, ATL.CStringA* _Last, ATL.CStringA* _Dest)
 	{
 		// This returns the end of the destination range. For example, 3 elements gives _Dest + 12.
 		// The forward order suits overlapping ranges only when the destination lies before the
 		// source.
-		ATL.bw* result = (ATL.bw*)((((byte*)_Last - (byte*)_First) >> 2) * 4 + (byte*)_Dest);
-		for (ATL.bw* source = _First; source != _Last; source = (ATL.bw*)((byte*)source + 4))
+		ATL.CStringA* result = (ATL.CStringA*)((((byte*)_Last - (byte*)_First) >> 2) * 4 + (byte*)_Dest);
+		for (ATL.CStringA* source = _First; source != _Last; source = (ATL.CStringA*)((byte*)source + 4))
 		{
-			clp(_Dest, source);
-			_Dest = (ATL.bw*)((byte*)_Dest + 4);
+			CStringAssign(_Dest, source);
+			_Dest = (ATL.CStringA*)((byte*)_Dest + 4);
 		}
 		return result;
 	}
@@ -275,26 +275,26 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool application_XParserResultsContains(CCDEvent* self, ATL.bw* szKey)
+	internal static unsafe bool application_XParserResultsContains(CCDEvent* self, ATL.CStringA* szKey)
 	{
 		GCHandle _event = GCHandle.FromIntPtr(new IntPtr(*(int*)((byte*)self + 4)));
-		return ((Cutting.CuttingEvent)_event.Target).ParserResults.ContainsKey(new string(cls((ATL.bx*)szKey)));
+		return ((Cutting.CuttingEvent)_event.Target).ParserResults.ContainsKey(new string(GetCString((ATL.CSimpleStringA*)szKey)));
 	}
 
-	internal static unsafe void application_XParserResultsObject(CCDEvent* self, ATL.bw* szKey, CLanguageParserResult* result)
+	internal static unsafe void application_XParserResultsObject(CCDEvent* self, ATL.CStringA* szKey, CLanguageParserResult* result)
 	{
 		GCHandle _event = GCHandle.FromIntPtr(new IntPtr(*(int*)((byte*)self + 4)));
 		// Nothing checks that the key exists; pair this with XParserResultsContains.
-		Cutting.LanguageParser.Result parser_result = ((Cutting.CuttingEvent)_event.Target).ParserResults[new string(cls((ATL.bx*)szKey))];
+		Cutting.LanguageParser.Result parser_result = ((Cutting.CuttingEvent)_event.Target).ParserResults[new string(GetCString((ATL.CSimpleStringA*)szKey))];
 		bse((msclr.ha*)((byte*)result + 4), parser_result);
 	}
 
-	internal static unsafe void application_XString(CCDEvent* self, ATL.bw* szNewString)
+	internal static unsafe void application_XString(CCDEvent* self, ATL.CStringA* szNewString)
 	{
 		// This replaces the event's String with a managed copy of the native text; the native
 		// buffer is not kept.
 		GCHandle _event = GCHandle.FromIntPtr(new IntPtr(*(int*)((byte*)self + 4)));
-		((Cutting.CuttingEvent)_event.Target).String = new string(cls((ATL.bx*)szNewString));
+		((Cutting.CuttingEvent)_event.Target).String = new string(GetCString((ATL.CSimpleStringA*)szNewString));
 	}
 
 	// ------------------------------------------------------
@@ -531,17 +531,17 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool application_XControlsContains(CCDProcess* self, ATL.bw* szKey)
+	internal static unsafe bool application_XControlsContains(CCDProcess* self, ATL.CStringA* szKey)
 	{
 		GCHandle tool = GCHandle.FromIntPtr(new IntPtr(*(int*)((byte*)self + 4)));
-		return ((Cutting.Process)tool.Target).Controls.ContainsKey(new string(cls((ATL.bx*)szKey)));
+		return ((Cutting.Process)tool.Target).Controls.ContainsKey(new string(GetCString((ATL.CSimpleStringA*)szKey)));
 	}
 
-	internal static unsafe void application_XControlsObject(CCDProcess* self, ATL.bw* szKey, CCDControl* control)
+	internal static unsafe void application_XControlsObject(CCDProcess* self, ATL.CStringA* szKey, CCDControl* control)
 	{
 		GCHandle widget = GCHandle.FromIntPtr(new IntPtr(*(int*)((byte*)self + 4)));
 		// Nothing checks that the key exists; pair this with XControlsContains.
-		Cutting.Control value = ((Cutting.Process)widget.Target).Controls[new string(cls((ATL.bx*)szKey))];
+		Cutting.Control value = ((Cutting.Process)widget.Target).Controls[new string(GetCString((ATL.CSimpleStringA*)szKey))];
 		Assign((msclr.hx*)((byte*)control + 4), value);
 	}
 
@@ -552,17 +552,17 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool application_XEventsContains(CCDProcess* self, ATL.bw* szKey)
+	internal static unsafe bool application_XEventsContains(CCDProcess* self, ATL.CStringA* szKey)
 	{
 		GCHandle tool = GCHandle.FromIntPtr(new IntPtr(*(int*)((byte*)self + 4)));
-		return ((Cutting.Process)tool.Target).Events.ContainsKey(new string(cls((ATL.bx*)szKey)));
+		return ((Cutting.Process)tool.Target).Events.ContainsKey(new string(GetCString((ATL.CSimpleStringA*)szKey)));
 	}
 
-	internal static unsafe void application_XEventsObject(CCDProcess* self, ATL.bw* szKey, CCDEvent* _event)
+	internal static unsafe void application_XEventsObject(CCDProcess* self, ATL.CStringA* szKey, CCDEvent* _event)
 	{
 		GCHandle tool = GCHandle.FromIntPtr(new IntPtr(*(int*)((byte*)self + 4)));
 		// Nothing checks that the key exists; pair this with XEventsContains.
-		Cutting.CuttingEvent value = ((Cutting.Process)tool.Target).Events[new string(cls((ATL.bx*)szKey))];
+		Cutting.CuttingEvent value = ((Cutting.Process)tool.Target).Events[new string(GetCString((ATL.CSimpleStringA*)szKey))];
 		azk((msclr.dx*)((byte*)_event + 4), value);
 	}
 

@@ -72,7 +72,7 @@ internal partial class Module1
 
 	internal static unsafe std.jd._Node** JdNodeRight(std.jd._Node* _Pnode) => (std.jd._Node**)((byte*)_Pnode + 8);
 
-	internal static unsafe ATL.dl* IxValueRef(std.ix* _Val) => (ATL.dl*)_Val;
+	internal static unsafe ATL.CStringA* IxValueRef(std.ix* _Val) => (ATL.CStringA*)_Val;
 
 	/// <summary>
 	/// The count argument is ignored and exactly one node is freed per call. The value must be
@@ -87,7 +87,7 @@ internal partial class Module1
 	internal static unsafe void JgDestroy(std.jg* b, std.jd._Node* _Ptr)
 	{
 		std.ix* value = (std.ix*)((byte*)_Ptr + 16);
-		cws((ATL.dl*)value);
+		CStringRelease((ATL.CStringA*)value);
 	}
 
 	internal static unsafe sbyte* JeNodeIsNil(std.je._Node* _Pnode) => (sbyte*)((byte*)_Pnode + 21);
@@ -98,7 +98,7 @@ internal partial class Module1
 
 	internal static unsafe std.je._Node** JeNodeRight(std.je._Node* _Pnode) => (std.je._Node**)((byte*)_Pnode + 8);
 
-	internal static unsafe ATL.dl* IyValueRef(std.iy* _Val) => (ATL.dl*)_Val;
+	internal static unsafe ATL.CStringA* IyValueRef(std.iy* _Val) => (ATL.CStringA*)_Val;
 
 	internal static unsafe void JiDeallocate(std.ji* b, std.je._Node* _Ptr, uint __unnamed001) => delete((void*)_Ptr);
 
@@ -149,7 +149,7 @@ internal partial class Module1
 
 	/// <summary>
 	/// Self-assignment is skipped. The first four bytes are never written. The fields at 4 to 16 go
-	/// through cwr, and the measure type at 20 is copied as a plain int.
+	/// through CStringAssign, and the measure type at 20 is copied as a plain int.
 	/// </summary>
 	internal static unsafe CCDGlobal* CCDGlobalAssign(CCDGlobal* b, CCDGlobal* Global)
 	{
@@ -157,10 +157,10 @@ internal partial class Module1
 		{
 			byte* dst = (byte*)b;
 			byte* src = (byte*)Global;
-			cwr((ATL.dl*)(dst + 4), (ATL.dl*)(src + 4));
-			cwr((ATL.dl*)(dst + 8), (ATL.dl*)(src + 8));
-			cwr((ATL.dl*)(dst + 12), (ATL.dl*)(src + 12));
-			cwr((ATL.dl*)(dst + 16), (ATL.dl*)(src + 16));
+			CStringAssign((ATL.CStringA*)(dst + 4), (ATL.CStringA*)(src + 4));
+			CStringAssign((ATL.CStringA*)(dst + 8), (ATL.CStringA*)(src + 8));
+			CStringAssign((ATL.CStringA*)(dst + 12), (ATL.CStringA*)(src + 12));
+			CStringAssign((ATL.CStringA*)(dst + 16), (ATL.CStringA*)(src + 16));
 			*(int*)(dst + 20) = *(int*)(src + 20);
 		}
 		return b;
@@ -211,7 +211,7 @@ internal partial class Module1
 		{
 			byte* dst = (byte*)b;
 			byte* src = (byte*)RegMark;
-			cwr((ATL.dl*)(dst + 4), (ATL.dl*)(src + 4));
+			CStringAssign((ATL.CStringA*)(dst + 4), (ATL.CStringA*)(src + 4));
 			*(dst + 8) = *(src + 8);
 		}
 		return b;
@@ -230,16 +230,16 @@ internal partial class Module1
 		{
 			byte* dst = (byte*)b;
 			byte* src = (byte*)Command;
-			cwr((ATL.dl*)(dst + 4), (ATL.dl*)(src + 4));
-			cwr((ATL.dl*)(dst + 8), (ATL.dl*)(src + 8));
-			cwr((ATL.dl*)(dst + 12), (ATL.dl*)(src + 12));
+			CStringAssign((ATL.CStringA*)(dst + 4), (ATL.CStringA*)(src + 4));
+			CStringAssign((ATL.CStringA*)(dst + 8), (ATL.CStringA*)(src + 8));
+			CStringAssign((ATL.CStringA*)(dst + 12), (ATL.CStringA*)(src + 12));
 		}
 		return b;
 	}
 
 	/// <summary>
 	/// Bytes 0 to 7 are never written, so the destination keeps its own values there. Strings go
-	/// through cwr, while flags, counts, ranges and enums are copied as raw bytes, ints and
+	/// through CStringAssign, while flags, counts, ranges and enums are copied as raw bytes, ints and
 	/// doubles.
 	/// </summary>
 	internal static unsafe CCDControl* CCDControlAssign(CCDControl* b, CCDControl* Control)
@@ -248,11 +248,11 @@ internal partial class Module1
 		{
 			byte* dst = (byte*)b;
 			byte* src = (byte*)Control;
-			cwr((ATL.dl*)(dst + 8), (ATL.dl*)(src + 8));
-			cwr((ATL.dl*)(dst + 12), (ATL.dl*)(src + 12));
-			cwr((ATL.dl*)(dst + 16), (ATL.dl*)(src + 16));
-			cwr((ATL.dl*)(dst + 20), (ATL.dl*)(src + 20));
-			cwr((ATL.dl*)(dst + 24), (ATL.dl*)(src + 24));
+			CStringAssign((ATL.CStringA*)(dst + 8), (ATL.CStringA*)(src + 8));
+			CStringAssign((ATL.CStringA*)(dst + 12), (ATL.CStringA*)(src + 12));
+			CStringAssign((ATL.CStringA*)(dst + 16), (ATL.CStringA*)(src + 16));
+			CStringAssign((ATL.CStringA*)(dst + 20), (ATL.CStringA*)(src + 20));
+			CStringAssign((ATL.CStringA*)(dst + 24), (ATL.CStringA*)(src + 24));
 			*(dst + 28) = *(src + 28);
 			*(int*)(dst + 32) = *(int*)(src + 32);
 			*(dst + 36) = *(src + 36);
@@ -262,15 +262,15 @@ internal partial class Module1
 			*(double*)(dst + 48) = *(double*)(src + 48);
 			*(int*)(dst + 56) = *(int*)(src + 56);
 			*(int*)(dst + 60) = *(int*)(src + 60);
-			cwr((ATL.dl*)(dst + 64), (ATL.dl*)(src + 64));
-			cwr((ATL.dl*)(dst + 68), (ATL.dl*)(src + 68));
-			cwr((ATL.dl*)(dst + 72), (ATL.dl*)(src + 72));
-			cwr((ATL.dl*)(dst + 76), (ATL.dl*)(src + 76));
-			cwr((ATL.dl*)(dst + 80), (ATL.dl*)(src + 80));
-			cwr((ATL.dl*)(dst + 84), (ATL.dl*)(src + 84));
-			cwr((ATL.dl*)(dst + 88), (ATL.dl*)(src + 88));
+			CStringAssign((ATL.CStringA*)(dst + 64), (ATL.CStringA*)(src + 64));
+			CStringAssign((ATL.CStringA*)(dst + 68), (ATL.CStringA*)(src + 68));
+			CStringAssign((ATL.CStringA*)(dst + 72), (ATL.CStringA*)(src + 72));
+			CStringAssign((ATL.CStringA*)(dst + 76), (ATL.CStringA*)(src + 76));
+			CStringAssign((ATL.CStringA*)(dst + 80), (ATL.CStringA*)(src + 80));
+			CStringAssign((ATL.CStringA*)(dst + 84), (ATL.CStringA*)(src + 84));
+			CStringAssign((ATL.CStringA*)(dst + 88), (ATL.CStringA*)(src + 88));
 			*(int*)(dst + 108) = *(int*)(src + 108);
-			cwr((ATL.dl*)(dst + 92), (ATL.dl*)(src + 92));
+			CStringAssign((ATL.CStringA*)(dst + 92), (ATL.CStringA*)(src + 92));
 			// cdu runs on the destination right before cpc copies the list at 96 into it, so none
 			// of its old entries are left mixed with the copied ones. cpc takes the source first
 			// and the destination second.
@@ -310,10 +310,10 @@ internal partial class Module1
 	internal static unsafe std.ir* CCDControlSplRegMark(CCDControl* b) => (std.ir*)((byte*)b + 96);
 
 	/// <summary>
-	/// True exactly when cwl returns false for the field at offset 88.
+	/// True exactly when CStringIsEmpty returns false for the field at offset 88.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool CCDControlHasType(CCDControl* b) => !cwl((ATL.dj*)((byte*)b + 88));
+	internal static unsafe bool CCDControlHasType(CCDControl* b) => !CStringIsEmpty((ATL.CSimpleStringA*)((byte*)b + 88));
 
 	/// <summary>
 	/// Any nonzero int at offset 104 counts as having a handle.
@@ -327,11 +327,11 @@ internal partial class Module1
 		{
 			byte* dst = (byte*)b;
 			byte* src = (byte*)Event;
-			cwr((ATL.dl*)(dst + 4), (ATL.dl*)(src + 4));
-			cwr((ATL.dl*)(dst + 8), (ATL.dl*)(src + 8));
-			cwr((ATL.dl*)(dst + 12), (ATL.dl*)(src + 12));
+			CStringAssign((ATL.CStringA*)(dst + 4), (ATL.CStringA*)(src + 4));
+			CStringAssign((ATL.CStringA*)(dst + 8), (ATL.CStringA*)(src + 8));
+			CStringAssign((ATL.CStringA*)(dst + 12), (ATL.CStringA*)(src + 12));
 			*(int*)(dst + 16) = *(int*)(src + 16);
-			cwr((ATL.dl*)(dst + 20), (ATL.dl*)(src + 20));
+			CStringAssign((ATL.CStringA*)(dst + 20), (ATL.CStringA*)(src + 20));
 		}
 		return b;
 	}
@@ -344,8 +344,8 @@ internal partial class Module1
 		{
 			byte* dst = (byte*)b;
 			byte* src = (byte*)Process;
-			cwr((ATL.dl*)(dst + 4), (ATL.dl*)(src + 4));
-			cwr((ATL.dl*)(dst + 8), (ATL.dl*)(src + 8));
+			CStringAssign((ATL.CStringA*)(dst + 4), (ATL.CStringA*)(src + 4));
+			CStringAssign((ATL.CStringA*)(dst + 8), (ATL.CStringA*)(src + 8));
 			*(int*)(dst + 12) = *(int*)(src + 12);
 			// Same pattern as CCDControlAssign: cfy runs on the destination before cpc copies the
 			// marks at 16, and cfz runs before cpd copies the commands at 28. The source always
@@ -381,8 +381,8 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Self-assignment is skipped. The strings at 4 to 32 are copied through cwr, and the device
-	/// type and the three counters at 120 to 128 are copied as ints.
+	/// Self-assignment is skipped. The strings at 4 to 32 are copied through CStringAssign, and the
+	/// device type and the three counters at 120 to 128 are copied as ints.
 	/// </summary>
 	internal static unsafe CCutterData* CCutterDataAssign(CCutterData* b, CCutterData* Data)
 	{
@@ -390,14 +390,14 @@ internal partial class Module1
 		{
 			byte* dst = (byte*)b;
 			byte* src = (byte*)Data;
-			cwr((ATL.dl*)(dst + 4), (ATL.dl*)(src + 4));
-			cwr((ATL.dl*)(dst + 8), (ATL.dl*)(src + 8));
-			cwr((ATL.dl*)(dst + 12), (ATL.dl*)(src + 12));
-			cwr((ATL.dl*)(dst + 16), (ATL.dl*)(src + 16));
+			CStringAssign((ATL.CStringA*)(dst + 4), (ATL.CStringA*)(src + 4));
+			CStringAssign((ATL.CStringA*)(dst + 8), (ATL.CStringA*)(src + 8));
+			CStringAssign((ATL.CStringA*)(dst + 12), (ATL.CStringA*)(src + 12));
+			CStringAssign((ATL.CStringA*)(dst + 16), (ATL.CStringA*)(src + 16));
 			*(int*)(dst + 20) = *(int*)(src + 20);
-			cwr((ATL.dl*)(dst + 24), (ATL.dl*)(src + 24));
-			cwr((ATL.dl*)(dst + 28), (ATL.dl*)(src + 28));
-			cwr((ATL.dl*)(dst + 32), (ATL.dl*)(src + 32));
+			CStringAssign((ATL.CStringA*)(dst + 24), (ATL.CStringA*)(src + 24));
+			CStringAssign((ATL.CStringA*)(dst + 28), (ATL.CStringA*)(src + 28));
+			CStringAssign((ATL.CStringA*)(dst + 32), (ATL.CStringA*)(src + 32));
 			*(int*)(dst + 120) = *(int*)(src + 120);
 			*(int*)(dst + 124) = *(int*)(src + 124);
 			*(int*)(dst + 128) = *(int*)(src + 128);
@@ -475,21 +475,21 @@ internal partial class Module1
 		return c;
 	}
 
-	internal static unsafe void IzDestroy(std.iz* b) => cws((ATL.dl*)b);
+	internal static unsafe void IzDestroy(std.iz* b) => CStringRelease((ATL.CStringA*)b);
 
-	internal static unsafe void JsDestroy(std.js* b) => cws((ATL.dl*)b);
+	internal static unsafe void JsDestroy(std.js* b) => CStringRelease((ATL.CStringA*)b);
 
-	internal static unsafe void JqDestroy(std.jq* b) => cws((ATL.dl*)b);
+	internal static unsafe void JqDestroy(std.jq* b) => CStringRelease((ATL.CStringA*)b);
 
-	internal static unsafe void JrDestroy(std.jr* b) => cws((ATL.dl*)b);
+	internal static unsafe void JrDestroy(std.jr* b) => CStringRelease((ATL.CStringA*)b);
 
-	internal static unsafe void JaDestroy(std.ja* b) => cws((ATL.dl*)b);
+	internal static unsafe void JaDestroy(std.ja* b) => CStringRelease((ATL.CStringA*)b);
 
-	internal static unsafe ATL.dl* EwNodeValue(std.ew._Node* _Pnode) => (ATL.dl*)((byte*)_Pnode + 12);
+	internal static unsafe ATL.CStringA* EwNodeValue(std.ew._Node* _Pnode) => (ATL.CStringA*)((byte*)_Pnode + 12);
 
-	internal static unsafe ATL.dl* EzNodeValue(std.ez._Node* _Pnode) => (ATL.dl*)((byte*)_Pnode + 12);
+	internal static unsafe ATL.CStringA* EzNodeValue(std.ez._Node* _Pnode) => (ATL.CStringA*)((byte*)_Pnode + 12);
 
-	internal static unsafe ATL.dl* JbNodeValue(std.jb._Node* _Pnode) => (ATL.dl*)((byte*)_Pnode + 12);
+	internal static unsafe ATL.CStringA* JbNodeValue(std.jb._Node* _Pnode) => (ATL.CStringA*)((byte*)_Pnode + 12);
 
 	/// <summary>
 	/// Frees a whole subtree. Each node's right branch is erased recursively, then the loop moves
@@ -511,7 +511,7 @@ internal partial class Module1
 				std.iz* value = (std.iz*)((byte*)_Rootnode + 12);
 				// The value at offset 12 is destroyed before its node is freed; delete releases
 				// only the node block, not what the value holds.
-				cws((ATL.dl*)value);
+				CStringRelease((ATL.CStringA*)value);
 				delete((void*)_Rootnode);
 				_Rootnode = _Pnode;
 			}
@@ -526,7 +526,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe std.jb._Node** IvTreeRoot(std.iv* b) => (std.jb._Node**)(*(byte**)((byte*)b + 4) + 4);
 
-	internal static unsafe ATL.dl* JtNodeValue(std.jt._Node* _Pnode) => (ATL.dl*)((byte*)_Pnode + 12);
+	internal static unsafe ATL.CStringA* JtNodeValue(std.jt._Node* _Pnode) => (ATL.CStringA*)((byte*)_Pnode + 12);
 
 	/// <summary>
 	/// Same walk and order as IvTreeErase: recurse right, save left, destroy the value at 12, then
@@ -542,7 +542,7 @@ internal partial class Module1
 				JjTreeErase(b, *(std.jt._Node**)((byte*)_Pnode + 8));
 				_Pnode = *(std.jt._Node**)_Pnode;
 				std.js* value = (std.js*)((byte*)_Rootnode + 12);
-				cws((ATL.dl*)value);
+				CStringRelease((ATL.CStringA*)value);
 				delete((void*)_Rootnode);
 				_Rootnode = _Pnode;
 			}
@@ -552,7 +552,7 @@ internal partial class Module1
 
 	internal static unsafe std.jt._Node** JjTreeRoot(std.jj* b) => (std.jt._Node**)(*(byte**)((byte*)b + 4) + 4);
 
-	internal static unsafe ATL.dl* JuNodeValue(std.ju._Node* _Pnode) => (ATL.dl*)((byte*)_Pnode + 12);
+	internal static unsafe ATL.CStringA* JuNodeValue(std.ju._Node* _Pnode) => (ATL.CStringA*)((byte*)_Pnode + 12);
 
 	/// <summary>
 	/// Same walk and order as IvTreeErase, for this node kind.
@@ -567,7 +567,7 @@ internal partial class Module1
 				JkTreeErase(b, *(std.ju._Node**)((byte*)_Pnode + 8));
 				_Pnode = *(std.ju._Node**)_Pnode;
 				std.jq* value = (std.jq*)((byte*)_Rootnode + 12);
-				cws((ATL.dl*)value);
+				CStringRelease((ATL.CStringA*)value);
 				delete((void*)_Rootnode);
 				_Rootnode = _Pnode;
 			}
@@ -577,7 +577,7 @@ internal partial class Module1
 
 	internal static unsafe std.ju._Node** JkTreeRoot(std.jk* b) => (std.ju._Node**)(*(byte**)((byte*)b + 4) + 4);
 
-	internal static unsafe ATL.dl* JvNodeValue(std.jv._Node* _Pnode) => (ATL.dl*)((byte*)_Pnode + 12);
+	internal static unsafe ATL.CStringA* JvNodeValue(std.jv._Node* _Pnode) => (ATL.CStringA*)((byte*)_Pnode + 12);
 
 	/// <summary>
 	/// Same walk and order as IvTreeErase, for this node kind.
@@ -592,7 +592,7 @@ internal partial class Module1
 				JlTreeErase(b, *(std.jv._Node**)((byte*)_Pnode + 8));
 				_Pnode = *(std.jv._Node**)_Pnode;
 				std.jr* value = (std.jr*)((byte*)_Rootnode + 12);
-				cws((ATL.dl*)value);
+				CStringRelease((ATL.CStringA*)value);
 				delete((void*)_Rootnode);
 				_Rootnode = _Pnode;
 			}
@@ -602,7 +602,7 @@ internal partial class Module1
 
 	internal static unsafe std.jv._Node** JlTreeRoot(std.jl* b) => (std.jv._Node**)(*(byte**)((byte*)b + 4) + 4);
 
-	internal static unsafe ATL.dl* JcNodeValue(std.jc._Node* _Pnode) => (ATL.dl*)((byte*)_Pnode + 12);
+	internal static unsafe ATL.CStringA* JcNodeValue(std.jc._Node* _Pnode) => (ATL.CStringA*)((byte*)_Pnode + 12);
 
 	/// <summary>
 	/// Same walk and order as IvTreeErase, for this node kind.
@@ -617,7 +617,7 @@ internal partial class Module1
 				IwTreeErase(b, *(std.jc._Node**)((byte*)_Pnode + 8));
 				_Pnode = *(std.jc._Node**)_Pnode;
 				std.ja* value = (std.ja*)((byte*)_Rootnode + 12);
-				cws((ATL.dl*)value);
+				CStringRelease((ATL.CStringA*)value);
 				delete((void*)_Rootnode);
 				_Rootnode = _Pnode;
 			}
@@ -677,11 +677,11 @@ internal partial class Module1
 
 	internal static unsafe std.jc._Node* IwIteratorNode(std.iw.const_iterator* b) => *(std.jc._Node**)b;
 
-	internal static unsafe ATL.dl* FdValueRef(std.fd* _Val) => (ATL.dl*)_Val;
+	internal static unsafe ATL.CStringA* FdValueRef(std.fd* _Val) => (ATL.CStringA*)_Val;
 
-	internal static unsafe ATL.dl* FeValueRef(std.fe* _Val) => (ATL.dl*)_Val;
+	internal static unsafe ATL.CStringA* FeValueRef(std.fe* _Val) => (ATL.CStringA*)_Val;
 
-	internal static unsafe ATL.dl* IzValueRef(std.iz* _Val) => (ATL.dl*)_Val;
+	internal static unsafe ATL.CStringA* IzValueRef(std.iz* _Val) => (ATL.CStringA*)_Val;
 
 	internal static unsafe void KaDeallocate(std.ka* b, std.jb._Node* _Ptr, uint __unnamed001) => delete((void*)_Ptr);
 
@@ -692,7 +692,7 @@ internal partial class Module1
 	internal static unsafe void KaDestroy(std.ka* b, std.jb._Node* _Ptr)
 	{
 		std.iz* value = (std.iz*)((byte*)_Ptr + 12);
-		cws((ATL.dl*)value);
+		CStringRelease((ATL.CStringA*)value);
 	}
 
 	internal static unsafe sbyte* JtNodeIsNil(std.jt._Node* _Pnode) => (sbyte*)((byte*)_Pnode + 21);
@@ -703,14 +703,14 @@ internal partial class Module1
 
 	internal static unsafe std.jt._Node** JtNodeRight(std.jt._Node* _Pnode) => (std.jt._Node**)((byte*)_Pnode + 8);
 
-	internal static unsafe ATL.dl* JsValueRef(std.js* _Val) => (ATL.dl*)_Val;
+	internal static unsafe ATL.CStringA* JsValueRef(std.js* _Val) => (ATL.CStringA*)_Val;
 
 	internal static unsafe void KcDeallocate(std.kc* b, std.jt._Node* _Ptr, uint __unnamed001) => delete((void*)_Ptr);
 
 	internal static unsafe void KcDestroy(std.kc* b, std.jt._Node* _Ptr)
 	{
 		std.js* value = (std.js*)((byte*)_Ptr + 12);
-		cws((ATL.dl*)value);
+		CStringRelease((ATL.CStringA*)value);
 	}
 
 	internal static unsafe sbyte* JuNodeIsNil(std.ju._Node* _Pnode) => (sbyte*)((byte*)_Pnode + 21);
@@ -721,14 +721,14 @@ internal partial class Module1
 
 	internal static unsafe std.ju._Node** JuNodeRight(std.ju._Node* _Pnode) => (std.ju._Node**)((byte*)_Pnode + 8);
 
-	internal static unsafe ATL.dl* JqValueRef(std.jq* _Val) => (ATL.dl*)_Val;
+	internal static unsafe ATL.CStringA* JqValueRef(std.jq* _Val) => (ATL.CStringA*)_Val;
 
 	internal static unsafe void KeDeallocate(std.ke* b, std.ju._Node* _Ptr, uint __unnamed001) => delete((void*)_Ptr);
 
 	internal static unsafe void KeDestroy(std.ke* b, std.ju._Node* _Ptr)
 	{
 		std.jq* value = (std.jq*)((byte*)_Ptr + 12);
-		cws((ATL.dl*)value);
+		CStringRelease((ATL.CStringA*)value);
 	}
 
 	internal static unsafe sbyte* JvNodeIsNil(std.jv._Node* _Pnode) => (sbyte*)((byte*)_Pnode + 21);

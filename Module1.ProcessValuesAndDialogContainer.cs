@@ -138,27 +138,27 @@ unsafe partial class Module1
         Cutting.ProcessDatabase.ProcessValue _other = AttributeTarget<Cutting.ProcessDatabase.ProcessValue>(That);
         return !AttributeTarget<Cutting.ProcessDatabase.ProcessValue>(a).Equals(_other) ? true : false;
     }
-    internal static unsafe void ProcessValueSetName(CProcessValue *a, ATL.bw *szValue)
+    internal static unsafe void ProcessValueSetName(CProcessValue *a, ATL.CStringA *szValue)
     {
         // Each string setter builds a new managed string from the native text. The managed object
         // never holds the native buffer itself.
-        AttributeTarget<Cutting.Base>(a).Name = new System.String(cls((ATL.bx *)szValue));
+        AttributeTarget<Cutting.Base>(a).Name = new System.String(GetCString((ATL.CSimpleStringA *)szValue));
     }
-    internal static unsafe void ProcessValueSetDisplayName(CProcessValue *a, ATL.bw *szValue)
+    internal static unsafe void ProcessValueSetDisplayName(CProcessValue *a, ATL.CStringA *szValue)
     {
-        AttributeTarget<Cutting.Control>(a).DisplayName = new System.String(cls((ATL.bx *)szValue));
+        AttributeTarget<Cutting.Control>(a).DisplayName = new System.String(GetCString((ATL.CSimpleStringA *)szValue));
     }
-    internal static unsafe void ProcessValueSetDescription(CProcessValue *a, ATL.bw *szValue)
+    internal static unsafe void ProcessValueSetDescription(CProcessValue *a, ATL.CStringA *szValue)
     {
-        AttributeTarget<Cutting.Control>(a).Description = new System.String(cls((ATL.bx *)szValue));
+        AttributeTarget<Cutting.Control>(a).Description = new System.String(GetCString((ATL.CSimpleStringA *)szValue));
     }
-    internal static unsafe void ProcessValueSetFunctionOf(CProcessValue *a, ATL.bw *szValue)
+    internal static unsafe void ProcessValueSetFunctionOf(CProcessValue *a, ATL.CStringA *szValue)
     {
-        AttributeTarget<Cutting.Control>(a).FunctionOf = new System.String(cls((ATL.bx *)szValue));
+        AttributeTarget<Cutting.Control>(a).FunctionOf = new System.String(GetCString((ATL.CSimpleStringA *)szValue));
     }
-    internal static unsafe void ProcessValueSetDefaultValue(CProcessValue *a, ATL.bw *szValue)
+    internal static unsafe void ProcessValueSetDefaultValue(CProcessValue *a, ATL.CStringA *szValue)
     {
-        AttributeTarget<Cutting.Control>(a).DefaultValue = new System.String(cls((ATL.bx *)szValue));
+        AttributeTarget<Cutting.Control>(a).DefaultValue = new System.String(GetCString((ATL.CSimpleStringA *)szValue));
     }
     internal static unsafe void ProcessValueSetSendTerminator(CProcessValue *a, [MarshalAs(UnmanagedType.U1)] bool bValue)
     {
@@ -188,33 +188,33 @@ unsafe partial class Module1
     {
         AttributeTarget<Cutting.Control>(a).MaximumRange = dValue;
     }
-    internal static unsafe void ProcessValueSetMachineUnits(CProcessValue *a, ATL.bw *szValue)
+    internal static unsafe void ProcessValueSetMachineUnits(CProcessValue *a, ATL.CStringA *szValue)
     {
-        AttributeTarget<Cutting.Control>(a).MachineUnits = new System.String(cls((ATL.bx *)szValue));
+        AttributeTarget<Cutting.Control>(a).MachineUnits = new System.String(GetCString((ATL.CSimpleStringA *)szValue));
     }
-    internal static unsafe void ProcessValueSetAlternativeUnits(CProcessValue *a, ATL.bw *szValue)
+    internal static unsafe void ProcessValueSetAlternativeUnits(CProcessValue *a, ATL.CStringA *szValue)
     {
-        AttributeTarget<Cutting.Control>(a).AlternativeUnits = new System.String(cls((ATL.bx *)szValue));
+        AttributeTarget<Cutting.Control>(a).AlternativeUnits = new System.String(GetCString((ATL.CSimpleStringA *)szValue));
     }
-    internal static unsafe void ProcessValueSetConversionFromStandardUnit(CProcessValue *a, ATL.bw *szValue)
+    internal static unsafe void ProcessValueSetConversionFromStandardUnit(CProcessValue *a, ATL.CStringA *szValue)
     {
-        AttributeTarget<Cutting.Control>(a).ConversionFromStandardUnit = new System.String(cls((ATL.bx *)szValue));
+        AttributeTarget<Cutting.Control>(a).ConversionFromStandardUnit = new System.String(GetCString((ATL.CSimpleStringA *)szValue));
     }
-    internal static unsafe void ProcessValueSetConversionToStandardUnit(CProcessValue *a, ATL.bw *szValue)
+    internal static unsafe void ProcessValueSetConversionToStandardUnit(CProcessValue *a, ATL.CStringA *szValue)
     {
-        AttributeTarget<Cutting.Control>(a).ConversionToStandardUnit = new System.String(cls((ATL.bx *)szValue));
+        AttributeTarget<Cutting.Control>(a).ConversionToStandardUnit = new System.String(GetCString((ATL.CSimpleStringA *)szValue));
     }
-    internal static unsafe void ProcessValueSetHelpString(CProcessValue *a, ATL.bw *szValue)
+    internal static unsafe void ProcessValueSetHelpString(CProcessValue *a, ATL.CStringA *szValue)
     {
-        AttributeTarget<Cutting.Control>(a).HelpString = new System.String(cls((ATL.bx *)szValue));
+        AttributeTarget<Cutting.Control>(a).HelpString = new System.String(GetCString((ATL.CSimpleStringA *)szValue));
     }
-    internal static unsafe void ProcessValueSetParentControl(CProcessValue *a, ATL.bw *szValue)
+    internal static unsafe void ProcessValueSetParentControl(CProcessValue *a, ATL.CStringA *szValue)
     {
-        AttributeTarget<Cutting.Control>(a).ParentControl = new System.String(cls((ATL.bx *)szValue));
+        AttributeTarget<Cutting.Control>(a).ParentControl = new System.String(GetCString((ATL.CSimpleStringA *)szValue));
     }
-    internal static unsafe void ProcessValueSetListValues(CProcessValue *a, ATL.bw *szValue)
+    internal static unsafe void ProcessValueSetListValues(CProcessValue *a, ATL.CStringA *szValue)
     {
-        AttributeTarget<Cutting.Control>(a).ListValues = new System.String(cls((ATL.bx *)szValue));
+        AttributeTarget<Cutting.Control>(a).ListValues = new System.String(GetCString((ATL.CSimpleStringA *)szValue));
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ProcessValueGetSendTerminator(CProcessValue *a)
@@ -296,11 +296,11 @@ unsafe partial class Module1
 
         return AttributeTarget<Cutting.Control>(a).MeasurementType.Equals(Utilities.MeasurementTypes.Weight) ? CCDControl.MEASUREMENT_TYPE.MT_WEIGHT : CCDControl.MEASUREMENT_TYPE.MT_NONE;
     }
-    internal static unsafe void ProcessValueSetValue(CProcessValue *a, ATL.bw *szValue)
+    internal static unsafe void ProcessValueSetValue(CProcessValue *a, ATL.CStringA *szValue)
     {
         // Value is set from text for every value type. Any parsing into the typed value happens
         // inside ProcessValue.
-        AttributeTarget<Cutting.ProcessDatabase.ProcessValue>(a).Value = new System.String(cls((ATL.bx *)szValue));
+        AttributeTarget<Cutting.ProcessDatabase.ProcessValue>(a).Value = new System.String(GetCString((ATL.CSimpleStringA *)szValue));
     }
     internal static unsafe uint ProcessValueGetChildCount(CProcessValue *a)
     {
@@ -315,12 +315,12 @@ unsafe partial class Module1
         return (uint)numChildren;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ProcessValueHasChild(CProcessValue *a, ATL.bw *szKey)
+    internal static unsafe bool ProcessValueHasChild(CProcessValue *a, ATL.CStringA *szKey)
     {
         // A non-composite value never has a child, whatever the key.
         if (AttributeTarget<Cutting.ProcessDatabase.ProcessValue>(a).GetType() == typeof(Cutting.ProcessDatabase.CompositeProcessValue))
         {
-            return AttributeTarget<Cutting.ProcessDatabase.CompositeProcessValue>(a).Children.ContainsKey(new System.String(cls((ATL.bx *)szKey)));
+            return AttributeTarget<Cutting.ProcessDatabase.CompositeProcessValue>(a).Children.ContainsKey(new System.String(GetCString((ATL.CSimpleStringA *)szKey)));
         }
         else
             return false;
@@ -337,14 +337,14 @@ unsafe partial class Module1
             ResetProcessValueHandle((msclr.ik *)((byte *)child + 4), _target_child);
         }
     }
-    internal static unsafe void ProcessValueGetChild(CProcessValue *a, ATL.bw *szKey, CProcessValue *child)
+    internal static unsafe void ProcessValueGetChild(CProcessValue *a, ATL.CStringA *szKey, CProcessValue *child)
     {
         if (AttributeTarget<Cutting.ProcessDatabase.ProcessValue>(a).GetType() == typeof(Cutting.ProcessDatabase.CompositeProcessValue))
         {
             Cutting.ProcessDatabase.CompositeProcessValue _target = AttributeTarget<Cutting.ProcessDatabase.CompositeProcessValue>(a);
             // The key is turned into a position with IndexOf, and the child at that position is
             // used. ProcessValueHasChild answers whether the key exists.
-            Cutting.ProcessDatabase.ProcessValue _target_child = _target.Children[_target.Children.IndexOf(new System.String(cls((ATL.bx *)szKey)))];
+            Cutting.ProcessDatabase.ProcessValue _target_child = _target.Children[_target.Children.IndexOf(new System.String(GetCString((ATL.CSimpleStringA *)szKey)))];
             ResetProcessValueHandle((msclr.ik *)((byte *)child + 4), _target_child);
         }
     }

@@ -147,8 +147,6 @@ internal partial class Module1
         ColorActionRoot_Construct((msclr.df*)((byte*)target + 4), new PSQueueNet.Cutting.ColorAction(color));
     }
 
-    internal static unsafe void clp(CColorAction* target, CColorAction* source) => CColorAction_CColorAction(target, source);
-
     /// <summary>Copy-constructs a colour action interface: the target roots its own copy of the source's list.</summary>
     internal static unsafe void CColorActionInterface_CColorActionInterface(CColorActionInterface* target, CColorActionInterface* source)
     {
@@ -185,7 +183,7 @@ internal partial class Module1
         for (byte* node = *(byte**)head; node != head;)
         {
             byte* next = *(byte**)node;
-            clu((ATL.bw*)(node + 16));
+            CStringRelease((ATL.CStringA*)(node + 16));
             delete(node);
             node = next;
         }

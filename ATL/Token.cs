@@ -14,14 +14,14 @@ namespace ATL
     public static unsafe void CopyFrom(Token* target, Token* source)
     {
       // Copies the source token into the target through the native helper.
-      Module1.ow(target, source);
+      Module1.CopyToken(target, source);
     }
 
     [SpecialName]
     public static unsafe void Release(Token* token)
     {
       // Releases the token's native handle; the token should not be used afterwards.
-      Module1.oy(token);
+      Module1.ReleaseToken(token);
     }
   }
 }

@@ -52,13 +52,13 @@ namespace PSQueueBridge
         }
 
         /// <summary>
-        /// Construction: the leading word is copied as is, but the CColorAction at offset 4 goes
-        /// through clp instead of the routine used by the assignment above.
+        /// Construction: the leading word is copied as is, and the CColorAction at offset 4 is
+        /// copy-constructed from its counterpart in source, as in the assignment above.
         /// </summary>
         internal static SmartOpenColorList* SmartOpenColorList_SmartOpenColorList(SmartOpenColorList* target, SmartOpenColorList* source)
         {
             *(uint*)target = *(uint*)source;
-            clp((CColorAction*)((byte*)target + 4), (CColorAction*)((byte*)source + 4));
+            CColorAction_CColorAction((CColorAction*)((byte*)target + 4), (CColorAction*)((byte*)source + 4));
             return target;
         }
 

@@ -13,11 +13,11 @@ unsafe static class Program
         return wrapper;
     }
 
-    static ATL.bw* Text(string value)
+    static ATL.CStringA* Text(string value)
     {
         var text = (ATL.CStringA*)Module1.@new(4u);
         Module1.CStringSet(text, value);
-        return (ATL.bw*)text;
+        return text;
     }
 
     static int Main(string[] args)

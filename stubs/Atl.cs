@@ -8,10 +8,6 @@ namespace ATL
 {
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct CSimpleStringA { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct CStringA { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct bw { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct bx { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct dj { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct dl { }
 }
 
 internal partial class Module1
@@ -46,7 +42,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe bool CStringIsEmpty(ATL.CStringA* text) => *(sbyte**)text == null || ((int*)*(sbyte**)text)[-1] == 0;
+    internal static unsafe bool CStringIsEmpty(ATL.CSimpleStringA* text) => *(sbyte**)text == null || ((int*)*(sbyte**)text)[-1] == 0;
 
     /// <summary>Sets the string to a copy of value, in the system's ANSI code page.</summary>
     internal static unsafe void CStringSet(ATL.CStringA* text, string value)
@@ -68,19 +64,13 @@ internal partial class Module1
         return *l - *r;
     }
 
-    internal static unsafe sbyte* cls(ATL.bx* text) => GetCString((ATL.CSimpleStringA*)text);
-    internal static unsafe void cwr(ATL.dl* target, ATL.dl* source) => CStringAssign((ATL.CStringA*)target, (ATL.CStringA*)source);
     /// <summary>Copy-constructs a string in raw storage.</summary>
-    internal static unsafe void clt(ATL.bw* target, ATL.bw* source)
+    internal static unsafe void CStringConstruct(ATL.CStringA* target, ATL.CStringA* source)
     {
         *(int*)target = 0;
-        CStringAssign((ATL.CStringA*)target, (ATL.CStringA*)source);
+        CStringAssign(target, source);
     }
 
-    internal static unsafe void clp(ATL.bw* target, ATL.bw* source) => CStringAssign((ATL.CStringA*)target, (ATL.CStringA*)source);
-    internal static unsafe void cws(ATL.dl* text) => CStringRelease((ATL.CStringA*)text);
-    internal static unsafe void clu(ATL.bw* text) => CStringRelease((ATL.CStringA*)text);
-    internal static unsafe bool cwl(ATL.dj* text) => CStringIsEmpty((ATL.CStringA*)text);
-    internal static unsafe void ow(ATL.Token* target, ATL.Token* source) => CStringAssign((ATL.CStringA*)target, (ATL.CStringA*)source);
-    internal static unsafe void oy(ATL.Token* token) => CStringRelease((ATL.CStringA*)token);
+    internal static unsafe void CopyToken(ATL.Token* target, ATL.Token* source) => CStringAssign((ATL.CStringA*)target, (ATL.CStringA*)source);
+    internal static unsafe void ReleaseToken(ATL.Token* token) => CStringRelease((ATL.CStringA*)token);
 }

@@ -37,7 +37,7 @@ public unsafe class ColorActionTests
         Module1.CColorAction_SetAdjustStartPoint(color, true);
         Module1.CColorAction_SetAdjustStartPointType(color, (CColorAction.AdjustStartPointTypes)1);
         Module1.CColorAction_SetSmoothAmount(color, 0.2);
-        Module1.CColorAction_SetCutter(color, (ATL.bw*)Native.CString("plotter"));
+        Module1.CColorAction_SetCutter(color, Native.Key("plotter"));
         Assert.True(Module1.CColorAction_IsEnabled(color));
         Assert.Equal("Cut", Managed(color).Action.Process);
         Assert.True(Module1.CColorAction_GetBasicWeld(color) && Module1.CColorAction_GetPeelTabs(color) && Module1.CColorAction_GetOutline(color));

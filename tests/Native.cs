@@ -19,7 +19,7 @@ internal static unsafe class Native
     /// <summary>A native ANSI string for the bridge's sbyte* parameters.</summary>
     internal static sbyte* Ansi(string value) => (sbyte*)Marshal.StringToHGlobalAnsi(value);
 
-    internal static ATL.bw* Key(string value) => (ATL.bw*)CString(value);
+    internal static ATL.CStringA* Key(string value) => (ATL.CStringA*)CString(value);
 
     internal static byte* CString(string value)
     {
