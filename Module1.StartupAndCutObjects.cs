@@ -27,57 +27,57 @@ internal partial class Module1
     internal static bool NeedsInitialization()
     {
         // && binds tighter than ||, so the uninitialized startup-state test applies only to the
-        // apc branch; when apb() holds and lt is false, this returns true whatever the startup
-        // state is.
-        return apb() && !lt || apc() && !lv && __native_startup_state == __enative_startup_state.__uninitialized;
+        // HasNative branch; when HasPerProcess() holds and perProcessInitialized is false, this
+        // returns true whatever the startup state is.
+        return HasPerProcess() && !perProcessInitialized || HasNative() && !nativeInitialized && __native_startup_state == __enative_startup_state.__uninitialized;
     }
 
     internal static void ResetUnloadRegistered()
     {
-        ll = 0;
+        unloadRegistered = 0;
     }
 
     internal static void ResetUnloadStarted()
     {
-        lb = 0;
+        unloadStarted = 0;
     }
 
     internal static void ResetInitializedFlag()
     {
-        lg = false;
+        runtimeInitialized = false;
     }
 
     internal static void ResetFirstProgress()
     {
-        lo = e.Progress.State.NotStarted;
+        firstProgress = CrtImplementationDetails.Progress.State.NotStarted;
     }
 
     internal static void ResetSecondProgress()
     {
-        lj = e.Progress.State.NotStarted;
+        secondProgress = CrtImplementationDetails.Progress.State.NotStarted;
     }
 
     internal static void ResetThirdProgress()
     {
-        lr = e.Progress.State.NotStarted;
+        thirdProgress = CrtImplementationDetails.Progress.State.NotStarted;
     }
 
     internal static void ResetFourthProgress()
     {
-        le = e.Progress.State.NotStarted;
+        fourthProgress = CrtImplementationDetails.Progress.State.NotStarted;
     }
 
-    internal static unsafe void InitializeDefaultDomain(e.LanguageSupport* support)
+    internal static unsafe void InitializeDefaultDomain(CrtImplementationDetails.LanguageSupport* support)
     {
-        SetHandleText((j*)support, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-        ape();
+        SetHandleText((gcroot*)support, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+        InitializeNative();
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void RegisterUnloadEvents(e.LanguageSupport* support)
+    internal static unsafe void RegisterUnloadEvents(CrtImplementationDetails.LanguageSupport* support)
     {
-        SetHandleText((j*)support, "The C++ module failed to load during registration for the unload events.\n");
-        cvn(new System.EventHandler(OnDomainUnload));
+        SetHandleText((gcroot*)support, "The C++ module failed to load during registration for the unload events.\n");
+        AddDomainUnloadHandler(new System.EventHandler(OnDomainUnload));
     }
 
     internal static void RunAppExitCallback()
@@ -90,14 +90,14 @@ internal partial class Module1
         // Exit callbacks run before the flags are cleared. Resetting the startup state after
         // _cexit lets NeedsInitialization report true again for a later start.
         _exit_callback();
-        lt = false;
-        if (lz)
+        perProcessInitialized = false;
+        if (nativeInitializedFromModuleConstructor)
         {
             _cexit();
             __native_startup_state = __enative_startup_state.__uninitialized;
-            lz = false;
+            nativeInitializedFromModuleConstructor = false;
         }
-        lv = false;
+        nativeInitialized = false;
         return 0;
     }
 
@@ -105,45 +105,47 @@ internal partial class Module1
     [System.Runtime.ConstrainedExecution.PrePrepareMethod]
     internal static void OnDomainUnload(object source, System.EventArgs arguments)
     {
-        // Runs only if unload handling was registered (ll non-zero); the exchange on lb lets just
-        // the first caller in this domain through, even if the event fires again.
-        if (ll != 0 && System.Threading.Interlocked.Exchange(ref lb, 1) == 0)
+        // Runs only if unload handling was registered (unloadRegistered non-zero); the exchange on
+        // unloadStarted lets just the first caller in this domain through, even if the event fires
+        // again.
+        if (unloadRegistered != 0 && System.Threading.Interlocked.Exchange(ref unloadStarted, 1) == 0)
         {
-            // lw counts live domains; only the domain whose decrement reaches zero runs apv after
-            // its own exit callbacks.
-            bool lastDomain = System.Threading.Interlocked.Decrement(ref lw) == 0;
+            // Only the domain whose decrement of liveDomains reaches zero runs
+            // UninitializeDefaultDomain after its own exit callbacks.
+            bool lastDomain = System.Threading.Interlocked.Decrement(ref liveDomains) == 0;
             _app_exit_callback();
             if (lastDomain)
             {
-                apv();
+                UninitializeDefaultDomain();
             }
         }
     }
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
-    internal static unsafe void Cleanup(e.LanguageSupport* support, System.Exception innerException)
+    internal static unsafe void Cleanup(CrtImplementationDetails.LanguageSupport* support, System.Exception innerException)
     {
         try
         {
-            // Mirrors OnDomainUnload for a failed start; an exception raised here is passed to cvm
-            // together with the original startup exception rather than replacing it.
-            bool lastDomain = System.Threading.Interlocked.Decrement(ref lw) == 0;
+            // Mirrors OnDomainUnload for a failed start; an exception raised here is passed to
+            // ThrowNestedModuleLoadException together with the original startup exception rather
+            // than replacing it.
+            bool lastDomain = System.Threading.Interlocked.Decrement(ref liveDomains) == 0;
             RunAppExitCallback();
             if (lastDomain)
             {
-                apv();
+                UninitializeDefaultDomain();
             }
         }
         catch (System.Exception exception)
         {
-            cvm(innerException, exception);
+            ThrowNestedModuleLoadException(innerException, exception);
         }
     }
 
     [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void Initialize(e.LanguageSupport* support)
+    internal static unsafe void Initialize(CrtImplementationDetails.LanguageSupport* support)
     {
         bool cleanupNeeded = false;
         System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
@@ -151,20 +153,20 @@ internal partial class Module1
         {
             // Each startup step first stores its own failure message in the handle, so
             // GetHandleText in the catch reports the step that failed.
-            SetHandleText((j*)support, "The C++ module failed to load.\n");
-            // The increment sits in the finally of an empty try inside a constrained region, so lw
-            // and cleanupNeeded are set together and a thread abort cannot separate them; Cleanup
-            // then runs only if the count was actually raised.
+            SetHandleText((gcroot*)support, "The C++ module failed to load.\n");
+            // The increment sits in the finally of an empty try inside a constrained region, so
+            // liveDomains and cleanupNeeded are set together and a thread abort cannot separate
+            // them; Cleanup then runs only if the count was actually raised.
             System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
             try
             {
             }
             finally
             {
-                System.Threading.Interlocked.Increment(ref lw);
+                System.Threading.Interlocked.Increment(ref liveDomains);
                 cleanupNeeded = true;
             }
-            aps(support);
+            RunInitializationSteps(support);
         }
         catch (System.Exception exception)
         {
@@ -172,23 +174,23 @@ internal partial class Module1
             {
                 Cleanup(support, exception);
             }
-            cvk(GetHandleText((j*)support), exception);
+            ThrowModuleLoadException(GetHandleText((gcroot*)support), exception);
         }
     }
 
-    internal static unsafe e.LanguageSupport* ConstructLanguageSupport(e.LanguageSupport* support)
+    internal static unsafe CrtImplementationDetails.LanguageSupport* ConstructLanguageSupport(CrtImplementationDetails.LanguageSupport* support)
     {
-        AllocHandle((j*)support);
+        AllocHandle((gcroot*)support);
         return support;
     }
 
-    internal static unsafe void DestroyLanguageSupport(e.LanguageSupport* support)
+    internal static unsafe void DestroyLanguageSupport(CrtImplementationDetails.LanguageSupport* support)
     {
-        FreeHandle((j*)support);
+        FreeHandle((gcroot*)support);
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe j* AllocHandle(j* holder)
+    internal static unsafe gcroot* AllocHandle(gcroot* holder)
     {
         // The handle starts with no target and is kept as a 32-bit value in the first field of the
         // holder.
@@ -198,7 +200,7 @@ internal partial class Module1
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void FreeHandle(j* holder)
+    internal static unsafe void FreeHandle(gcroot* holder)
     {
         // The holder is zeroed after freeing, so a zero value means no handle is held.
         System.Runtime.InteropServices.GCHandle handle = System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(*(int*)holder));
@@ -207,14 +209,14 @@ internal partial class Module1
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe j* SetHandleText(j* holder, string text)
+    internal static unsafe gcroot* SetHandleText(gcroot* holder, string text)
     {
         System.Runtime.InteropServices.GCHandle handle = System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(*(int*)holder));
         handle.Target = text;
         return holder;
     }
 
-    internal static unsafe string GetHandleText(j* holder)
+    internal static unsafe string GetHandleText(gcroot* holder)
     {
         System.Runtime.InteropServices.GCHandle handle = System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(*(int*)holder));
         return (string)handle.Target;
@@ -222,19 +224,20 @@ internal partial class Module1
 
     internal static unsafe void RegisterAppDomainExit()
     {
-        _atexit_m_appdomain(&aqj);
+        _atexit_m_appdomain(&ReleaseModuleSupport);
     }
 
     [System.Diagnostics.DebuggerStepThrough]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool EnsureInitialized()
     {
-        if (!aqh())
+        if (!IsRuntimeInitialized())
         {
-            aqg();
+            InitializeRuntime();
         }
-        // aqh is read again after aqg, so the result reflects whether initialization succeeded.
-        return aqh();
+        // IsRuntimeInitialized is read again after InitializeRuntime, so the result reflects
+        // whether initialization succeeded.
+        return IsRuntimeInitialized();
     }
 
     [System.Diagnostics.DebuggerStepThrough]
@@ -246,9 +249,9 @@ internal partial class Module1
             // 32 four-byte entries fill the 128 bytes; begin equal to end means the exit list is
             // empty.
             System.IntPtr memory = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
-            mg = (delegate*<void>*)_encode_pointer(memory.ToPointer());
-            mh = mg;
-            mf = 32u;
+            __onexitbegin_m = (delegate*<void>*)_encode_pointer(memory.ToPointer());
+            __onexitend_m = __onexitbegin_m;
+            __exit_list_size = 32u;
             result = 1;
         }
         return result;
@@ -269,7 +272,7 @@ internal partial class Module1
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe System.ValueType GetGCHandle(e.s* holder)
+    internal static unsafe System.ValueType GetGCHandle(gcroot* holder)
     {
         // Zero marks no handle and yields null; otherwise the GCHandle is returned boxed.
         uint handle = *(uint*)holder;
@@ -283,7 +286,7 @@ internal partial class Module1
     [System.Diagnostics.DebuggerStepThrough]
     internal static System.ModuleHandle GetThisModuleHandle()
     {
-        return typeof(e.ThisModule).Module.ModuleHandle;
+        return typeof(CrtImplementationDetails.ThisModule).Module.ModuleHandle;
     }
 
     [System.Diagnostics.DebuggerStepThrough]
@@ -516,7 +519,7 @@ internal partial class Module1
             if (released)
             {
                 DestroyPolygons(polygons);
-                cxa(polygons);
+                delete(polygons);
             }
         }
     }
@@ -755,7 +758,7 @@ internal partial class Module1
             if (released)
             {
                 DestroyPolygons(pT);
-                cxa(pT);
+                delete(pT);
             }
         }
     }
@@ -931,9 +934,9 @@ internal partial class Module1
         {
             return false;
         }
-        // The 24-byte block is freed through cxa if avb throws. The new pointer's count is raised
+        // The 24-byte block is freed through delete if avb throws. The new pointer's count is raised
         // once to account for the reference now held by this slot.
-        PT.bs* memory = (PT.bs*)cvp(24u);
+        PT.bs* memory = (PT.bs*)@new(24u);
         PT.bs* polygons;
         bool constructed = false;
         try
@@ -952,7 +955,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                ___CxxCallUnwindDelDtor(&cxa, memory);
+                ___CxxCallUnwindDelDtor(&delete, memory);
             }
         }
         *(PT.bs**)pointer = polygons;

@@ -49,9 +49,6 @@ internal partial class Module1
         return memory;
     }
 
-    /// <summary>Frees a polygon set's block once DestroyPolygons has released its entries.</summary>
-    internal static unsafe void cxa(PT.bs* polygons) => delete(polygons);
-
     /// <summary>Copy-constructs a cut object at _Ptr: an empty one, then assigned from _Val.</summary>
     internal static unsafe void arf(CCutObject* _Ptr, CCutObject* _Val)
     {

@@ -12,9 +12,9 @@ public unsafe class ModuleStartTests
     [Fact]
     public void LoadStartsTheModuleAndUnloadRunsTheExitCallbacksOnce()
     {
-        Assert.Equal(1, Module1.ll);
+        Assert.Equal(1, Module1.unloadRegistered);
         Assert.False(Module1.NeedsInitialization());
-        Assert.Equal(e.Progress.State.Finished, Module1.lj);
+        Assert.Equal(CrtImplementationDetails.Progress.State.Finished, Module1.secondProgress);
         exitCalls = 0;
         Module1._atexit_m_appdomain(&CountExit);
 
@@ -31,7 +31,7 @@ public unsafe class ModuleStartTests
     {
         var state = Module1.__native_startup_state;
         Module1.__native_startup_state = __enative_startup_state.__initializing;
-        var support = Module1.ConstructLanguageSupport((e.LanguageSupport*)Module1.@new(4u));
+        var support = Module1.ConstructLanguageSupport((CrtImplementationDetails.LanguageSupport*)Module1.@new(4u));
         try
         {
             var error = Assert.Throws<TypeLoadException>(() => Module1.Initialize(support));
@@ -60,21 +60,21 @@ public unsafe class ModuleStartTests
         Assert.True(Module1.IsManagedCodeAllowed());
         Module1.__native_dllmain_reason = Module1.__native_vcclrit_reason = uint.MaxValue;
 
-        bool perProcess = Module1.lt, native = Module1.lv;
-        Module1.lt = Module1.lv = true;
+        bool perProcess = Module1.perProcessInitialized, native = Module1.nativeInitialized;
+        Module1.perProcessInitialized = Module1.nativeInitialized = true;
         Assert.False(Module1.NeedsInitialization());
-        Module1.lv = false;
+        Module1.nativeInitialized = false;
         Assert.Equal(Module1.__native_startup_state == __enative_startup_state.__uninitialized, Module1.NeedsInitialization());
-        Module1.lt = perProcess;
-        Module1.lv = native;
+        Module1.perProcessInitialized = perProcess;
+        Module1.nativeInitialized = native;
     }
 
     [Fact]
     public void TheExitListsStartEmptyAndRunLastFirst()
     {
         Assert.Equal(1, Module1._initatexit_m());
-        Assert.True(Module1.mg == Module1.mh);
-        Assert.Equal(32u, Module1.mf);
+        Assert.True(Module1.__onexitbegin_m == Module1.__onexitend_m);
+        Assert.Equal(32u, Module1.__exit_list_size);
         order = "";
         Module1._exit_callback();
         Module1._initatexit_app_domain();
