@@ -144,7 +144,7 @@ unsafe partial class Module1
         // The copy constructor gives self its own ColorAction, so later edits through self do not
         // change src. This is unlike CColorActionInterface_Assign, which moves the list.
         PSQueueNet.Cutting.ColorAction _right = new PSQueueNet.Cutting.ColorAction((PSQueueNet.Cutting.ColorAction)((GCHandle)new IntPtr(*(int*)((IntPtr)src + 4))).Target);
-        ColorActionRoot_Assign((msclr.df*)((IntPtr)self + 4), _right);
+        ColorActionRoot_Assign((msclr.AutoRootColorAction*)((IntPtr)self + 4), _right);
         return self;
     }
 
@@ -274,7 +274,7 @@ unsafe partial class Module1
         }
     }
 
-    internal static msclr.df* ColorActionRoot_Construct(msclr.df* self, PSQueueNet.Cutting.ColorAction _ptr)
+    internal static msclr.AutoRootColorAction* ColorActionRoot_Construct(msclr.AutoRootColorAction* self, PSQueueNet.Cutting.ColorAction _ptr)
     {
         // The new handle keeps _ptr alive while only native code refers to it. The handle's 32-bit
         // value is stored in place of a pointer.
@@ -284,7 +284,7 @@ unsafe partial class Module1
     }
 
     [System.Runtime.CompilerServices.SpecialName()]
-    internal static msclr.df* ColorActionRoot_Construct(msclr.df* self, msclr.df* _right)
+    internal static msclr.AutoRootColorAction* ColorActionRoot_Construct(msclr.AutoRootColorAction* self, msclr.AutoRootColorAction* _right)
     {
         IntPtr _new_pin;
         // This takes the object out of the source handle and clears that handle's target, so
@@ -303,13 +303,13 @@ unsafe partial class Module1
     /// object.
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough]
-    internal static void ColorActionRoot_Destroy(dg* self)
+    internal static void ColorActionRoot_Destroy(HandleRootColorAction* self)
     {
         ((GCHandle)new IntPtr(*(int*)self)).Free();
         *(int*)self = (int)IntPtr.Zero;
     }
 
-    internal static void ColorActionRoot_Assign(msclr.df* self, PSQueueNet.Cutting.ColorAction _new_ptr)
+    internal static void ColorActionRoot_Assign(msclr.AutoRootColorAction* self, PSQueueNet.Cutting.ColorAction _new_ptr)
     {
         IDisposable _old_ptr;
         GCHandle _handle = (GCHandle)new IntPtr(*(int*)self);
@@ -344,7 +344,7 @@ unsafe partial class Module1
         // Clearing the source target means the list moves and is not copied. After this call, the
         // source interface's list getters see a null target.
         PSQueueNet.Cutting.ColorActionList _right = (PSQueueNet.Cutting.ColorActionList)_from_handle.Target; _from_handle.Target = null;
-        ColorActionListRoot_Assign((msclr.dh*)((IntPtr)self + 4), _right);
+        ColorActionListRoot_Assign((msclr.AutoRootColorActionList*)((IntPtr)self + 4), _right);
         return self;
     }
 
@@ -355,7 +355,7 @@ unsafe partial class Module1
     {
         GCHandle _from_handle = (GCHandle)new IntPtr(*(int*)((IntPtr)from + 4));
         PSQueueNet.Cutting.ColorActionList _right = (PSQueueNet.Cutting.ColorActionList)_from_handle.Target; _from_handle.Target = null;
-        ColorActionListRoot_Assign((msclr.dh*)((IntPtr)self + 4), _right);
+        ColorActionListRoot_Assign((msclr.AutoRootColorActionList*)((IntPtr)self + 4), _right);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -409,7 +409,7 @@ unsafe partial class Module1
     }
 
     [System.Runtime.CompilerServices.SpecialName()]
-    internal static msclr.dh* ColorActionListRoot_Construct(msclr.dh* self, msclr.dh* _right)
+    internal static msclr.AutoRootColorActionList* ColorActionListRoot_Construct(msclr.AutoRootColorActionList* self, msclr.AutoRootColorActionList* _right)
     {
         IntPtr _new_pin;
         // This works like the ColorAction version: the list moves to a new handle, and the source
@@ -423,13 +423,13 @@ unsafe partial class Module1
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static void ColorActionListRoot_Destroy(di* self)
+    internal static void ColorActionListRoot_Destroy(HandleRootColorActionList* self)
     {
         ((GCHandle)new IntPtr(*(int*)self)).Free();
         *(int*)self = (int)IntPtr.Zero;
     }
 
-    internal static void ColorActionListRoot_Assign(msclr.dh* self, PSQueueNet.Cutting.ColorActionList _new_ptr)
+    internal static void ColorActionListRoot_Assign(msclr.AutoRootColorActionList* self, PSQueueNet.Cutting.ColorActionList _new_ptr)
     {
         IDisposable _old_ptr;
         GCHandle _handle = (GCHandle)new IntPtr(*(int*)self);

@@ -43,7 +43,7 @@ internal partial class Module1
       nint clearPtr=*(int*)((byte*)other+4);
       GCHandle clearHandle=GCHandle.FromIntPtr(clearPtr);
       clearHandle.Target=null;
-      RegistrationMarkReset((msclr.ih*)((byte*)self+4),registrationMark);
+      RegistrationMarkReset((msclr.AutoRootRegistrationMark*)((byte*)self+4),registrationMark);
       return self;
     }
     [return: MarshalAs(UnmanagedType.U1)]
@@ -60,7 +60,7 @@ internal partial class Module1
     /// allocated handle to that object.
     /// </summary>
     [SpecialName]
-    internal static unsafe msclr.ih* RegistrationMarkRootAssign(msclr.ih* self, msclr.ih* _right)
+    internal static unsafe msclr.AutoRootRegistrationMark* RegistrationMarkRootAssign(msclr.AutoRootRegistrationMark* self, msclr.AutoRootRegistrationMark* _right)
     {
       nint sourcePtr=*(int*)_right;
       GCHandle sourceHandle=GCHandle.FromIntPtr(sourcePtr);
@@ -77,7 +77,7 @@ internal partial class Module1
     /// again on the zeroed slot throws, because GCHandle.FromIntPtr rejects a zero pointer.
     /// </summary>
     [DebuggerStepThrough]
-    internal static unsafe void ReleaseHandle(ii* self)
+    internal static unsafe void ReleaseHandle(HandleRootRegistrationMark* self)
     {
       nint handlePtr=*(int*)self;
       GCHandle handle=GCHandle.FromIntPtr(handlePtr);
@@ -91,7 +91,7 @@ internal partial class Module1
     /// the handle is retargeted. A null _new_ptr disposes the old target and leaves the handle
     /// pointing at nothing.
     /// </summary>
-    internal static unsafe void RegistrationMarkReset(msclr.ih* self, RegistrationMark _new_ptr)
+    internal static unsafe void RegistrationMarkReset(msclr.AutoRootRegistrationMark* self, RegistrationMark _new_ptr)
     {
       IDisposable disposable=null;
       nint currentPtr=*(int*)self;
@@ -124,7 +124,7 @@ internal partial class Module1
       nint handlePtr=*(int*)((byte*)Data+4);
       GCHandle handle=GCHandle.FromIntPtr(handlePtr);
       CutterData target=new CutterData((CutterData)handle.Target);
-      brh((msclr.gy*)((byte*)self+4),target);
+      ResetCutterData((msclr.AutoRootCutterData*)((byte*)self+4),target);
       return self;
     }
     /// <summary>
@@ -194,7 +194,7 @@ internal partial class Module1
 
       Global global=((Dictionary<string,Cutting.Global>)cutterData.Globals)[new string(GetCString((ATL.CSimpleStringA*)szGlobalKey))];
 
-      bly((msclr.gz*)((byte*)globalWrapper+4), global);
+      ResetRoot((msclr.AutoRootGlobal*)((byte*)globalWrapper+4), global);
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool CutterDataHasCommand(CCutterData* self, ATL.CStringA* szCommandKey)
@@ -215,7 +215,7 @@ internal partial class Module1
 
       Command command=((Dictionary<string,Cutting.Command>)cutterData.Commands)[new string(GetCString((ATL.CSimpleStringA*)szCommandKey))];
 
-      azj((msclr.dw*)((byte*)commandWrapper+4), command);
+      ResetRoot((msclr.AutoRootCommand*)((byte*)commandWrapper+4), command);
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool CutterDataHasEvent(CCutterData* self, ATL.CStringA* szEventKey)
@@ -233,7 +233,7 @@ internal partial class Module1
 
       CuttingEvent evt=((Dictionary<string,CuttingEvent>)cutterData.Events)[new string(GetCString((ATL.CSimpleStringA*)szEventKey))];
 
-      azk((msclr.dx*)((byte*)eventWrapper+4), evt);
+      ResetRoot((msclr.AutoRootCuttingEvent*)((byte*)eventWrapper+4), evt);
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool CutterDataHasUserGlobal(CCutterData* self, ATL.CStringA* szUserGlobalKey)
@@ -251,7 +251,7 @@ internal partial class Module1
 
       Cutting.Control control=((Dictionary<string,Cutting.Control>)cutterData.UserGlobals)[new string(GetCString((ATL.CSimpleStringA*)szUserGlobalKey))];
 
-      buy((msclr.hx*)((byte*)controlWrapper+4), control);
+      Assign((msclr.AutoRootControl*)((byte*)controlWrapper+4), control);
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool CutterDataHasProcess(CCutterData* self, ATL.CStringA* szProcessKey)
@@ -272,7 +272,7 @@ internal partial class Module1
 
       Cutting.Process process=((Dictionary<string,Cutting.Process>)cutterData.Processes)[new string(GetCString((ATL.CSimpleStringA*)szProcessKey))];
 
-      azi((msclr.dv*)((byte*)processWrapper+4), process);
+      ResetRoot((msclr.AutoRootProcess*)((byte*)processWrapper+4), process);
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool CutterDataHasDefaultProcess(CCutterData* self)
@@ -294,7 +294,7 @@ internal partial class Module1
 
       Cutting.Process dp=cutterData.Processes.DefaultProcess;
 
-      azi((msclr.dv*)((byte*)defaultProcess+4), dp);
+      ResetRoot((msclr.AutoRootProcess*)((byte*)defaultProcess+4), dp);
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool CutterDataHasPort(CCutterData* self, ATL.CStringA* szPortKey)
@@ -312,7 +312,7 @@ internal partial class Module1
 
       Port port=((Dictionary<string,Port>)cutterData.Ports)[new string(GetCString((ATL.CSimpleStringA*)szPortKey))];
 
-      byk((msclr.ie*)((byte*)portWrapper+4), port);
+      Assign((msclr.AutoRootPort*)((byte*)portWrapper+4), port);
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool CutterDataHasDefaultPort(CCutterData* self)
@@ -334,7 +334,7 @@ internal partial class Module1
 
       Port dp=cutterData.Ports.DefaultPort;
 
-      byk((msclr.ie*)((byte*)defaultPort+4), dp);
+      Assign((msclr.AutoRootPort*)((byte*)defaultPort+4), dp);
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool CutterDataHasRegistrationMark(CCutterData* self, ATL.CStringA* szRegistrationMarkKey)
@@ -356,7 +356,7 @@ internal partial class Module1
 
       RegistrationMark registrationMark=((Dictionary<string,RegistrationMark>)cutterData.RegistrationMarks)[new string(GetCString((ATL.CSimpleStringA*)szRegistrationMarkKey))];
 
-      RegistrationMarkReset((msclr.ih*)((byte*)registrationMarkWrapper+4), registrationMark);
+      RegistrationMarkReset((msclr.AutoRootRegistrationMark*)((byte*)registrationMarkWrapper+4), registrationMark);
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool CutterDataHasDefaultRegistrationMark(CCutterData* self)
@@ -378,7 +378,7 @@ internal partial class Module1
 
       RegistrationMark regMark=cutterData.RegistrationMarks.DefaultRegistrationMark;
 
-      RegistrationMarkReset((msclr.ih*)((byte*)defaultRegistrationMark+4), regMark);
+      RegistrationMarkReset((msclr.AutoRootRegistrationMark*)((byte*)defaultRegistrationMark+4), regMark);
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool CutterDataHasInterrogationEvent(CCutterData* self, ATL.CStringA* szInterrogationEventKey)
@@ -396,7 +396,7 @@ internal partial class Module1
 
       InterrogationEvent ie=((Dictionary<string,InterrogationEvent>)cutterData.InterrogationEvents)[new string(GetCString((ATL.CSimpleStringA*)szInterrogationEventKey))];
 
-      bwy((msclr.ic*)((byte*)interrogationEventWrapper+4), ie);
+      Assign((msclr.AutoRootInterrogationEvent*)((byte*)interrogationEventWrapper+4), ie);
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool CutterDataHasPause(CCutterData* self, ATL.CStringA* szPauseKey)
@@ -414,14 +414,14 @@ internal partial class Module1
 
       Pause pause=((Dictionary<string,Pause>)cutterData.Pauses)[new string(GetCString((ATL.CSimpleStringA*)szPauseKey))];
 
-      azl((msclr.dy*)((byte*)pauseWrapper+4), pause);
+      ResetRoot((msclr.AutoRootPause*)((byte*)pauseWrapper+4), pause);
     }
     /// <summary>
     /// Same free-then-zero rule as the other ReleaseHandle overload; a second call on the same slot
     /// throws.
     /// </summary>
     [DebuggerStepThrough]
-    internal static unsafe void ReleaseHandle(hf* self)
+    internal static unsafe void ReleaseHandle(HandleRootPause* self)
     {
       nint handlePtr=*(int*)self;
       GCHandle handle=GCHandle.FromIntPtr(handlePtr);
@@ -473,7 +473,7 @@ internal partial class Module1
 
       ProcessCondition pc=((Collection<ProcessCondition>)cutProcessDatabaseRecord.Conditions)[(int)nIndex];
 
-      ConditionReset((msclr.dz*)((byte*)condition+4), pc);
+      ConditionReset((msclr.AutoRootProcessCondition*)((byte*)condition+4), pc);
     }
     /// <summary>
     /// Unlike the index overload, this wraps a new ProcessCondition constructed from the match
@@ -487,7 +487,7 @@ internal partial class Module1
 
       ProcessCondition target=new ProcessCondition(cutProcessDatabaseRecord.HasCondition(new string(GetCString((ATL.CSimpleStringA*)szConditionName))));
 
-      ConditionReset((msclr.dz*)((byte*)condition+4),target);
+      ConditionReset((msclr.AutoRootProcessCondition*)((byte*)condition+4),target);
     }
     /// <summary>
     /// The name is assigned before Add because it also serves as the key. The result is always
@@ -545,13 +545,13 @@ internal partial class Module1
 
       CutProcessDatabaseRecord r=cutProcessDatabase.HasRecord(new string(GetCString((ATL.CSimpleStringA*)szKey)));
 
-      bjk((msclr.gq*)((byte*)record+4), r);
+      ResetRoot((msclr.AutoRootRecord*)((byte*)record+4), r);
     }
     /// <summary>
     /// Here the handle sits at offset 0, because self is the handle slot itself rather than a
     /// wrapper holding one at offset 4.
     /// </summary>
-    internal static unsafe CutProcessDatabase GetDatabase(msclr.gr* self)
+    internal static unsafe CutProcessDatabase GetDatabase(msclr.AutoRootDatabase* self)
     {
       nint handlePtr=*(int*)self;
       GCHandle handle=GCHandle.FromIntPtr(handlePtr);
@@ -561,7 +561,7 @@ internal partial class Module1
     /// Same replace-and-dispose rule as RegistrationMarkReset, for a handle slot holding a
     /// ProcessCondition. Passing the currently held condition is a no-op and does not dispose it.
     /// </summary>
-    internal static unsafe void ConditionReset(msclr.dz* self, ProcessCondition _new_ptr)
+    internal static unsafe void ConditionReset(msclr.AutoRootProcessCondition* self, ProcessCondition _new_ptr)
     {
       IDisposable disposable=null;
       nint currentPtr=*(int*)self;
@@ -637,7 +637,7 @@ internal partial class Module1
 
       ProcessValue pv=((List<ProcessValue>)processCondition.ProcessValues)[(int)nIndex];
 
-      ccx((msclr.ik*)((byte*)child+4), pv);
+      ResetProcessValueHandle((msclr.AutoRootProcessValue*)((byte*)child+4), pv);
     }
     internal static unsafe void ConditionSerialize(CProcessCondition* self, CArchive* ar)
     {

@@ -62,7 +62,7 @@ internal partial class Module1
 		System.Runtime.InteropServices.GCHandle gCHandle2;
 		// The two lists are reached differently. cb's handle is at offset 4 of what bpf returns,
 		// while a's handle is at offset 32 of a itself.
-		msclr.dh* colorActions = (msclr.dh*)((byte*)bpf(cb) + 4);
+		msclr.AutoRootColorActionList* colorActions = (msclr.AutoRootColorActionList*)((byte*)bpf(cb) + 4);
 		intPtr2 = new IntPtr(*((Int32*)colorActions));
 		gCHandle2 = (System.Runtime.InteropServices.GCHandle)intPtr2;
 		PSQueueNet.Cutting.ColorActionList target = (PSQueueNet.Cutting.ColorActionList)gCHandle2.Target;
@@ -75,7 +75,7 @@ internal partial class Module1
 	/// it. The caller owns the handle, and the ProcessCondition stays reachable until the handle is
 	/// freed.
 	/// </summary>
-	internal static unsafe msclr.dz* InitProcessConditionRoot(msclr.dz* a, Cutting.ProcessDatabase.ProcessCondition _ptr)
+	internal static unsafe msclr.AutoRootProcessCondition* InitProcessConditionRoot(msclr.AutoRootProcessCondition* a, Cutting.ProcessDatabase.ProcessCondition _ptr)
 	{
 		IntPtr intPtr = (IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(_ptr);
 		*((Int32*)a) = intPtr.ToInt32();
@@ -86,7 +86,7 @@ internal partial class Module1
 	/// handle with a null target, so its later release still frees a valid handle.
 	/// </summary>
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe msclr.hk* AssignCutterBaseRoot(msclr.hk* a, msclr.hk* _right)
+	internal static unsafe msclr.AutoRootCutterBase* AssignCutterBaseRoot(msclr.AutoRootCutterBase* a, msclr.AutoRootCutterBase* _right)
 	{
 		IntPtr intPtr = new IntPtr(*((Int32*)_right));
 		System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -101,18 +101,18 @@ internal partial class Module1
 	/// <summary>
 	/// Retargets a's existing handle in place instead of allocating a new one.
 	/// </summary>
-	internal static unsafe msclr.hk* AssignCutterBase(msclr.hk* a, PSQueueNet.Cutting.CutterBase _right)
+	internal static unsafe msclr.AutoRootCutterBase* AssignCutterBase(msclr.AutoRootCutterBase* a, PSQueueNet.Cutting.CutterBase _right)
 	{
 		ResetCutterBase(a, _right);
 		return a;
 	}
-	internal static unsafe PSQueueNet.Cutting.CutterBase GetCutterBase(msclr.hk* a)
+	internal static unsafe PSQueueNet.Cutting.CutterBase GetCutterBase(msclr.AutoRootCutterBase* a)
 	{
 		IntPtr intPtr = new IntPtr(*((Int32*)a));
 		System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
 		return (PSQueueNet.Cutting.CutterBase)gCHandle.Target;
 	}
-	internal static unsafe PSQueueNet.Cutting.CutterBase CutterBaseTarget(msclr.hk* a)
+	internal static unsafe PSQueueNet.Cutting.CutterBase CutterBaseTarget(msclr.AutoRootCutterBase* a)
 	{
 		IntPtr intPtr = new IntPtr(*((Int32*)a));
 		System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -123,7 +123,7 @@ internal partial class Module1
 	/// this slot throws on the zero handle instead of reaching a freed one.
 	/// </summary>
 	[System.Diagnostics.DebuggerStepThrough()]
-	internal static unsafe void ReleaseCutterBaseRoot(hl* a)
+	internal static unsafe void ReleaseCutterBaseRoot(HandleRootCutterBase* a)
 	{
 		IntPtr intPtr = new IntPtr(*((Int32*)a));
 		System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -136,7 +136,7 @@ internal partial class Module1
 	/// Otherwise the old target is disposed if it implements IDisposable, and the handle then
 	/// points at _new_ptr. A null _new_ptr leaves the handle allocated but empty.
 	/// </summary>
-	internal static unsafe void ResetCutterBase(msclr.hk* _this, PSQueueNet.Cutting.CutterBase _new_ptr)
+	internal static unsafe void ResetCutterBase(msclr.AutoRootCutterBase* _this, PSQueueNet.Cutting.CutterBase _new_ptr)
 	{
 		IDisposable disposable;
 		IntPtr intPtr2;
@@ -187,7 +187,7 @@ internal partial class Module1
 		gCHandle.Target = null;
 		// The reset disposes a's previous list if it implements IDisposable and is a different
 		// object from the moved one.
-		ResetCutterList((msclr.ho*)((byte*)a + 4), target);
+		ResetCutterList((msclr.AutoRootCutterList*)((byte*)a + 4), target);
 		return a;
 	}
 	internal static unsafe System.UInt32 GetCutterCount(CCutterList* a)
@@ -219,7 +219,7 @@ internal partial class Module1
 		Cutting.CutterData cutterData = ((System.Collections.Generic.List<Cutting.CutterData>)gCHandle.Target)[(Int32)nIndex];
 		// Retargets the wrapper's handle to the list element. The wrapper's previous object is
 		// disposed if it is IDisposable and a different object.
-		ResetCutterData((msclr.gy*)((byte*)cutterDataWrapper + 4), cutterData);
+		ResetCutterData((msclr.AutoRootCutterData*)((byte*)cutterDataWrapper + 4), cutterData);
 		return true;
 	}
 	/// <summary>
@@ -242,7 +242,7 @@ internal partial class Module1
 		{
 			return false;
 		}
-		ResetCutterData((msclr.gy*)((byte*)cutterDataWrapper + 4), target);
+		ResetCutterData((msclr.AutoRootCutterData*)((byte*)cutterDataWrapper + 4), target);
 		return true;
 	}
 	internal static unsafe void AddCutter(CCutterList* a, CCutterData* cutterData)
@@ -259,7 +259,7 @@ internal partial class Module1
 		((System.Collections.Generic.List<Cutting.CutterData>)gCHandle.Target).Add(value);
 	}
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe msclr.ho* AssignCutterListRoot(msclr.ho* a, msclr.ho* _right)
+	internal static unsafe msclr.AutoRootCutterList* AssignCutterListRoot(msclr.AutoRootCutterList* a, msclr.AutoRootCutterList* _right)
 	{
 		IntPtr intPtr = new IntPtr(*((Int32*)_right));
 		System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -271,7 +271,7 @@ internal partial class Module1
 		*((Int32*)a) = intPtr3.ToInt32();
 		return a;
 	}
-	internal static unsafe Cutting.CutterList GetCutterList(msclr.ho* a)
+	internal static unsafe Cutting.CutterList GetCutterList(msclr.AutoRootCutterList* a)
 	{
 		IntPtr intPtr = new IntPtr(*((Int32*)a));
 		System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -285,7 +285,7 @@ internal partial class Module1
 		delete((void*)*((Int32*)a));
 	}
 	[System.Diagnostics.DebuggerStepThrough()]
-	internal static unsafe void ReleaseCutterListRoot(ht* a)
+	internal static unsafe void ReleaseCutterListRoot(HandleRootCutterList* a)
 	{
 		IntPtr intPtr = new IntPtr(*((Int32*)a));
 		System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -295,7 +295,7 @@ internal partial class Module1
 	/// <summary>
 	/// Same steps and rules as ResetCutterBase, applied to a cutter list slot.
 	/// </summary>
-	internal static unsafe void ResetCutterList(msclr.ho* _this, Cutting.CutterList _new_ptr)
+	internal static unsafe void ResetCutterList(msclr.AutoRootCutterList* _this, Cutting.CutterList _new_ptr)
 	{
 		IDisposable disposable;
 		IntPtr intPtr2;
@@ -330,7 +330,7 @@ internal partial class Module1
 	/// <summary>
 	/// Same steps and rules as ResetCutterBase, applied to a cutter data slot.
 	/// </summary>
-	internal static unsafe void ResetCutterData(msclr.gy* _this, Cutting.CutterData _new_ptr)
+	internal static unsafe void ResetCutterData(msclr.AutoRootCutterData* _this, Cutting.CutterData _new_ptr)
 	{
 		IDisposable disposable;
 		IntPtr intPtr2;
@@ -448,7 +448,7 @@ internal partial class Module1
 		return ((Cutting.LanguageParser.Result)gCHandle.Target).UseMachineUnits;
 	}
 	[System.Diagnostics.DebuggerStepThrough()]
-	internal static unsafe void ReleaseParserResultRoot(hh* a)
+	internal static unsafe void ReleaseParserResultRoot(HandleRootParserResult* a)
 	{
 		IntPtr intPtr = new IntPtr(*((Int32*)a));
 		System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -458,7 +458,7 @@ internal partial class Module1
 	/// <summary>
 	/// Same steps and rules as ResetCutterBase, applied to a parser result slot.
 	/// </summary>
-	internal static unsafe void ResetParserResult(msclr.ha* _this, Cutting.LanguageParser.Result _new_ptr)
+	internal static unsafe void ResetParserResult(msclr.AutoRootParserResult* _this, Cutting.LanguageParser.Result _new_ptr)
 	{
 		IDisposable disposable;
 		IntPtr intPtr2;
@@ -536,15 +536,15 @@ internal partial class Module1
 				intPtr2 = new IntPtr(*((Int32*)((byte*)That + 4)));
 				gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr2;
 				control = new Cutting.CompositeControl((Cutting.Control)gCHandle.Target);
-				// The new copy is passed to buy together with a's handle slot at offset 4.
-				buy((msclr.hx*)((byte*)a + 4), control);
+				// The new copy is passed to Assign together with a's handle slot at offset 4.
+				Assign((msclr.AutoRootControl*)((byte*)a + 4), control);
 			}
 			else
 			{
 				intPtr = new IntPtr(*((Int32*)((byte*)That + 4)));
 				gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
 				val = new Cutting.Control((Cutting.Control)gCHandle.Target);
-				buy((msclr.hx*)((byte*)a + 4), val);
+				Assign((msclr.AutoRootControl*)((byte*)a + 4), val);
 			}
 		}
 		return a;

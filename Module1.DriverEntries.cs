@@ -131,12 +131,12 @@ internal partial class Module1
 			// The key is not checked here, so call XChildrenContains first. If the control is not
 			// composite, child is left unchanged.
 			Cutting.Control control = ((Cutting.CompositeControl)widget.Target).Children[new string(GetCString((ATL.CSimpleStringA*)szKey))];
-			Assign((msclr.hx*)((byte*)child + 4), control);
+			Assign((msclr.AutoRootControl*)((byte*)child + 4), control);
 		}
 	}
 
 	[DebuggerStepThrough]
-	internal static unsafe void Release(hy* self)
+	internal static unsafe void Release(HandleRootControl* self)
 	{
 		// The slot is zeroed after Free so it no longer holds a freed handle value. Calling
 		// Release twice throws, because FromIntPtr rejects zero.
@@ -145,7 +145,7 @@ internal partial class Module1
 	}
 
 	// Assignment operator
-	internal static unsafe void Assign(msclr.hx* _this, Cutting.Control _new_ptr)
+	internal static unsafe void Assign(msclr.AutoRootControl* _this, Cutting.Control _new_ptr)
 	{
 		// This reuses the handle already in the slot and only retargets it, so the slot must hold
 		// an allocated handle; a zero slot makes FromIntPtr throw. The same object is skipped so
@@ -286,7 +286,7 @@ internal partial class Module1
 		GCHandle _event = GCHandle.FromIntPtr(new IntPtr(*(int*)((byte*)self + 4)));
 		// Nothing checks that the key exists; pair this with XParserResultsContains.
 		Cutting.LanguageParser.Result parser_result = ((Cutting.CuttingEvent)_event.Target).ParserResults[new string(GetCString((ATL.CSimpleStringA*)szKey))];
-		bse((msclr.ha*)((byte*)result + 4), parser_result);
+		ResetParserResult((msclr.AutoRootParserResult*)((byte*)result + 4), parser_result);
 	}
 
 	internal static unsafe void application_XString(CCDEvent* self, ATL.CStringA* szNewString)
@@ -318,7 +318,7 @@ internal partial class Module1
 		rightHandle.Target = null;
 		// This goes through the retargeting Assign, so this_ keeps its own handle and only its
 		// target changes.
-		Assign((msclr.ic*)((byte*)this_ + 4), interrogationEvent);
+		Assign((msclr.AutoRootInterrogationEvent*)((byte*)this_ + 4), interrogationEvent);
 		return this_;
 	}
 
@@ -342,7 +342,7 @@ internal partial class Module1
 	}
 
 	// Assignment operator
-	internal static unsafe msclr.ic* Assign(msclr.ic* this_, msclr.ic* _right)
+	internal static unsafe msclr.AutoRootInterrogationEvent* Assign(msclr.AutoRootInterrogationEvent* this_, msclr.AutoRootInterrogationEvent* _right)
 	{
 		// This moves the object out of _right by clearing that handle's target. this_ keeps its
 		// own handle, retargeted to the object by the Assign below, which disposes what it held.
@@ -354,14 +354,14 @@ internal partial class Module1
 	}
 
 	[DebuggerStepThrough]
-	internal static unsafe void Release(id* self)
+	internal static unsafe void Release(HandleRootInterrogationEvent* self)
 	{
 		GCHandle.FromIntPtr(new IntPtr(*(int*)self)).Free();
 		*(int*)self = 0;
 	}
 
 	// Assignment operator
-	internal static unsafe void Assign(msclr.ic* _this, Cutting.InterrogationEvent _new_ptr)
+	internal static unsafe void Assign(msclr.AutoRootInterrogationEvent* _this, Cutting.InterrogationEvent _new_ptr)
 	{
 		if (GCHandle.FromIntPtr(new IntPtr(*(int*)_this)).Target != (object)_new_ptr)
 		{
@@ -397,7 +397,7 @@ internal partial class Module1
 		rightHandle.Target = null;
 		// This follows the same move order as the interrogation event: read, clear _right, then
 		// retarget this_.
-		Assign((msclr.ie*)((byte*)this_ + 4), tool);
+		Assign((msclr.AutoRootPort*)((byte*)this_ + 4), tool);
 		return this_;
 	}
 
@@ -485,14 +485,14 @@ internal partial class Module1
 	}
 
 	[DebuggerStepThrough]
-	internal static unsafe void Release(ig* self)
+	internal static unsafe void Release(HandleRootPort* self)
 	{
 		GCHandle.FromIntPtr(new IntPtr(*(int*)self)).Free();
 		*(int*)self = 0;
 	}
 
 	// Assignment operator
-	internal static unsafe void Assign(msclr.ie* _this, Cutting.Port _new_ptr)
+	internal static unsafe void Assign(msclr.AutoRootPort* _this, Cutting.Port _new_ptr)
 	{
 		if (GCHandle.FromIntPtr(new IntPtr(*(int*)_this)).Target != (object)_new_ptr)
 		{
@@ -542,7 +542,7 @@ internal partial class Module1
 		GCHandle widget = GCHandle.FromIntPtr(new IntPtr(*(int*)((byte*)self + 4)));
 		// Nothing checks that the key exists; pair this with XControlsContains.
 		Cutting.Control value = ((Cutting.Process)widget.Target).Controls[new string(GetCString((ATL.CSimpleStringA*)szKey))];
-		Assign((msclr.hx*)((byte*)control + 4), value);
+		Assign((msclr.AutoRootControl*)((byte*)control + 4), value);
 	}
 
 	internal static unsafe uint application_XEventsSize(CCDProcess* self)
@@ -563,7 +563,7 @@ internal partial class Module1
 		GCHandle tool = GCHandle.FromIntPtr(new IntPtr(*(int*)((byte*)self + 4)));
 		// Nothing checks that the key exists; pair this with XEventsContains.
 		Cutting.CuttingEvent value = ((Cutting.Process)tool.Target).Events[new string(GetCString((ATL.CSimpleStringA*)szKey))];
-		azk((msclr.dx*)((byte*)_event + 4), value);
+		ResetRoot((msclr.AutoRootCuttingEvent*)((byte*)_event + 4), value);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]

@@ -28,7 +28,7 @@ unsafe partial class Module1
             // The copy constructor gives a its own managed object, so later changes through That
             // do not show up in a.
             Cutting.ProcessDatabase.ProcessCondition _new_ptr = new Cutting.ProcessDatabase.ProcessCondition(AttributeTarget<Cutting.ProcessDatabase.ProcessCondition>(That));
-            ccg((msclr.dz *)((byte *)a + 4), _new_ptr);
+            ConditionReset((msclr.AutoRootProcessCondition *)((byte *)a + 4), _new_ptr);
         }
 
         return a;
@@ -59,7 +59,7 @@ unsafe partial class Module1
         // the cast throws.
         AttributeTarget<Cutting.ProcessDatabase.ProcessCondition>(a).Validate(_target_control);
     }
-    internal static unsafe void ResetProcessValueHandle(msclr.ik *a, Cutting.ProcessDatabase.ProcessValue _new_ptr)
+    internal static unsafe void ResetProcessValueHandle(msclr.AutoRootProcessValue *a, Cutting.ProcessDatabase.ProcessValue _new_ptr)
     {
         // The old target is disposed before the slot is pointed at the new object. When old and
         // new are the same object, nothing is disposed, so reassigning a value to itself leaves it
@@ -83,8 +83,8 @@ unsafe partial class Module1
     {
         if (a != That)
         {
-            msclr.ik *_source = (msclr.ik *)((byte *)That + 4);
-            msclr.ik *_target = (msclr.ik *)((byte *)a + 4);
+            msclr.AutoRootProcessValue *_source = (msclr.AutoRootProcessValue *)((byte *)That + 4);
+            msclr.AutoRootProcessValue *_target = (msclr.AutoRootProcessValue *)((byte *)a + 4);
             // Types are matched exactly with GetType, so a subclass of any of these six types
             // matches no branch, and a is left unchanged. Because each match is exact, the order
             // of the checks does not matter.
@@ -334,7 +334,7 @@ unsafe partial class Module1
             Cutting.ProcessDatabase.ProcessValue _target_child = AttributeTarget<Cutting.ProcessDatabase.CompositeProcessValue>(a).Children[(int)nIndex];
             // The child wrapper is given the very object held in Children, not a copy. A later
             // reset or assignment of that wrapper disposes the shared child if it is IDisposable.
-            ResetProcessValueHandle((msclr.ik *)((byte *)child + 4), _target_child);
+            ResetProcessValueHandle((msclr.AutoRootProcessValue *)((byte *)child + 4), _target_child);
         }
     }
     internal static unsafe void ProcessValueGetChild(CProcessValue *a, ATL.CStringA *szKey, CProcessValue *child)
@@ -345,15 +345,15 @@ unsafe partial class Module1
             // The key is turned into a position with IndexOf, and the child at that position is
             // used. ProcessValueHasChild answers whether the key exists.
             Cutting.ProcessDatabase.ProcessValue _target_child = _target.Children[_target.Children.IndexOf(new System.String(GetCString((ATL.CSimpleStringA *)szKey)))];
-            ResetProcessValueHandle((msclr.ik *)((byte *)child + 4), _target_child);
+            ResetProcessValueHandle((msclr.AutoRootProcessValue *)((byte *)child + 4), _target_child);
         }
     }
-    internal static unsafe Cutting.ProcessDatabase.ProcessValue GetProcessValue(msclr.ik *a)
+    internal static unsafe Cutting.ProcessDatabase.ProcessValue GetProcessValue(msclr.AutoRootProcessValue *a)
     {
         return (Cutting.ProcessDatabase.ProcessValue)HandleTarget(a);
     }
     [DebuggerStepThrough]
-    internal static unsafe void FreeGcRoot(il *a)
+    internal static unsafe void FreeGcRoot(HandleRootProcessValue *a)
     {
         // The slot is zeroed after Free so the freed handle value cannot be read again. A second
         // call then passes IntPtr.Zero to FromIntPtr, which throws InvalidOperationException.

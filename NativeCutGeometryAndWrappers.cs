@@ -144,7 +144,7 @@ internal partial class Module1
     {
         *(int*)target = *(int*)source;
         var color = AttributeTarget<PSQueueNet.Cutting.ColorAction>(source);
-        ColorActionRoot_Construct((msclr.df*)((byte*)target + 4), new PSQueueNet.Cutting.ColorAction(color));
+        ColorActionRoot_Construct((msclr.AutoRootColorAction*)((byte*)target + 4), new PSQueueNet.Cutting.ColorAction(color));
     }
 
     /// <summary>Copy-constructs a colour action interface: the target roots its own copy of the source's list.</summary>
@@ -155,10 +155,8 @@ internal partial class Module1
         *(int*)((byte*)target + 4) = GCHandle.ToIntPtr(GCHandle.Alloc(new PSQueueNet.Cutting.ColorActionList(list))).ToInt32();
     }
 
-    internal static unsafe void openbracketequalclosebracket_CColorAction_CColorAction(CColorAction* slot, PSQueueNet.Cutting.ColorAction color) => ColorActionRoot_Assign((msclr.df*)slot, color);
-
     /// <summary>Constructs a cutter's handle slot rooting the given cutter.</summary>
-    internal static unsafe void gcroot_gcroot_PSQueueNetCutting_CutterBase_gcroot_PSQueueNetCutting_CutterBase(gcroot* slot, PSQueueNet.Cutting.CutterBase cutter)
+    internal static unsafe void CutterBaseRoot_Construct(gcroot* slot, PSQueueNet.Cutting.CutterBase cutter)
     {
         *(int*)slot = GCHandle.ToIntPtr(GCHandle.Alloc(cutter)).ToInt32();
     }
@@ -202,22 +200,10 @@ internal partial class Module1
         *(int*)((byte*)self + 8) = *(int*)((byte*)other + 8);
     }
 
-    // The handle slots' assignments that stand under a second name.
-    internal static unsafe void buy(msclr.hx* slot, Cutting.Control control) => Assign(slot, control);
-    internal static unsafe void bse(msclr.ha* slot, Cutting.LanguageParser.Result result) => ResetParserResult(slot, result);
-    internal static unsafe void bwy(msclr.ic* slot, Cutting.InterrogationEvent interrogationEvent) => Assign(slot, interrogationEvent);
-    internal static unsafe void byk(msclr.ie* slot, Cutting.Port port) => Assign(slot, port);
-    internal static unsafe void brh(msclr.gy* slot, Cutting.CutterData cutterData) => ResetCutterData(slot, cutterData);
-    internal static unsafe void ccg(msclr.dz* slot, Cutting.ProcessDatabase.ProcessCondition condition) => ConditionReset(slot, condition);
-    internal static unsafe void ccx(msclr.ik* slot, Cutting.ProcessDatabase.ProcessValue value) => ResetProcessValueHandle(slot, value);
-    internal static unsafe void bjk(msclr.gq* slot, Cutting.ProcessDatabase.CutProcessDatabaseRecord record) => ResetRoot((msclr.AutoRootRecord*)slot, record);
-    internal static unsafe void bly(msclr.gz* slot, Cutting.Global global) => ResetRoot((msclr.AutoRootGlobal*)slot, global);
-    internal static unsafe void azl(msclr.dy* slot, Cutting.Pause pause) => ResetRoot((msclr.AutoRootPause*)slot, pause);
-
     internal static unsafe void ResetRoot(msclr.AutoRootPause* root, Cutting.Pause _new_ptr) => Retarget(root, _new_ptr);
-    internal static unsafe void azi(msclr.dv* slot, Cutting.Process process) => Retarget(slot, process);
-    internal static unsafe void azj(msclr.dw* slot, Cutting.Command command) => Retarget(slot, command);
-    internal static unsafe void azk(msclr.dx* slot, Cutting.CuttingEvent cuttingEvent) => Retarget(slot, cuttingEvent);
+    internal static unsafe void ResetRoot(msclr.AutoRootProcess* root, Cutting.Process _new_ptr) => Retarget(root, _new_ptr);
+    internal static unsafe void ResetRoot(msclr.AutoRootCommand* root, Cutting.Command _new_ptr) => Retarget(root, _new_ptr);
+    internal static unsafe void ResetRoot(msclr.AutoRootCuttingEvent* root, Cutting.CuttingEvent _new_ptr) => Retarget(root, _new_ptr);
 
     /// <summary>
     /// Retargets a handle slot as its neighbours do: the same object is kept; otherwise the old

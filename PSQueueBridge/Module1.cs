@@ -21,7 +21,7 @@ namespace PSQueueBridge
             var handle = System.Runtime.InteropServices.GCHandle.FromIntPtr((IntPtr)ptr);
             var otherObj = (PSQueueNet.Cutting.CutterBase)handle.Target;
 
-            gcroot_gcroot_PSQueueNetCutting_CutterBase_gcroot_PSQueueNetCutting_CutterBase(
+            CutterBaseRoot_Construct(
                 (gcroot*)((byte*)target + 4), otherObj);
 
             *(uint*)((byte*)target + 8) = *(uint*)((byte*)source + 8);
@@ -43,7 +43,7 @@ namespace PSQueueBridge
         /// Assignment: the leading 32-bit word is copied as is, and the CColorAction at offset 4
         /// goes through CColorAction_CColorAction with its counterpart in source.
         /// </summary>
-        internal static SmartOpenColorList* openbracketequalclosebracket_SmartOpenColorList(SmartOpenColorList* target,
+        internal static SmartOpenColorList* SmartOpenColorList_Assign(SmartOpenColorList* target,
             SmartOpenColorList* source)
         {
             *(uint*)target = *(uint*)source;
@@ -324,7 +324,7 @@ namespace PSQueueBridge
 
             // The found ColorAction goes into the handle slot at offset 4 of color, the same
             // offset every CColorAction handle is read from in this class.
-            openbracketequalclosebracket_CColorAction_CColorAction((CColorAction*)((byte*)color + 4), ret);
+            ColorActionRoot_Assign((msclr.AutoRootColorAction*)((byte*)color + 4), ret);
             return true;
         }
 
