@@ -12,7 +12,7 @@ internal class CutObjectConverter
     internal unsafe NativeCuttingNest.CutObjects ConvertCutObjects(CCutObjects* cutObjects)
     {
         var converted = new NativeCuttingNest.CutObjects();
-        std.bu* items = (std.bu*)((byte*)cutObjects + 4);
+        std.CutObjectVector* items = (std.CutObjectVector*)((byte*)cutObjects + 4);
         for (uint i = 0; i < Module1.GetSize(items); i++)
         {
             CCutObject* item = Module1.GetAt(items, i);

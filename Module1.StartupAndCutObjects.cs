@@ -308,7 +308,7 @@ internal partial class Module1
         free(p);
     }
 
-    internal static unsafe void DestroyVertexHolder(PT.bm* holder)
+    internal static unsafe void DestroyVertexHolder(PT.VertexHolder* holder)
     {
         // The vertex vector sits at offset 8. Its pointers are zeroed after the storage is
         // deleted, so a second call finds first null and deletes nothing.
@@ -341,7 +341,7 @@ internal partial class Module1
     /// The count at offset 4 is lowered only while positive, and the block is freed only when that
     /// lowers it to exactly zero; a count of zero or below never frees anything.
     /// </summary>
-    internal static unsafe void ReleaseSubPolyReference(PT.bo* reference)
+    internal static unsafe void ReleaseSubPolyReference(PT.SubPolyReference* reference)
     {
         CPT.SubPoly* subPoly = *(CPT.SubPoly**)reference;
         if (subPoly != null)
@@ -368,7 +368,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void DestroySubPolyEntryVector(PT.bp* entries)
+    internal static unsafe void DestroySubPolyEntryVector(CPT.SubPolyEntryVector* entries)
     {
         int* first = (int*)((byte*)entries + 4);
         uint memory = (uint)*first;
@@ -377,7 +377,7 @@ internal partial class Module1
             std._Nonscalar_ptr_iterator_tag tag = default(std._Nonscalar_ptr_iterator_tag);
             // Each entry's SubPoly reference is released before the array holding the entries is
             // deleted.
-            DestroySubPolyEntries((CPT.SubPolyEntry*)memory, *(CPT.SubPolyEntry**)((byte*)entries + 8), (std.ci*)entries, tag);
+            DestroySubPolyEntries((CPT.SubPolyEntry*)memory, *(CPT.SubPolyEntry**)((byte*)entries + 8), (std.SubPolyEntryAllocator*)entries, tag);
             delete((void*)*first);
         }
         *first = 0;
@@ -385,10 +385,10 @@ internal partial class Module1
         *(int*)((byte*)entries + 12) = 0;
     }
 
-    internal static unsafe void DestroyPolygonBody(PT.bq* polygon)
+    internal static unsafe void DestroyPolygonBody(CPT.Polygon* polygon)
     {
         CPT.SubPolyEntryVector* entries = (CPT.SubPolyEntryVector*)((byte*)polygon + 8);
-        DestroySubPolyEntryVector((PT.bp*)entries);
+        DestroySubPolyEntryVector(entries);
     }
 
     internal static unsafe CPT.PolygonEntry* ConstructPolygonEntry(CPT.PolygonEntry* entry)
@@ -397,7 +397,7 @@ internal partial class Module1
         return entry;
     }
 
-    internal static unsafe void DestroyPolygons(PT.bs* polygons)
+    internal static unsafe void DestroyPolygons(PT.Polygons* polygons)
     {
         // The polygon entry vector is at offset 8; every entry is released before its storage is
         // deleted.
@@ -406,7 +406,7 @@ internal partial class Module1
         uint memory = (uint)*first;
         if (memory != 0u)
         {
-            DestroyPolygonEntryRange((std.cb*)entries, (CPT.PolygonEntry*)memory, *(CPT.PolygonEntry**)((byte*)entries + 8));
+            DestroyPolygonEntryRange(entries, (CPT.PolygonEntry*)memory, *(CPT.PolygonEntry**)((byte*)entries + 8));
             delete((void*)*first);
         }
         *first = 0;
@@ -418,8 +418,8 @@ internal partial class Module1
     {
         // Cut object layout: polygon pointer at offset 8, colour at 16, page at 72, line width at
         // 80.
-        cdl.cc* sourcePolygons = (cdl.cc*)((byte*)source + 8);
-        cdl.cc* targetPolygons = (cdl.cc*)((byte*)target + 8);
+        cdl.PolygonsPointer* sourcePolygons = (cdl.PolygonsPointer*)((byte*)source + 8);
+        cdl.PolygonsPointer* targetPolygons = (cdl.PolygonsPointer*)((byte*)target + 8);
         // Equal slot addresses mean the object is being assigned to itself, and the reference swap
         // is skipped.
         if (targetPolygons != sourcePolygons)
@@ -427,9 +427,9 @@ internal partial class Module1
             // The source pointer is stored and its count raised before the previous one is
             // released, so when both objects already share one polygon set its count never drops
             // to zero in between.
-            PT.bs* previous = *(PT.bs**)targetPolygons;
-            PT.bs* polygons = *(PT.bs**)sourcePolygons;
-            *(PT.bs**)targetPolygons = polygons;
+            PT.Polygons* previous = *(PT.Polygons**)targetPolygons;
+            PT.Polygons* polygons = *(PT.Polygons**)sourcePolygons;
+            *(PT.Polygons**)targetPolygons = polygons;
             if (polygons != null)
             {
                 // A negative count is left unchanged rather than incremented.
@@ -442,26 +442,26 @@ internal partial class Module1
             ReleasePolygons(previous);
         }
         // Colour, page and line width are copied on every call, including self-assignment.
-        axm((CQColor*)((byte*)target + 16), (CQColor*)((byte*)source + 16));
+        CQColor_Assign((CQColor*)((byte*)target + 16), (CQColor*)((byte*)source + 16));
         *(int*)((byte*)target + 72) = *(int*)((byte*)source + 72);
         *(double*)((byte*)target + 80) = *(double*)((byte*)source + 80);
         return target;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe std.bt* ConstructAllocator(std.bt* allocator, std.bt* other)
+    internal static unsafe std.CutObjectVectorBase* ConstructAllocator(std.CutObjectVectorBase* allocator, std.CutObjectVectorBase* other)
     {
         return allocator;
     }
 
-    internal static unsafe void DestroyAllocator(std.bt* allocator)
+    internal static unsafe void DestroyAllocator(std.CutObjectVectorBase* allocator)
     {
     }
 
     internal static unsafe CCutObjects* AssignCutObjects(CCutObjects* target, CCutObjects* source)
     {
         CCutObjects* sourceItems;
-        // A null source is passed on to asd as a null item vector; the items live at offset 4.
+        // A null source is passed on to Assign as a null item vector; the items live at offset 4.
         if (source != null)
         {
             sourceItems = (CCutObjects*)((byte*)source + 4);
@@ -470,7 +470,7 @@ internal partial class Module1
         {
             sourceItems = null;
         }
-        asd((std.bu*)((byte*)target + 4), (std.bu*)sourceItems);
+        Assign((std.CutObjectVector*)((byte*)target + 4), (std.CutObjectVector*)sourceItems);
         return target;
     }
 
@@ -486,7 +486,7 @@ internal partial class Module1
 
     internal static unsafe void SetColor(CCutObject* cutObject, CQColor* Color)
     {
-        axm((CQColor*)((byte*)cutObject + 16), Color);
+        CQColor_Assign((CQColor*)((byte*)cutObject + 16), Color);
     }
 
     internal static unsafe void SetPage(CCutObject* cutObject, int nPage)
@@ -499,9 +499,9 @@ internal partial class Module1
         *(double*)((byte*)cutObject + 80) = dLineWidth;
     }
 
-    internal static unsafe void ReleasePolygonsPointer(cdl.cc* pointer)
+    internal static unsafe void ReleasePolygonsPointer(cdl.PolygonsPointer* pointer)
     {
-        PT.bs* polygons = *(PT.bs**)pointer;
+        PT.Polygons* polygons = *(PT.Polygons**)pointer;
         if (polygons != null)
         {
             int count = *(int*)((byte*)polygons + 4);
@@ -528,9 +528,9 @@ internal partial class Module1
     /// Gives up one reference without ever freeing, even when the count reaches zero, and clears
     /// the slot; the caller takes the returned pointer as is.
     /// </summary>
-    internal static unsafe PT.bs* DetachPolygonsPointer(cdl.cc* pointer)
+    internal static unsafe PT.Polygons* DetachPolygonsPointer(cdl.PolygonsPointer* pointer)
     {
-        PT.bs* polygons = *(PT.bs**)pointer;
+        PT.Polygons* polygons = *(PT.Polygons**)pointer;
         if (polygons != null)
         {
             int count = *(int*)((byte*)polygons + 4);
@@ -539,12 +539,12 @@ internal partial class Module1
                 *(int*)((byte*)polygons + 4) = count - 1;
             }
         }
-        PT.bs* detached = *(PT.bs**)pointer;
+        PT.Polygons* detached = *(PT.Polygons**)pointer;
         *(int*)pointer = 0;
         return detached;
     }
 
-    internal static unsafe std.bu* ConstructCutObjectVector(std.bu* vector)
+    internal static unsafe std.CutObjectVector* ConstructCutObjectVector(std.CutObjectVector* vector)
     {
         *(int*)((byte*)vector + 4) = 0;
         *(int*)((byte*)vector + 8) = 0;
@@ -552,7 +552,7 @@ internal partial class Module1
         return vector;
     }
 
-    internal static unsafe std.bu* ConstructCutObjectVector(std.bu* vector, std.bv* _Al)
+    internal static unsafe std.CutObjectVector* ConstructCutObjectVector(std.CutObjectVector* vector, std.CutObjectAllocator* _Al)
     {
         *(int*)((byte*)vector + 4) = 0;
         *(int*)((byte*)vector + 8) = 0;
@@ -560,24 +560,24 @@ internal partial class Module1
         return vector;
     }
 
-    internal static unsafe std.bu* ConstructCutObjectVector(std.bu* vector, uint _Count, CCutObject* _Val)
+    internal static unsafe std.CutObjectVector* ConstructCutObjectVector(std.CutObjectVector* vector, uint _Count, CCutObject* _Val)
     {
-        asb(vector, _Count, _Val);
+        _Construct_n(vector, _Count, _Val);
         return vector;
     }
 
-    internal static unsafe std.bu* ConstructCutObjectVector(std.bu* vector, uint _Count, CCutObject* _Val, std.bv* _Al)
+    internal static unsafe std.CutObjectVector* ConstructCutObjectVector(std.CutObjectVector* vector, uint _Count, CCutObject* _Val, std.CutObjectAllocator* _Al)
     {
-        asb(vector, _Count, _Val);
+        _Construct_n(vector, _Count, _Val);
         return vector;
     }
 
-    internal static unsafe void DestroyCutObjectVector(std.bu* vector)
+    internal static unsafe void DestroyCutObjectVector(std.CutObjectVector* vector)
     {
-        atd(vector);
+        _Tidy(vector);
     }
 
-    internal static unsafe uint GetCapacity(std.bu* vector)
+    internal static unsafe uint GetCapacity(std.CutObjectVector* vector)
     {
         int first = *(int*)((byte*)vector + 4);
         int capacity;
@@ -594,31 +594,31 @@ internal partial class Module1
         return (uint)capacity;
     }
 
-    internal static unsafe std.bg* Begin(std.bu* vector, std.bg* iterator)
+    internal static unsafe std.CutObjectVector.iterator* Begin(std.CutObjectVector* vector, std.CutObjectVector.iterator* iterator)
     {
         *(int*)iterator = *(int*)((byte*)vector + 4);
         return iterator;
     }
 
-    internal static unsafe std.bf* Begin(std.bu* vector, std.bf* iterator)
+    internal static unsafe std.CutObjectVector.const_iterator* Begin(std.CutObjectVector* vector, std.CutObjectVector.const_iterator* iterator)
     {
         *(int*)iterator = *(int*)((byte*)vector + 4);
         return iterator;
     }
 
-    internal static unsafe std.bg* End(std.bu* vector, std.bg* iterator)
+    internal static unsafe std.CutObjectVector.iterator* End(std.CutObjectVector* vector, std.CutObjectVector.iterator* iterator)
     {
         *(int*)iterator = *(int*)((byte*)vector + 8);
         return iterator;
     }
 
-    internal static unsafe std.bf* End(std.bu* vector, std.bf* iterator)
+    internal static unsafe std.CutObjectVector.const_iterator* End(std.CutObjectVector* vector, std.CutObjectVector.const_iterator* iterator)
     {
         *(int*)iterator = *(int*)((byte*)vector + 8);
         return iterator;
     }
 
-    internal static unsafe uint GetSize(std.bu* vector)
+    internal static unsafe uint GetSize(std.CutObjectVector* vector)
     {
         int first = *(int*)((byte*)vector + 4);
         int size;
@@ -635,60 +635,60 @@ internal partial class Module1
         return (uint)size;
     }
 
-    internal static unsafe uint GetMaxSize(std.bu* vector)
+    internal static unsafe uint GetMaxSize(std.CutObjectVector* vector)
     {
         return 48806446u;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool IsEmpty(std.bu* vector)
+    internal static unsafe bool IsEmpty(std.CutObjectVector* vector)
     {
         int first = *(int*)((byte*)vector + 4);
         // A vector whose storage was never allocated counts as empty.
         return first == 0 || (*(int*)((byte*)vector + 8) - first) / 88 == 0;
     }
 
-    internal static unsafe std.bv* GetAllocator(std.bu* vector, std.bv* allocator)
+    internal static unsafe std.CutObjectAllocator* GetAllocator(std.CutObjectVector* vector, std.CutObjectAllocator* allocator)
     {
         return allocator;
     }
 
-    internal static unsafe CCutObject* GetAt(std.bu* vector, uint _Pos)
+    internal static unsafe CCutObject* GetAt(std.CutObjectVector* vector, uint _Pos)
     {
         // _Pos is not compared with the size; callers must keep it below GetSize.
         return (CCutObject*)(*(byte**)((byte*)vector + 4) + _Pos * 88u);
     }
 
-    internal static unsafe CCutObject* ElementAt(std.bu* vector, uint _Pos)
+    internal static unsafe CCutObject* ElementAt(std.CutObjectVector* vector, uint _Pos)
     {
         return (CCutObject*)(*(byte**)((byte*)vector + 4) + _Pos * 88u);
     }
 
-    internal static unsafe CCutObject* GetFront(std.bu* vector)
+    internal static unsafe CCutObject* GetFront(std.CutObjectVector* vector)
     {
         // Null when storage has never been allocated.
         return *(CCutObject**)((byte*)vector + 4);
     }
 
-    internal static unsafe CCutObject* Front(std.bu* vector)
+    internal static unsafe CCutObject* Front(std.CutObjectVector* vector)
     {
         return *(CCutObject**)((byte*)vector + 4);
     }
 
-    internal static unsafe void Assign(std.bu* vector, uint _Count, CCutObject* _Val)
+    internal static unsafe void Assign(std.CutObjectVector* vector, uint _Count, CCutObject* _Val)
     {
-        ata(vector, _Count, _Val);
+        _Assign_n(vector, _Count, _Val);
     }
 
-    internal static unsafe void Insert(std.bu* vector, std.bg _Where, uint _Count, CCutObject* _Val)
+    internal static unsafe void Insert(std.CutObjectVector* vector, std.CutObjectVector.iterator _Where, uint _Count, CCutObject* _Val)
     {
-        ate(vector, _Where, _Count, _Val);
+        _Insert_n(vector, _Where, _Count, _Val);
     }
 
     /// <summary>
     /// Only the three storage pointers are exchanged; no elements are copied or moved.
     /// </summary>
-    internal static unsafe void Swap(std.bu* vector, std.bu* _Right)
+    internal static unsafe void Swap(std.CutObjectVector* vector, std.CutObjectVector* _Right)
     {
         int first = *(int*)((byte*)vector + 4);
         *(int*)((byte*)vector + 4) = *(int*)((byte*)_Right + 4);
@@ -703,10 +703,10 @@ internal partial class Module1
 
     /// <summary>
     /// The pointers are cleared first so a zero capacity leaves an empty vector and returns false.
-    /// Capacities above GetMaxSize go to atg.
+    /// Capacities above GetMaxSize go to _Xlen.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool AllocateStorage(std.bu* vector, uint _Capacity)
+    internal static unsafe bool AllocateStorage(std.CutObjectVector* vector, uint _Capacity)
     {
         *(int*)((byte*)vector + 4) = 0;
         *(int*)((byte*)vector + 8) = 0;
@@ -717,9 +717,9 @@ internal partial class Module1
         }
         if (48806446u < _Capacity)
         {
-            atg();
+            _Xlen();
         }
-        CCutObject* memory = atq((std.bv*)vector, _Capacity);
+        CCutObject* memory = allocate((std.CutObjectAllocator*)vector, _Capacity);
         *(CCutObject**)((byte*)vector + 4) = memory;
         *(CCutObject**)((byte*)vector + 8) = memory;
         *(CCutObject**)((byte*)vector + 12) = (CCutObject*)((byte*)memory + _Capacity * 88u);
@@ -727,19 +727,19 @@ internal partial class Module1
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe std.bt* ConstructAllocator(std.bt* allocator, std.bv* _Al)
+    internal static unsafe std.CutObjectVectorBase* ConstructAllocator(std.CutObjectVectorBase* allocator, std.CutObjectAllocator* _Al)
     {
         return allocator;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool IteratorsDiffer(std.bf* iterator, std.bf* _Right)
+    internal static unsafe bool IteratorsDiffer(std.CutObjectVector.const_iterator* iterator, std.CutObjectVector.const_iterator* _Right)
     {
         // Iterators compare by address only.
         return *(int*)iterator != *(int*)_Right;
     }
 
-    internal static unsafe void ReleasePolygons(PT.bs* pT)
+    internal static unsafe void ReleasePolygons(PT.Polygons* pT)
     {
         if (pT != null)
         {
@@ -763,13 +763,13 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void DeallocateCutObjects(std.bv* allocator, CCutObject* _Ptr, uint count)
+    internal static unsafe void DeallocateCutObjects(std.CutObjectAllocator* allocator, CCutObject* _Ptr, uint count)
     {
         // The count is ignored; the whole block is released at once.
         delete(_Ptr);
     }
 
-    internal static unsafe void DeallocateVertices(std.ch* allocator, WI.Simple.ck* _Ptr, uint count)
+    internal static unsafe void DeallocateVertices(std.VertexAllocator* allocator, WI.Simple.Vertex* _Ptr, uint count)
     {
         delete(_Ptr);
     }
@@ -798,13 +798,13 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void DestroySubPolyEntryRange(std.bz* vector, CPT.SubPolyEntry* _First, CPT.SubPolyEntry* _Last)
+    internal static unsafe void DestroySubPolyEntryRange(CPT.SubPolyEntryVector* vector, CPT.SubPolyEntry* _First, CPT.SubPolyEntry* _Last)
     {
         std._Nonscalar_ptr_iterator_tag tag = default(std._Nonscalar_ptr_iterator_tag);
-        DestroySubPolyEntries(_First, _Last, (std.ci*)vector, tag);
+        DestroySubPolyEntries(_First, _Last, (std.SubPolyEntryAllocator*)vector, tag);
     }
 
-    internal static unsafe void DeallocateSubPolyEntries(std.ci* allocator, CPT.SubPolyEntry* _Ptr, uint count)
+    internal static unsafe void DeallocateSubPolyEntries(std.SubPolyEntryAllocator* allocator, CPT.SubPolyEntry* _Ptr, uint count)
     {
         delete(_Ptr);
     }
@@ -830,13 +830,13 @@ internal partial class Module1
                 // Entries are destroyed before the polygon block is freed, because they live
                 // inside it.
                 CPT.SubPolyEntryVector* entries = (CPT.SubPolyEntryVector*)((byte*)pT + 8);
-                DestroySubPolyEntryVector((PT.bp*)entries);
+                DestroySubPolyEntryVector(entries);
                 free(pT);
             }
         }
     }
 
-    internal static unsafe void DestroyPolygonEntryRange(std.cb* vector, CPT.PolygonEntry* _First, CPT.PolygonEntry* _Last)
+    internal static unsafe void DestroyPolygonEntryRange(CPT.PolygonEntryVector* vector, CPT.PolygonEntry* _First, CPT.PolygonEntry* _Last)
     {
         // Releases the polygon behind each 4-byte entry but leaves the entries' storage allocated.
         CPT.PolygonEntry* current = _First;
@@ -850,7 +850,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void DeallocatePolygonEntries(std.cj* allocator, CPT.PolygonEntry* _Ptr, uint count)
+    internal static unsafe void DeallocatePolygonEntries(std.PolygonEntryAllocator* allocator, CPT.PolygonEntry* _Ptr, uint count)
     {
         delete(_Ptr);
     }
@@ -888,9 +888,9 @@ internal partial class Module1
         return target;
     }
 
-    internal static unsafe CCutObject* UninitializedCopyCutObjects(std.bu* vector, std.bg _First, std.bg _Last, CCutObject* _Ptr)
+    internal static unsafe CCutObject* UninitializedCopyCutObjects(std.CutObjectVector* vector, std.CutObjectVector.iterator _First, std.CutObjectVector.iterator _Last, CCutObject* _Ptr)
     {
-        return avi(_First, _Last, _Ptr, (std.bv*)vector);
+        return _Ucopy(_First, _Last, _Ptr, (std.CutObjectAllocator*)vector);
     }
 
     /// <summary>
@@ -914,19 +914,19 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool IsFlagSet(PT.bm* holder)
+    internal static unsafe bool IsFlagSet(PT.VertexHolder* holder)
     {
         // The flag is the byte at offset 24; any non-zero value counts as set.
         return *((byte*)holder + 24) != 0;
     }
 
-    internal static unsafe int GetEntryValue(WI.Simple.bn* entry)
+    internal static unsafe int GetEntryValue(CPT.SubPolyEntry* entry)
     {
         return *(int*)((byte*)entry + 4);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool CreatePolygonsIfMissing(cdl.cc* pointer)
+    internal static unsafe bool CreatePolygonsIfMissing(cdl.PolygonsPointer* pointer)
     {
         // An existing polygon set is kept untouched and false is returned; true means a new set
         // was created.
@@ -934,16 +934,16 @@ internal partial class Module1
         {
             return false;
         }
-        // The 24-byte block is freed through delete if avb throws. The new pointer's count is raised
-        // once to account for the reference now held by this slot.
-        PT.bs* memory = (PT.bs*)@new(24u);
-        PT.bs* polygons;
+        // The 24-byte block is freed through delete if ConstructPolygons throws. The new pointer's
+        // count is raised once to account for the reference now held by this slot.
+        PT.Polygons* memory = (PT.Polygons*)@new(24u);
+        PT.Polygons* polygons;
         bool constructed = false;
         try
         {
             if (memory != null)
             {
-                polygons = avb(memory);
+                polygons = ConstructPolygons(memory);
             }
             else
             {
@@ -958,7 +958,7 @@ internal partial class Module1
                 ___CxxCallUnwindDelDtor(&delete, memory);
             }
         }
-        *(PT.bs**)pointer = polygons;
+        *(PT.Polygons**)pointer = polygons;
         int count = *(int*)((byte*)polygons + 4);
         if (count >= 0)
         {
@@ -967,7 +967,7 @@ internal partial class Module1
         return true;
     }
 
-    internal static unsafe uint GetVertexCount(std.bw* vector)
+    internal static unsafe uint GetVertexCount(CPT.VertexVector* vector)
     {
         int first = *(int*)((byte*)vector + 4);
         int size;
@@ -983,7 +983,7 @@ internal partial class Module1
         return (uint)size;
     }
 
-    internal static unsafe uint GetSubPolyEntryCount(std.bz* vector)
+    internal static unsafe uint GetSubPolyEntryCount(CPT.SubPolyEntryVector* vector)
     {
         int first = *(int*)((byte*)vector + 4);
         int size;
@@ -999,7 +999,7 @@ internal partial class Module1
         return (uint)size;
     }
 
-    internal static unsafe uint GetPolygonEntryCount(std.cb* vector)
+    internal static unsafe uint GetPolygonEntryCount(CPT.PolygonEntryVector* vector)
     {
         int first = *(int*)((byte*)vector + 4);
         int size;
@@ -1018,7 +1018,7 @@ internal partial class Module1
 
     internal static unsafe void DestroySubPolyEntry(CPT.SubPolyEntry* entry)
     {
-        ReleaseSubPolyReference((PT.bo*)entry);
+        ReleaseSubPolyReference((PT.SubPolyReference*)entry);
     }
 
     internal static unsafe void DestroyPolygonEntry(CPT.PolygonEntry* entry)
@@ -1027,7 +1027,7 @@ internal partial class Module1
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe WI.Simple.ck* AssignVertex(WI.Simple.ck* target, WI.Simple.ck* value)
+    internal static unsafe WI.Simple.Vertex* AssignVertex(WI.Simple.Vertex* target, WI.Simple.Vertex* value)
     {
         *(double*)target = *(double*)value;
         *(double*)((byte*)target + 8) = *(double*)((byte*)value + 8);
@@ -1035,7 +1035,7 @@ internal partial class Module1
         return target;
     }
 
-    internal static unsafe void DestroySubPolyEntries(CPT.SubPolyEntry* _First, CPT.SubPolyEntry* _Last, std.ci* _Al, std._Nonscalar_ptr_iterator_tag iteratorTag)
+    internal static unsafe void DestroySubPolyEntries(CPT.SubPolyEntry* _First, CPT.SubPolyEntry* _Last, std.SubPolyEntryAllocator* _Al, std._Nonscalar_ptr_iterator_tag iteratorTag)
     {
         if (_First != _Last)
         {
@@ -1079,32 +1079,32 @@ internal partial class Module1
             {
                 source = (CPT.SubPolyEntry*)((byte*)source - 48);
                 target = (CPT.SubPolyEntry*)((byte*)target - 48);
-                awe((WI.Simple.bn*)target, (WI.Simple.bn*)source);
+                CopySubPolyEntry(target, source);
             } while (source != _First);
         }
         return target;
     }
 
-    internal static unsafe void DestroySubPolyEntryAt(std.ci* allocator, CPT.SubPolyEntry* _Ptr)
+    internal static unsafe void DestroySubPolyEntryAt(std.SubPolyEntryAllocator* allocator, CPT.SubPolyEntry* _Ptr)
     {
-        ReleaseSubPolyReference((PT.bo*)_Ptr);
+        ReleaseSubPolyReference((PT.SubPolyReference*)_Ptr);
     }
 
-    internal static unsafe void DestroyPolygonEntryAt(std.cj* allocator, CPT.PolygonEntry* _Ptr)
+    internal static unsafe void DestroyPolygonEntryAt(std.PolygonEntryAllocator* allocator, CPT.PolygonEntry* _Ptr)
     {
         ReleasePolygon(*(CPT.Polygon**)_Ptr);
     }
 
-    internal static unsafe void ConstructCutObject(std.bv* allocator, CCutObject* _Ptr, CCutObject* _Val)
+    internal static unsafe void ConstructCutObject(std.CutObjectAllocator* allocator, CCutObject* _Ptr, CCutObject* _Val)
     {
-        // If arf throws, the storage at _Ptr is released; a null _Ptr is skipped and still counts
-        // as constructed.
+        // If CCutObject_CCutObject throws, the storage at _Ptr is released; a null _Ptr is skipped
+        // and still counts as constructed.
         bool constructed = false;
         try
         {
             if (_Ptr != null)
             {
-                arf(_Ptr, _Val);
+                CCutObject_CCutObject(_Ptr, _Val);
             }
             constructed = true;
         }
@@ -1177,7 +1177,7 @@ internal partial class Module1
 
     internal static unsafe CPT.SubPolyEntry* AssignSubPolyEntry(CPT.SubPolyEntry* target, CPT.SubPolyEntry* source)
     {
-        awe((WI.Simple.bn*)target, (WI.Simple.bn*)source);
+        CopySubPolyEntry(target, source);
         return target;
     }
 

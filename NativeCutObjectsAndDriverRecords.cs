@@ -11,7 +11,7 @@ using System.Runtime.InteropServices;
 namespace cdl
 {
     internal struct proxy_base { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct cc { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct PolygonsPointer { }
 }
 
 namespace CPT
@@ -27,36 +27,33 @@ namespace CPT
 
 namespace PT
 {
-    [StructLayout(LayoutKind.Sequential, Size = 28)] internal struct bm { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct bo { }
-    [StructLayout(LayoutKind.Sequential, Size = 16)] internal struct bp { }
-    [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct bq { }
-    [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct bs { }
+    [StructLayout(LayoutKind.Sequential, Size = 28)] internal struct VertexHolder { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct SubPolyReference { }
+    [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct Polygons { }
 }
 
 namespace WI.Simple
 {
-    [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct ck { }
-    [StructLayout(LayoutKind.Sequential, Size = 48)] internal struct bn { }
+    [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct Vertex { }
 }
 
 internal partial class Module1
 {
     /// <summary>Constructs an empty polygon set in a 24-byte block: count 0, no entries.</summary>
-    internal static unsafe PT.bs* avb(PT.bs* memory)
+    internal static unsafe PT.Polygons* ConstructPolygons(PT.Polygons* memory)
     {
         for (int i = 0; i < 24; i += 4) *(int*)((byte*)memory + i) = 0;
         return memory;
     }
 
     /// <summary>Copy-constructs a cut object at _Ptr: an empty one, then assigned from _Val.</summary>
-    internal static unsafe void arf(CCutObject* _Ptr, CCutObject* _Val)
+    internal static unsafe void CCutObject_CCutObject(CCutObject* _Ptr, CCutObject* _Val)
     {
         for (int i = 0; i < 88; i += 4) *(int*)((byte*)_Ptr + i) = 0;
         AssignCutObject(_Ptr, _Val);
     }
 
-    internal static unsafe void axm(CQColor* target, CQColor* source)
+    internal static unsafe void CQColor_Assign(CQColor* target, CQColor* source)
     {
         for (int i = 0; i < 56; i += 4) *(int*)((byte*)target + i) = *(int*)((byte*)source + i);
     }
@@ -65,7 +62,7 @@ internal partial class Module1
     /// Assigns a 48-byte sub-polygon entry: the sub-polygon at 0 is shared by count (raised before
     /// the old one is released), the rest is copied.
     /// </summary>
-    internal static unsafe void awe(WI.Simple.bn* target, WI.Simple.bn* source)
+    internal static unsafe void CopySubPolyEntry(CPT.SubPolyEntry* target, CPT.SubPolyEntry* source)
     {
         if (target != source)
         {

@@ -2,7 +2,7 @@
 // the iterator tags; vector<CCutObject> (first, last and end of storage at 4, 8 and 12; 88-byte
 // elements); and the red-black trees of the driver records (12 bytes: head node at 4, size at 8;
 // a 24-byte node has left, parent and right at 0, 4 and 8, a CStringA and an int at 12 and 16,
-// its colour at 20 and the head's nil flag at 21); and the vectors of 003's cut geometry (24
+// its colour at 20 and the head's nil flag at 21); and the vectors of the cut geometry (24
 // bytes: the auxiliary block at 0, allocators at 4 and 8, first, last and end of storage at 12,
 // 16 and 20; their iterators hold the auxiliary block and the element). Written from the
 // bridge's callers; not the library's own code.
@@ -25,17 +25,17 @@ namespace std
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct OwnedPointer { }
     internal struct random_access_iterator_tag { }
     internal struct _Range_checked_iterator_tag { }
-    internal struct bt { }
-    [StructLayout(LayoutKind.Sequential, Size = 16)] internal struct bu { }
-    internal struct bv { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct bf { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct bg { }
-    [StructLayout(LayoutKind.Sequential, Size = 16)] internal struct bw { }
-    [StructLayout(LayoutKind.Sequential, Size = 16)] internal struct bz { }
-    [StructLayout(LayoutKind.Sequential, Size = 16)] internal struct cb { }
-    internal struct ch { }
-    internal struct ci { }
-    internal struct cj { }
+    /// <summary>The vector's base, which holds its allocator.</summary>
+    internal struct CutObjectVectorBase { }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] internal struct CutObjectVector
+    {
+        [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct iterator { }
+        [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct const_iterator { }
+    }
+    internal struct CutObjectAllocator { }
+    internal struct VertexAllocator { }
+    internal struct SubPolyEntryAllocator { }
+    internal struct PolygonEntryAllocator { }
     internal struct cg { }
     [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct iq { }
     [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct ir { }
@@ -103,7 +103,7 @@ namespace std
     internal struct ke { }
 }
 
-// The element allocators of 003's vectors.
+// The element allocators of the cut geometry's vectors.
 internal struct fu { }
 internal struct fv { }
 internal struct gc { }
@@ -112,7 +112,7 @@ internal struct gd { }
 internal partial class Module1
 {
     /// <summary>vector(n, value): storage for exactly n, filled with copies.</summary>
-    internal static unsafe void asb(std.bu* vector, uint _Count, CCutObject* _Val)
+    internal static unsafe void _Construct_n(std.CutObjectVector* vector, uint _Count, CCutObject* _Val)
     {
         if (AllocateStorage(vector, _Count))
         {
@@ -121,7 +121,7 @@ internal partial class Module1
     }
 
     /// <summary>operator=: the target ends with copies of the source's objects.</summary>
-    internal static unsafe void asd(std.bu* vector, std.bu* _Right)
+    internal static unsafe void Assign(std.CutObjectVector* vector, std.CutObjectVector* _Right)
     {
         if (vector != _Right)
         {
@@ -131,41 +131,41 @@ internal partial class Module1
     }
 
     /// <summary>assign(n, value): the value is copied first, since it may live in the vector.</summary>
-    internal static unsafe void ata(std.bu* vector, uint _Count, CCutObject* _Val)
+    internal static unsafe void _Assign_n(std.CutObjectVector* vector, uint _Count, CCutObject* _Val)
     {
         CCutObject value;
-        arf(&value, _Val);
+        CCutObject_CCutObject(&value, _Val);
         EraseCutObjects(vector);
         InsertCutObjects(vector, *(CCutObject**)((byte*)vector + 4), &value, _Count, 0);
-        ReleasePolygonsPointer((cdl.cc*)((byte*)&value + 8));
+        ReleasePolygonsPointer((cdl.PolygonsPointer*)((byte*)&value + 8));
     }
 
-    internal static unsafe void ate(std.bu* vector, std.bg _Where, uint _Count, CCutObject* _Val)
+    internal static unsafe void _Insert_n(std.CutObjectVector* vector, std.CutObjectVector.iterator _Where, uint _Count, CCutObject* _Val)
     {
         CCutObject value;
-        arf(&value, _Val);
+        CCutObject_CCutObject(&value, _Val);
         InsertCutObjects(vector, *(CCutObject**)&_Where, &value, _Count, 0);
-        ReleasePolygonsPointer((cdl.cc*)((byte*)&value + 8));
+        ReleasePolygonsPointer((cdl.PolygonsPointer*)((byte*)&value + 8));
     }
 
     /// <summary>The destructor: destroys the objects, frees the storage, clears the pointers.</summary>
-    internal static unsafe void atd(std.bu* vector)
+    internal static unsafe void _Tidy(std.CutObjectVector* vector)
     {
         CCutObject* first = *(CCutObject**)((byte*)vector + 4);
         if (first != null)
         {
             EraseCutObjects(vector);
-            DeallocateCutObjects((std.bv*)vector, first, GetCapacity(vector));
+            DeallocateCutObjects((std.CutObjectAllocator*)vector, first, GetCapacity(vector));
         }
         ConstructCutObjectVector(vector);
     }
 
-    internal static void atg() => throw new ArgumentOutOfRangeException(null, "vector<T> too long");
+    internal static void _Xlen() => throw new ArgumentOutOfRangeException(null, "vector<T> too long");
 
-    internal static unsafe CCutObject* atq(std.bv* allocator, uint _Count) => (CCutObject*)@new(_Count * 88u);
+    internal static unsafe CCutObject* allocate(std.CutObjectAllocator* allocator, uint _Count) => (CCutObject*)@new(_Count * 88u);
 
     /// <summary>Copy-constructs [_First, _Last) into raw storage at _Ptr; returns its end.</summary>
-    internal static unsafe CCutObject* avi(std.bg _First, std.bg _Last, CCutObject* _Ptr, std.bv* allocator)
+    internal static unsafe CCutObject* _Ucopy(std.CutObjectVector.iterator _First, std.CutObjectVector.iterator _Last, CCutObject* _Ptr, std.CutObjectAllocator* allocator)
     {
         for (byte* source = *(byte**)&_First; source != *(byte**)&_Last; source += 88, _Ptr = (CCutObject*)((byte*)_Ptr + 88))
         {
@@ -174,12 +174,12 @@ internal partial class Module1
         return _Ptr;
     }
 
-    static unsafe void EraseCutObjects(std.bu* vector)
+    static unsafe void EraseCutObjects(std.CutObjectVector* vector)
     {
         byte* first = *(byte**)((byte*)vector + 4);
         for (byte* item = first; item != *(byte**)((byte*)vector + 8); item += 88)
         {
-            ReleasePolygonsPointer((cdl.cc*)(item + 8));
+            ReleasePolygonsPointer((cdl.PolygonsPointer*)(item + 8));
         }
         *(byte**)((byte*)vector + 8) = first;
     }
@@ -188,7 +188,7 @@ internal partial class Module1
     /// Inserts _Count objects at _Where, copied from _Source stepping by step bytes (0 repeats one
     /// value). Storage grows by half, at least to fit; later objects move back by _Count.
     /// </summary>
-    static unsafe void InsertCutObjects(std.bu* vector, CCutObject* _Where, CCutObject* _Source, uint _Count, int step)
+    static unsafe void InsertCutObjects(std.CutObjectVector* vector, CCutObject* _Where, CCutObject* _Source, uint _Count, int step)
     {
         if (_Count == 0u)
         {
@@ -200,13 +200,13 @@ internal partial class Module1
         {
             if (GetMaxSize(vector) - size < _Count)
             {
-                atg();
+                _Xlen();
             }
-            std.bu grown;
+            std.CutObjectVector grown;
             AllocateStorage(&grown, Math.Max(size + _Count, capacity + capacity / 2u));
-            std.bg first, last;
+            std.CutObjectVector.iterator first, last;
             *(int*)((byte*)&grown + 8) = (int)UninitializedCopyCutObjects(vector, *Begin(vector, &first), *End(vector, &last), *(CCutObject**)((byte*)&grown + 4));
-            atd(vector);
+            _Tidy(vector);
             Swap(vector, &grown);
         }
         byte* where = *(byte**)((byte*)vector + 4) + at * 88u;

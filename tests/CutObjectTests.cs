@@ -8,7 +8,7 @@ public unsafe class CutObjectTests
     internal static CCutObject* NewCutObject(int page, out CPT.Polygon* polygon)
     {
         var cutObject = (CCutObject*)Module1.@new(88u);
-        Module1.CreatePolygonsIfMissing((cdl.cc*)((byte*)cutObject + 8));
+        Module1.CreatePolygonsIfMissing((cdl.PolygonsPointer*)((byte*)cutObject + 8));
         byte* set = *(byte**)((byte*)cutObject + 8);
         polygon = (CPT.Polygon*)Module1.@new(24u);
         *(int*)((byte*)polygon + 4) = 2;
@@ -27,12 +27,12 @@ public unsafe class CutObjectTests
     public void AVectorOfCutObjectsSharesThePolygonsAndFreesThemWithTheLastReference()
     {
         var original = NewCutObject(3, out var polygon);
-        var vector = (std.bu*)Module1.@new(16u);
+        var vector = (std.CutObjectVector*)Module1.@new(16u);
         Module1.ConstructCutObjectVector(vector, 2u, original);
         Assert.Equal(3, Count(original));
 
         var other = NewCutObject(7, out _);
-        std.bg begin;
+        std.CutObjectVector.iterator begin;
         Module1.Insert(vector, *Module1.Begin(vector, &begin), 1u, other);
         Assert.Equal(3u, Module1.GetSize(vector));
         Assert.True(Module1.GetCapacity(vector) >= 3u);
@@ -40,13 +40,13 @@ public unsafe class CutObjectTests
         Assert.Equal(3, Module1.GetPage(Module1.GetAt(vector, 2u)));
         Assert.Equal(0.5, Module1.GetLineWidth(Module1.ElementAt(vector, 1u)));
 
-        var swapped = Module1.ConstructCutObjectVector((std.bu*)Module1.@new(16u));
+        var swapped = Module1.ConstructCutObjectVector((std.CutObjectVector*)Module1.@new(16u));
         Module1.Swap(vector, swapped);
         Assert.True(Module1.IsEmpty(vector));
         Module1.DestroyCutObjectVector(swapped);
         Assert.Equal(1, Count(original));
 
-        Module1.ReleasePolygonsPointer((cdl.cc*)((byte*)original + 8));
+        Module1.ReleasePolygonsPointer((cdl.PolygonsPointer*)((byte*)original + 8));
         Assert.Equal(1, *(int*)((byte*)polygon + 4));
     }
 
@@ -61,20 +61,20 @@ public unsafe class CutObjectTests
         Assert.Equal(2, Count(source));
         Assert.Equal(1, Module1.GetPage(target));
 
-        Assert.True(Module1.DetachPolygonsPointer((cdl.cc*)((byte*)target + 8)) != null);
+        Assert.True(Module1.DetachPolygonsPointer((cdl.PolygonsPointer*)((byte*)target + 8)) != null);
         Assert.True(*(int*)((byte*)target + 8) == 0);
         Assert.Equal(1, Count(source));
         *(int*)(*(byte**)((byte*)source + 8) + 4) = 0;
-        Module1.ReleasePolygonsPointer((cdl.cc*)((byte*)source + 8));
+        Module1.ReleasePolygonsPointer((cdl.PolygonsPointer*)((byte*)source + 8));
         Assert.Equal(0, Count(source));
         Assert.Equal(2, *(int*)((byte*)polygon + 4));
-        Assert.False(Module1.CreatePolygonsIfMissing((cdl.cc*)((byte*)source + 8)));
+        Assert.False(Module1.CreatePolygonsIfMissing((cdl.PolygonsPointer*)((byte*)source + 8)));
     }
 
     [Fact]
     public void AnEmptyVectorHasNoStorageAndAssignReplacesItsObjects()
     {
-        var vector = Module1.ConstructCutObjectVector((std.bu*)Module1.@new(16u));
+        var vector = Module1.ConstructCutObjectVector((std.CutObjectVector*)Module1.@new(16u));
         Assert.Equal(0u, Module1.GetSize(vector));
         Assert.Equal(0u, Module1.GetCapacity(vector));
         Assert.True(Module1.GetFront(vector) == null);
@@ -90,7 +90,7 @@ public unsafe class CutObjectTests
 
         var copy = (CCutObjects*)Module1.@new(20u);
         Module1.AssignCutObjects(copy, (CCutObjects*)((byte*)vector - 4));
-        Assert.Equal(2u, Module1.GetSize((std.bu*)((byte*)copy + 4)));
+        Assert.Equal(2u, Module1.GetSize((std.CutObjectVector*)((byte*)copy + 4)));
         Assert.Equal(5, Count(second));
     }
 

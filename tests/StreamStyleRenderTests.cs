@@ -112,7 +112,7 @@ public unsafe class StreamStyleRenderTests
         *(byte**)((byte*)polygon + 12) = entry;
         *(byte**)((byte*)polygon + 16) = *(byte**)((byte*)polygon + 20) = entry + 48;
         byte* objects = New(20u);
-        Module1.ConstructCutObjectVector((std.bu*)(objects + 4), 1u, cutObject);
+        Module1.ConstructCutObjectVector((std.CutObjectVector*)(objects + 4), 1u, cutObject);
 
         var renderer = Module1.ConstructRenderer((CCutRenderer*)New(8u));
         Module1.SetLineWidth(renderer, 3);
