@@ -60,9 +60,9 @@ internal partial class Module1
 		IntPtr intPtr2;
 		System.Runtime.InteropServices.GCHandle gCHandle;
 		System.Runtime.InteropServices.GCHandle gCHandle2;
-		// The two lists are reached differently. cb's handle is at offset 4 of what bpf returns,
-		// while a's handle is at offset 32 of a itself.
-		msclr.AutoRootColorActionList* colorActions = (msclr.AutoRootColorActionList*)((byte*)bpf(cb) + 4);
+		// The two lists are reached differently. cb's handle is at offset 4 of what
+		// GetColorActionInterface returns, while a's handle is at offset 32 of a itself.
+		msclr.AutoRootColorActionList* colorActions = (msclr.AutoRootColorActionList*)((byte*)GetColorActionInterface(cb) + 4);
 		intPtr2 = new IntPtr(*((Int32*)colorActions));
 		gCHandle2 = (System.Runtime.InteropServices.GCHandle)intPtr2;
 		PSQueueNet.Cutting.ColorActionList target = (PSQueueNet.Cutting.ColorActionList)gCHandle2.Target;

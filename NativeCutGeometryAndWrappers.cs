@@ -162,9 +162,7 @@ internal partial class Module1
     }
 
     /// <summary>The cutter's colour action interface.</summary>
-    internal static unsafe CColorActionInterface* bpf(CCutterBase* cutter) => (CColorActionInterface*)((byte*)cutter + 28);
-
-    internal static unsafe bool bnz(CCutterBase* cutter, uint nIndex, CColorAction* color) => PSQueueBridge.Module1.CCutterBase_GetColorActionAt(cutter, nIndex, color);
+    internal static unsafe CColorActionInterface* GetColorActionInterface(CCutterBase* cutter) => (CColorActionInterface*)((byte*)cutter + 28);
 
     /// <summary>
     /// Assigns an instruction list (std::list: head node at 4, size at 8; a node holds next and

@@ -330,7 +330,7 @@ namespace PSQueueBridge
 
         internal static void CCutterBase_FirstColorAction(CCutterBase* cutter, CColorAction* color)
         {
-            bnz(cutter, 0, color);
+            CCutterBase_GetColorActionAt(cutter, 0, color);
         }
 
         internal static void CCutterBase_UpdateColorAction(CCutterBase* cutter, CColorAction* color)
@@ -571,13 +571,13 @@ namespace PSQueueBridge
         }
 
         /// <summary>
-        /// The list comes from the handle at offset 4 of the pointer bpf returns for cutterBase,
-        /// and it must be a ColorActionList or the cast throws. The result is whatever this
+        /// The list comes from the handle at offset 4 of the pointer GetColorActionInterface returns
+        /// for cutterBase, and it must be a ColorActionList or the cast throws. The result is whatever this
         /// cutter's AddMissingColors reports.
         /// </summary>
         internal static bool CCutterBase_AddMissingColors(CCutterBase* cutter, CCutterBase* cutterBase)
         {
-            var ptr = *(int*)((byte*)bpf(cutterBase) + 4);
+            var ptr = *(int*)((byte*)GetColorActionInterface(cutterBase) + 4);
             var handle = System.Runtime.InteropServices.GCHandle.FromIntPtr((IntPtr)ptr);
             var list = ((PSQueueNet.Cutting.ColorActionList)handle.Target);
             ptr = *(int*)((byte*)cutter + 4);

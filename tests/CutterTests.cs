@@ -30,16 +30,16 @@ public unsafe class CutterTests
     {
         var source = NewCutter();
         *(int*)((byte*)source + 36) = 7;
-        Module1.CColorActionInterface_Add(Module1.bpf(source), Color(9));
+        Module1.CColorActionInterface_Add(Module1.GetColorActionInterface(source), Color(9));
         var target = (CCutterBase*)Native.New(40u);
         var managed = Managed(source);
         Bridge.CCutterBase_CCutterBase(target, source);
         Assert.Same(managed, Managed(target));
         Assert.Same(managed, Managed(source));
         Assert.Equal(7, *(int*)((byte*)target + 36));
-        Module1.CColorActionInterface_Add(Module1.bpf(target), Color(1));
-        Assert.Equal(2, Module1.CColorActionInterface_GetCount(Module1.bpf(target)));
-        Assert.Equal(1, Module1.CColorActionInterface_GetCount(Module1.bpf(source)));
+        Module1.CColorActionInterface_Add(Module1.GetColorActionInterface(target), Color(1));
+        Assert.Equal(2, Module1.CColorActionInterface_GetCount(Module1.GetColorActionInterface(target)));
+        Assert.Equal(1, Module1.CColorActionInterface_GetCount(Module1.GetColorActionInterface(source)));
 
         Bridge.CCutterBase_SetCommonResolution(target, 600);
         Bridge.CCutterBase_SetZResolution(target, 300);
@@ -130,7 +130,7 @@ public unsafe class CutterTests
         Assert.Equal(2u, Bridge.CCutterBase_GetColorActionCount(cutter));
 
         var other = NewCutter();
-        Module1.CColorActionInterface_Add(Module1.bpf(other), Color(77));
+        Module1.CColorActionInterface_Add(Module1.GetColorActionInterface(other), Color(77));
         Assert.True(Bridge.CCutterBase_AddMissingColors(cutter, other));
         Assert.False(Bridge.CCutterBase_AddMissingColors(cutter, other));
         Bridge.CCutterBase_ClearColorActions(cutter);
@@ -153,9 +153,9 @@ public unsafe class CutterSettingTests
         Assert.Equal(1.25, Module1.GetPowerWeedOffset(cutter));
 
         var other = CutterTests.NewCutter();
-        Module1.CColorActionInterface_Add(Module1.bpf(other), CutterTests.Color(5, "Cut"));
+        Module1.CColorActionInterface_Add(Module1.GetColorActionInterface(other), CutterTests.Color(5, "Cut"));
         Assert.False(Module1.CompareForSameColorActions(cutter, other, false));
-        Assert.Equal(0, Module1.CColorActionInterface_GetCount(Module1.bpf(cutter)));
+        Assert.Equal(0, Module1.CColorActionInterface_GetCount(Module1.GetColorActionInterface(cutter)));
         Assert.False(Module1.CompareForSameColorActions(cutter, other, true));
         Assert.True(Module1.CompareForSameColorActions(cutter, other, false));
     }
