@@ -43,14 +43,14 @@ bbv(PT.fg* self) {
   return *((byte*)self + 32) != 0;
 }
 
-internal static unsafe WI.Simple.ew*
+internal static unsafe WI.Simple.Point*
 bbw(PT.fg* self, int i) {
   
   if ((uint)i >= (uint)((*(int*)((byte*)self + 8 + 16) - *(int*)((byte*)self + 8 + 12)) / 40)) {
     _invalid_parameter_noinfo();
   }
   
-  return (WI.Simple.ew*)(i * 40 + *(int*)((byte*)self + 8 + 12));
+  return (WI.Simple.Point*)(i * 40 + *(int*)((byte*)self + 8 + 12));
 }
 
 /// <summary>
@@ -58,7 +58,7 @@ bbw(PT.fg* self, int i) {
 /// list (byte 32 set) wraps to point 0 and an open list returns point i itself. With 5 points, i=4
 /// gives point 0 when closed and point 4 when open.
 /// </summary>
-internal static unsafe WI.Simple.ew*
+internal static unsafe WI.Simple.Point*
 bbx(PT.fg* self, int i) {
   PT.fq* current;
   PT.fq* wrapped;
@@ -73,7 +73,7 @@ bbx(PT.fg* self, int i) {
       _invalid_parameter_noinfo();
     }
     
-    return (WI.Simple.ew*)(next * 40 + *(int*)((byte*)following + 12));
+    return (WI.Simple.Point*)(next * 40 + *(int*)((byte*)following + 12));
   }
   
   
@@ -83,7 +83,7 @@ bbx(PT.fg* self, int i) {
     if (0u >= (uint)((*(int*)((byte*)wrapped + 16) - *(int*)((byte*)wrapped + 12)) / 40)) {
       _invalid_parameter_noinfo();
     }
-    return (WI.Simple.ew*)(*(int*)((byte*)wrapped + 12));
+    return (WI.Simple.Point*)(*(int*)((byte*)wrapped + 12));
   }
   
   current = (PT.fq*)((byte*)self + 8);
@@ -91,7 +91,7 @@ bbx(PT.fg* self, int i) {
     _invalid_parameter_noinfo();
   }
   
-  return (WI.Simple.ew*)(i * 40 + *(int*)((byte*)current + 12));
+  return (WI.Simple.Point*)(i * 40 + *(int*)((byte*)current + 12));
 }
 
 internal static unsafe WI.Simple.fh*
@@ -146,8 +146,8 @@ bcg(cdl.es* self) {
 /// Assigns the contents of _Right to self. Self-assignment does nothing, and an empty _Right clears
 /// self through bdh.
 /// </summary>
-internal static unsafe std.eq*
-bck(std.eq* self, std.eq* _Right) {
+internal static unsafe std.CutObjectList*
+bck(std.CutObjectList* self, std.CutObjectList* _Right) {
   
   if (self != _Right) {
     int rightLast = *(int*)((byte*)_Right + 16);
@@ -215,7 +215,7 @@ bck(std.eq* self, std.eq* _Right) {
 /// Capacity in objects, 0 when no buffer is allocated.
 /// </summary>
 internal static unsafe uint
-bcm(std.eq* self) {
+bcm(std.CutObjectList* self) {
   uint first = (uint)(*(int*)((byte*)self + 12));
   int capacity;
   
@@ -234,8 +234,8 @@ bcm(std.eq* self) {
 /// Builds an iterator at first: word 0 copies self's first word and word 1 the first address. The
 /// check rejects a list whose first lies past its last.
 /// </summary>
-internal static unsafe std.ek*
-bcn(std.eq* self, std.ek* result) {
+internal static unsafe std.CutObjectList.const_iterator*
+bcn(std.CutObjectList* self, std.CutObjectList.const_iterator* result) {
   CCutObject* first = (CCutObject*)(*(int*)((byte*)self + 12));
   *(int*)result = 0;
   
@@ -248,8 +248,8 @@ bcn(std.eq* self, std.ek* result) {
   return result;
 }
 
-internal static unsafe std.ej*
-bcn(std.eq* self, std.ej* result) {
+internal static unsafe std.CutObjectList.iterator*
+bcn(std.CutObjectList* self, std.CutObjectList.iterator* result) {
   CCutObject* first = (CCutObject*)(*(int*)((byte*)self + 12));
   *(int*)result = 0;
   
@@ -265,8 +265,8 @@ bcn(std.eq* self, std.ej* result) {
 /// <summary>
 /// Same as bcn, positioned at last.
 /// </summary>
-internal static unsafe std.ek*
-bco(std.eq* self, std.ek* result) {
+internal static unsafe std.CutObjectList.const_iterator*
+bco(std.CutObjectList* self, std.CutObjectList.const_iterator* result) {
   CCutObject* last = (CCutObject*)(*(int*)((byte*)self + 16));
   *(int*)result = 0;
   
@@ -279,8 +279,8 @@ bco(std.eq* self, std.ek* result) {
   return result;
 }
 
-internal static unsafe std.ej*
-bco(std.eq* self, std.ej* result) {
+internal static unsafe std.CutObjectList.iterator*
+bco(std.CutObjectList* self, std.CutObjectList.iterator* result) {
   CCutObject* last = (CCutObject*)(*(int*)((byte*)self + 16));
   *(int*)result = 0;
   
@@ -294,7 +294,7 @@ bco(std.eq* self, std.ej* result) {
 }
 
 internal static unsafe uint
-bct(std.eq* self) {
+bct(std.CutObjectList* self) {
   return (uint)(*(int*)((byte*)self + 16) - *(int*)((byte*)self + 12) >> 5);
 }
 
@@ -302,25 +302,25 @@ bct(std.eq* self) {
 /// Largest element count. 134217727 * 32 = 4294967264 bytes, the biggest multiple of 32 below 2^32.
 /// </summary>
 internal static unsafe uint
-bcu(std.eq* self) {
+bcu(std.CutObjectList* self) {
   return 134217727u;
 }
 
 [return: MarshalAs(UnmanagedType.U1)]
 internal static unsafe bool
-bcv(std.eq* self) {
+bcv(std.CutObjectList* self) {
   // Masking with -32 clears the low five bits, so a distance under one 32-byte object counts as
   // empty.
   return ((*(int*)((byte*)self + 16) - *(int*)((byte*)self + 12)) & -32) == 0;
 }
 
-internal static unsafe std.er*
-bcw(std.eq* self, std.er* result) {
+internal static unsafe std.CutObjectListAllocator*
+bcw(std.CutObjectList* self, std.CutObjectListAllocator* result) {
   return result;
 }
 
 internal static unsafe CCutObject*
-bcy(std.eq* self, uint _Pos) {
+bcy(std.CutObjectList* self, uint _Pos) {
   
   if (_Pos >= (uint)(*(int*)((byte*)self + 16) - *(int*)((byte*)self + 12) >> 5)) {
     _invalid_parameter_noinfo();
@@ -330,7 +330,7 @@ bcy(std.eq* self, uint _Pos) {
 }
 
 internal static unsafe CCutObject*
-ctd(std.eq* self, uint _Pos) {
+ctd(std.CutObjectList* self, uint _Pos) {
   
   if (_Pos >= (uint)(*(int*)((byte*)self + 16) - *(int*)((byte*)self + 12) >> 5)) {
     _invalid_parameter_noinfo();
@@ -340,12 +340,12 @@ ctd(std.eq* self, uint _Pos) {
 }
 
 internal static unsafe void
-bdd(std.eq* self, uint _Count, CCutObject* _Val) {
+bdd(std.CutObjectList* self, uint _Count, CCutObject* _Val) {
   bdj(self, _Count, _Val);
 }
 
 internal static unsafe void
-bde(std.eq* self, std.ej _Where, uint _Count, CCutObject* _Val) {
+bde(std.CutObjectList* self, std.CutObjectList.iterator _Where, uint _Count, CCutObject* _Val) {
   bdn(self, _Where, _Count, _Val);
 }
 
@@ -354,7 +354,7 @@ bde(std.eq* self, std.ej _Where, uint _Count, CCutObject* _Val) {
 /// in place. Five objects swap (0,4) and (1,3).
 /// </summary>
 internal static unsafe void
-bdf(std.eq* self, CCutObject* _First, CCutObject* _Last) {
+bdf(std.CutObjectList* self, CCutObject* _First, CCutObject* _Last) {
   
   if (_First != _Last) {
     do {
@@ -375,7 +375,7 @@ bdf(std.eq* self, CCutObject* _First, CCutObject* _Last) {
 /// </summary>
 [return: MarshalAs(UnmanagedType.U1)]
 internal static unsafe bool
-bdk(std.eq* self, uint _Capacity) {
+bdk(std.CutObjectList* self, uint _Capacity) {
   
   *(int*)((byte*)self + 12) = 0;
   
@@ -392,7 +392,7 @@ bdk(std.eq* self, uint _Capacity) {
     bdp();
   }
   
-  CCutObject* storage = ben((std.er*)((byte*)self + 8), _Capacity);
+  CCutObject* storage = ben((std.CutObjectListAllocator*)((byte*)self + 8), _Capacity);
   
   *(int*)((byte*)self + 12) = (int)storage;
   
@@ -403,7 +403,7 @@ bdk(std.eq* self, uint _Capacity) {
 }
 
 internal static unsafe std.ep*
-azz(std.ep* self, std.er* _Al) {
+azz(std.ep* self, std.CutObjectListAllocator* _Al) {
   void* memory = @new(4u);
   std._Aux_cont* container;
   std._Aux_cont* allocated = (std._Aux_cont*)memory;
@@ -426,7 +426,7 @@ azz(std.ep* self, std.er* _Al) {
 }
 
 internal static unsafe std.eo*
-bds(std.eo* self, std.er* _Al) {
+bds(std.eo* self, std.CutObjectListAllocator* _Al) {
   void* memory = @new(4u);
   std._Aux_cont* container;
   std._Aux_cont* allocated = (std._Aux_cont*)memory;
@@ -482,8 +482,8 @@ bdu(std.eo* self) {
   delete((void*)(*(int*)self));
 }
 
-internal static unsafe WI.Simple.ew*
-bdv(WI.Simple.ew* self) {
+internal static unsafe WI.Simple.Point*
+bdv(WI.Simple.Point* self) {
   
   *(double*)self = 0.0;
   
@@ -498,8 +498,8 @@ bdv(WI.Simple.ew* self) {
 }
 
 [SpecialName]
-internal static unsafe WI.Simple.ew*
-bdv(WI.Simple.ew* self, WI.Simple.ew* v) {
+internal static unsafe WI.Simple.Point*
+bdv(WI.Simple.Point* self, WI.Simple.Point* v) {
   
   *(double*)self = *(double*)v;
   
@@ -518,7 +518,7 @@ bdv(WI.Simple.ew* self, WI.Simple.ew* v) {
 /// </summary>
 [return: MarshalAs(UnmanagedType.U1)]
 internal static unsafe bool
-bdw(WI.Simple.ew* self) {
+bdw(WI.Simple.Point* self) {
   int flat;
   
   if (Math.Abs(*(double*)((byte*)self + 16)) < 0.001) {
@@ -537,7 +537,7 @@ bdw(WI.Simple.ew* self) {
 /// </summary>
 [return: MarshalAs(UnmanagedType.U1)]
 internal static unsafe bool
-bdx(WI.Simple.ew* self, WI.Simple.ew* v, int nPrecision) {
+bdx(WI.Simple.Point* self, WI.Simple.Point* v, int nPrecision) {
   int flat;
   
   if (Math.Abs(*(double*)((byte*)self + 16)) < 0.001) {
@@ -563,7 +563,7 @@ bdx(WI.Simple.ew* self, WI.Simple.ew* v, int nPrecision) {
 /// </summary>
 [return: MarshalAs(UnmanagedType.U1)]
 internal static unsafe bool
-bdy(WI.Simple.ew* self, WI.Simple.ew* v, int nPrecision) {
+bdy(WI.Simple.Point* self, WI.Simple.Point* v, int nPrecision) {
   int flat;
   
   if (Math.Abs(*(double*)((byte*)self + 16)) < 0.001) {
@@ -590,7 +590,7 @@ bdy(WI.Simple.ew* self, WI.Simple.ew* v, int nPrecision) {
 /// </summary>
 [return: MarshalAs(UnmanagedType.U1)]
 internal static unsafe bool
-bdz(WI.Simple.ew* self, WI.Simple.AXIS axis, WI.Simple.ew* v, int nPrecision) {
+bdz(WI.Simple.Point* self, WI.Simple.AXIS axis, WI.Simple.Point* v, int nPrecision) {
   double scale;
   bool equal;
   
@@ -615,7 +615,7 @@ bdz(WI.Simple.ew* self, WI.Simple.AXIS axis, WI.Simple.ew* v, int nPrecision) {
 /// </summary>
 [return: MarshalAs(UnmanagedType.U1)]
 internal static unsafe bool
-bea(WI.Simple.ew* self, WI.Simple.AXIS axis, WI.Simple.ew* v, int nPrecision) {
+bea(WI.Simple.Point* self, WI.Simple.AXIS axis, WI.Simple.Point* v, int nPrecision) {
   double scale;
   bool notGreater;
   
@@ -655,7 +655,7 @@ bea(WI.Simple.ew* self, WI.Simple.AXIS axis, WI.Simple.ew* v, int nPrecision) {
 /// </summary>
 [return: MarshalAs(UnmanagedType.U1)]
 internal static unsafe bool
-beb(WI.Simple.ew* self, WI.Simple.AXIS axis, WI.Simple.ew* v1, WI.Simple.ew* v2, int nPrecision) {
+beb(WI.Simple.Point* self, WI.Simple.AXIS axis, WI.Simple.Point* v1, WI.Simple.Point* v2, int nPrecision) {
   
   double scale;
   bool inside;
@@ -696,7 +696,7 @@ beb(WI.Simple.ew* self, WI.Simple.AXIS axis, WI.Simple.ew* v1, WI.Simple.ew* v2,
 /// </summary>
 [return: MarshalAs(UnmanagedType.U1)]
 internal static unsafe bool
-bec(WI.Simple.ew* self, WI.Simple.AXIS axis, WI.Simple.ew* v1, WI.Simple.ew* v2, int nPrecision) {
+bec(WI.Simple.Point* self, WI.Simple.AXIS axis, WI.Simple.Point* v1, WI.Simple.Point* v2, int nPrecision) {
   return beb(self, axis, v2, v1, nPrecision);
 }
 
@@ -706,7 +706,7 @@ bec(WI.Simple.ew* self, WI.Simple.AXIS axis, WI.Simple.ew* v1, WI.Simple.ew* v2,
 /// </summary>
 [return: MarshalAs(UnmanagedType.U1)]
 internal static unsafe bool
-bed(WI.Simple.ew* self, WI.Simple.ew* v) {
+bed(WI.Simple.Point* self, WI.Simple.Point* v) {
   
   int same;
   
@@ -726,8 +726,8 @@ bed(WI.Simple.ew* self, WI.Simple.ew* v) {
 /// is written as -dy*x + dx*y = lineC, which v1 satisfies. Example: v1=(0,0), v2=(4,2), self Y=1,
 /// AXIS.X gives lineA=-2, lineC=0, X=(0-1*4)/-2=2.
 /// </summary>
-internal static unsafe WI.Simple.ew*
-bee(WI.Simple.ew* self, WI.Simple.ew* result, WI.Simple.AXIS axis, WI.Simple.ew* v1, WI.Simple.ew* v2) {
+internal static unsafe WI.Simple.Point*
+bee(WI.Simple.Point* self, WI.Simple.Point* result, WI.Simple.AXIS axis, WI.Simple.Point* v1, WI.Simple.Point* v2) {
   
   double dx;
   double lineA;
@@ -828,7 +828,7 @@ beh(std.fn* self) {
 /// <summary>
 /// Same next-point rule as bbx, including the wrap on a closed list.
 /// </summary>
-internal static unsafe WI.Simple.ew*
+internal static unsafe WI.Simple.Point*
 ctb(PT.fg* self, int i) {
   PT.fq* current;
   PT.fq* wrapped;
@@ -843,7 +843,7 @@ ctb(PT.fg* self, int i) {
       _invalid_parameter_noinfo();
     }
     
-    return (WI.Simple.ew*)(next * 40 + *(int*)((byte*)following + 12));
+    return (WI.Simple.Point*)(next * 40 + *(int*)((byte*)following + 12));
   }
   
   
@@ -852,7 +852,7 @@ ctb(PT.fg* self, int i) {
     if (0u >= (uint)((*(int*)((byte*)wrapped + 16) - *(int*)((byte*)wrapped + 12)) / 40)) {
       _invalid_parameter_noinfo();
     }
-    return (WI.Simple.ew*)(*(int*)((byte*)wrapped + 12));
+    return (WI.Simple.Point*)(*(int*)((byte*)wrapped + 12));
   }
   
   current = (PT.fq*)((byte*)self + 8);
@@ -860,11 +860,11 @@ ctb(PT.fg* self, int i) {
     _invalid_parameter_noinfo();
   }
   
-  return (WI.Simple.ew*)(i * 40 + *(int*)((byte*)current + 12));
+  return (WI.Simple.Point*)(i * 40 + *(int*)((byte*)current + 12));
 }
 
 internal static unsafe void
-bem(std.er* self, CCutObject* _Ptr, uint count) {
+bem(std.CutObjectListAllocator* self, CCutObject* _Ptr, uint count) {
   delete((void*)_Ptr);
 }
 
@@ -908,7 +908,7 @@ bey(WI.Simple.fi* pT) {
 }
 
 internal static unsafe void
-bfa(std.ft* self, WI.Simple.ew* _Ptr, uint count) {
+bfa(std.ft* self, WI.Simple.Point* _Ptr, uint count) {
   delete((void*)_Ptr);
 }
 
@@ -989,26 +989,26 @@ bfj(std.ga* self) {
 /// </summary>
 internal static unsafe void
 bfk(std.fr* self) {
-  WI.Simple.ew* item;
+  WI.Simple.Point* item;
   uint first;
-  WI.Simple.ew* last;
+  WI.Simple.Point* last;
   std.fr* allocator;
   
   first = (uint)(*(int*)((byte*)self + 12));
   if (first != 0u) {
-    last = (WI.Simple.ew*)(*(int*)((byte*)self + 16));
+    last = (WI.Simple.Point*)(*(int*)((byte*)self + 16));
     
-    item = (WI.Simple.ew*)first;
+    item = (WI.Simple.Point*)first;
     if (item != last) {
       allocator = (std.fr*)((byte*)self + 8);
       do {
         cnm((gd*)allocator, item);
-        item = (WI.Simple.ew*)((byte*)item + 40);
+        item = (WI.Simple.Point*)((byte*)item + 40);
       } while (item != last);
     }
     
     first = (uint)(*(int*)((byte*)self + 12));
-    cmw((gd*)((byte*)self + 8), (WI.Simple.ew*)first, (uint)((*(int*)((byte*)self + 20) - (int)first) / 40));
+    cmw((gd*)((byte*)self + 8), (WI.Simple.Point*)first, (uint)((*(int*)((byte*)self + 20) - (int)first) / 40));
   }
   
   *(int*)((byte*)self + 12) = 0;
@@ -1035,14 +1035,14 @@ bfp(std.fp* self, WI.Simple.ez* _First, WI.Simple.ez* _Last) {
 }
 
 internal static unsafe void
-bfs(std.fr* self, WI.Simple.ew* _First, WI.Simple.ew* _Last) {
-  WI.Simple.ew* item;
+bfs(std.fr* self, WI.Simple.Point* _First, WI.Simple.Point* _Last) {
+  WI.Simple.Point* item;
   item = _First;
   if (_First != _Last) {
     std.fr* allocator = (std.fr*)((byte*)self + 8);
     do {
       cnm((gd*)allocator, item);
-      item = (WI.Simple.ew*)((byte*)item + 40);
+      item = (WI.Simple.Point*)((byte*)item + 40);
     } while (item != _Last);
   }
 }
@@ -1190,8 +1190,8 @@ bgy(WI.Simple.ez* _First, WI.Simple.ez* _Last, WI.Simple.ez* _Val) {
 /// Copies the five doubles of _Val into the slot at _Ptr; a null _Ptr is skipped.
 /// </summary>
 internal static unsafe void
-bgz(std.ft* self, WI.Simple.ew* _Ptr, WI.Simple.ew* _Val) {
-  WI.Simple.ew* target;
+bgz(std.ft* self, WI.Simple.Point* _Ptr, WI.Simple.Point* _Val) {
+  WI.Simple.Point* target;
   void* memory = (void*)_Ptr;
   target = _Ptr;
   
@@ -1217,7 +1217,7 @@ bgz(std.ft* self, WI.Simple.ew* _Ptr, WI.Simple.ew* _Val) {
 }
 
 internal static unsafe void
-bha(std.er* self, CCutObject* _Ptr, CCutObject* _Val) {
+bha(std.CutObjectListAllocator* self, CCutObject* _Ptr, CCutObject* _Val) {
   CCutObject* target;
   void* memory = (void*)_Ptr;
   target = _Ptr;

@@ -9,7 +9,7 @@ using System.Runtime.InteropServices;
 namespace WI.Simple
 {
     internal enum AXIS { X, Y }
-    [StructLayout(LayoutKind.Sequential, Size = 40)] internal struct ew { }
+    [StructLayout(LayoutKind.Sequential, Size = 40)] internal struct Point { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ey { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct ez { }
     [StructLayout(LayoutKind.Sequential, Size = 32)] internal struct et { }

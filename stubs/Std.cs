@@ -44,7 +44,7 @@ namespace std
     [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct jn { }
     [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct jo { }
     [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct jp { }
-    [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct eq { internal struct iterator { } internal struct const_iterator { } }
+    internal struct eq { internal struct iterator { } internal struct const_iterator { } }
     [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct er { internal struct iterator { } internal struct const_iterator { } }
     [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct il { internal struct iterator { } internal struct const_iterator { } }
     [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct im { internal struct iterator { } internal struct const_iterator { } }
@@ -67,8 +67,13 @@ namespace std
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct _Aux_cont { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct dq { }
     [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct dr { }
-    [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct ej { }
-    [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct ek { }
+    /// <summary>The list of 32-byte cut objects; its iterators hold the auxiliary block and the element.</summary>
+    [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct CutObjectList
+    {
+        [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct iterator { }
+        [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct const_iterator { }
+    }
+    internal struct CutObjectListAllocator { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct eo { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ep { }
     [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct fc { }
@@ -393,46 +398,46 @@ internal partial class Module1
 
     internal static void bdp() => throw new ArgumentOutOfRangeException(null, "vector<T> too long");
     internal static void bgs() => throw new ArgumentOutOfRangeException(null, "vector<T> too long");
-    internal static unsafe CCutObject* ben(std.er* allocator, uint _Count) => (CCutObject*)@new(_Count * 32u);
+    internal static unsafe CCutObject* ben(std.CutObjectListAllocator* allocator, uint _Count) => (CCutObject*)@new(_Count * 32u);
     internal static unsafe uint cng(fv* allocator) => 0x3FFFFFFFu;
     internal static unsafe WI.Simple.ey* cnf(fv* allocator, uint _Count, int hint) => (WI.Simple.ey*)@new(_Count * 4u);
     internal static unsafe void cmn(void* memory) => delete(memory);
     internal static unsafe void cmr(fu* allocator, int memory, uint count) => delete(memory);
     internal static unsafe void cms(fv* allocator, WI.Simple.ey* memory, uint count) => delete(memory);
     internal static unsafe void cmu(gc* allocator, WI.Simple.ez* memory, uint count) => delete(memory);
-    internal static unsafe void cmw(gd* allocator, WI.Simple.ew* memory, uint count) => delete(memory);
+    internal static unsafe void cmw(gd* allocator, WI.Simple.Point* memory, uint count) => delete(memory);
     internal static unsafe void cni(fv* allocator, WI.Simple.ey* item) => bbh((PT.fa*)item);
     internal static unsafe void cnk(gc* allocator, WI.Simple.ez* item) => bbi((PT.fb*)item);
     /// <summary>Points are five doubles: nothing to destroy.</summary>
-    internal static unsafe void cnm(gd* allocator, WI.Simple.ew* item) { }
+    internal static unsafe void cnm(gd* allocator, WI.Simple.Point* item) { }
 
     /// <summary>Destroys [first, last) of the cut-object list: its objects hold plain values.</summary>
-    internal static unsafe void bdl(std.eq* self, CCutObject* first, CCutObject* last) { }
+    internal static unsafe void bdl(std.CutObjectList* self, CCutObject* first, CCutObject* last) { }
 
     /// <summary>clear(): the objects are destroyed, the storage kept.</summary>
-    internal static unsafe void bdh(std.eq* self)
+    internal static unsafe void bdh(std.CutObjectList* self)
     {
         bdl(self, *(CCutObject**)((byte*)self + 12), *(CCutObject**)((byte*)self + 16));
         *(int*)((byte*)self + 16) = *(int*)((byte*)self + 12);
     }
 
     /// <summary>Copy-constructs [first, last) into raw storage at dest; returns its end.</summary>
-    internal static unsafe CCutObject* bgb(std.eq* self, CCutObject* first, CCutObject* last, CCutObject* dest)
+    internal static unsafe CCutObject* bgb(std.CutObjectList* self, CCutObject* first, CCutObject* last, CCutObject* dest)
     {
         for (; first != last; first = (CCutObject*)((byte*)first + 32), dest = (CCutObject*)((byte*)dest + 32))
         {
-            bha((std.er*)((byte*)self + 8), dest, first);
+            bha((std.CutObjectListAllocator*)((byte*)self + 8), dest, first);
         }
         return dest;
     }
 
     /// <summary>assign(n, value): the value is copied first, since it may live in the list.</summary>
-    internal static unsafe void bdj(std.eq* self, uint _Count, CCutObject* _Val)
+    internal static unsafe void bdj(std.CutObjectList* self, uint _Count, CCutObject* _Val)
     {
         CCutObject value;
         bar(&value, _Val);
         bdh(self);
-        std.ej begin;
+        std.CutObjectList.iterator begin;
         bdn(self, *bcn(self, &begin), _Count, &value);
     }
 
@@ -440,7 +445,7 @@ internal partial class Module1
     /// insert(where, n, value): storage grows by half, at least to fit; the objects from where on
     /// move back by n.
     /// </summary>
-    internal static unsafe void bdn(std.eq* self, std.ej _Where, uint _Count, CCutObject* _Val)
+    internal static unsafe void bdn(std.CutObjectList* self, std.CutObjectList.iterator _Where, uint _Count, CCutObject* _Val)
     {
         CCutObject value;
         bar(&value, _Val);
@@ -453,7 +458,7 @@ internal partial class Module1
             {
                 bdp();
             }
-            std.eq grown;
+            std.CutObjectList grown;
             bdk(&grown, Math.Max(size + _Count, capacity + capacity / 2u));
             CCutObject* end = bgb(self, (CCutObject*)first, (CCutObject*)where, *(CCutObject**)((byte*)&grown + 12));
             end = bgb(self, (CCutObject*)where, (CCutObject*)last, (CCutObject*)((byte*)end + _Count * 32u));
@@ -473,7 +478,7 @@ internal partial class Module1
         }
         for (uint i = 0; i < _Count; i++)
         {
-            bha((std.er*)((byte*)self + 8), (CCutObject*)(where + i * 32u), &value);
+            bha((std.CutObjectListAllocator*)((byte*)self + 8), (CCutObject*)(where + i * 32u), &value);
         }
         *(byte**)((byte*)self + 16) = last + _Count * 32u;
     }

@@ -19,16 +19,16 @@ public unsafe class GeometryTests
         return (PT.fg*)list;
     }
 
-    static WI.Simple.ew* Point(double x, double y) => *(WI.Simple.ew**)((byte*)Points(false, x, y) + 20);
+    static WI.Simple.Point* Point(double x, double y) => *(WI.Simple.Point**)((byte*)Points(false, x, y) + 20);
 
-    static WI.Simple.ew* Flat(WI.Simple.ew* point, double flat)
+    static WI.Simple.Point* Flat(WI.Simple.Point* point, double flat)
     {
         *(double*)((byte*)point + 16) = flat;
         return point;
     }
 
-    static double X(WI.Simple.ew* point) => *(double*)point;
-    static double Y(WI.Simple.ew* point) => *(double*)((byte*)point + 8);
+    static double X(WI.Simple.Point* point) => *(double*)point;
+    static double Y(WI.Simple.Point* point) => *(double*)((byte*)point + 8);
 
     [Fact]
     public void APointListCountsReadsAndWrapsWhenClosed()
@@ -98,7 +98,7 @@ public unsafe class GeometryTests
         return cutObject;
     }
 
-    static int[] Tags(std.eq* list)
+    static int[] Tags(std.CutObjectList* list)
     {
         var tags = new int[Module1.bct(list)];
         for (uint i = 0; i < tags.Length; i++) tags[i] = *(int*)Module1.bcy(list, i);
@@ -108,10 +108,10 @@ public unsafe class GeometryTests
     [Fact]
     public void TheCutObjectListAssignsInsertsReadsAndReverses()
     {
-        var list = (std.eq*)Native.New(24u);
+        var list = (std.CutObjectList*)Native.New(24u);
         Module1.bdd(list, 3u, Object(1));
         Assert.Equal(3u, Module1.bcm(list));
-        std.ej where;
+        std.CutObjectList.iterator where;
         Module1.bcn(list, &where);
         *(int*)((byte*)&where + 4) += 32;
         Module1.bde(list, where, 2u, Object(2));
@@ -131,8 +131,8 @@ public unsafe class GeometryTests
     [Fact]
     public void AssigningAListCoversEachSizeCase()
     {
-        var source = (std.eq*)Native.New(24u);
-        var target = (std.eq*)Native.New(24u);
+        var source = (std.CutObjectList*)Native.New(24u);
+        var target = (std.CutObjectList*)Native.New(24u);
         Module1.bdd(source, 2u, Object(5));
         Module1.bck(target, source);
         Assert.Equal(new[] { 5, 5 }, Tags(target));
