@@ -9,12 +9,12 @@ internal partial class Module1 {
 /// offsets 12 and 16. The count is their byte distance divided by the 8-byte element size.
 /// </summary>
 internal static unsafe int
-bbr(PT.fe* self) {
+GetEntryCount(PT.fe* self) {
   return *(int*)((byte*)self + 8 + 16) - *(int*)((byte*)self + 8 + 12) >> 3;
 }
 
 internal static unsafe WI.Simple.ez*
-bbs(PT.fe* self, int i) {
+GetEntryAt(PT.fe* self, int i) {
   
   // The unsigned cast makes a negative i fail the same check as an index past the end.
   if ((uint)i >= (uint)(*(int*)((byte*)self + 8 + 16) - *(int*)((byte*)self + 8 + 12) >> 3)) {
@@ -30,21 +30,22 @@ bbt(PT.fb* self) {
 }
 
 internal static unsafe int
-bbu(PT.fg* self) {
+GetPointCount(PT.fg* self) {
   return (*(int*)((byte*)self + 8 + 16) - *(int*)((byte*)self + 8 + 12)) / 40;
 }
 
 /// <summary>
-/// Byte 32 marks the point list as closed; bbx and ctb use it to wrap to point 0.
+/// Byte 32 marks the point list as closed; GetNextPoint and GetNextPointConst use it to wrap to
+/// point 0.
 /// </summary>
 [return: MarshalAs(UnmanagedType.U1)]
 internal static unsafe bool
-bbv(PT.fg* self) {
+IsClosed(PT.fg* self) {
   return *((byte*)self + 32) != 0;
 }
 
 internal static unsafe WI.Simple.Point*
-bbw(PT.fg* self, int i) {
+GetPointAt(PT.fg* self, int i) {
   
   if ((uint)i >= (uint)((*(int*)((byte*)self + 8 + 16) - *(int*)((byte*)self + 8 + 12)) / 40)) {
     _invalid_parameter_noinfo();
@@ -59,7 +60,7 @@ bbw(PT.fg* self, int i) {
 /// gives point 0 when closed and point 4 when open.
 /// </summary>
 internal static unsafe WI.Simple.Point*
-bbx(PT.fg* self, int i) {
+GetNextPoint(PT.fg* self, int i) {
   PT.fq* current;
   PT.fq* wrapped;
   PT.fq* following;
@@ -483,7 +484,7 @@ bdu(std.eo* self) {
 }
 
 internal static unsafe WI.Simple.Point*
-bdv(WI.Simple.Point* self) {
+Point_Point(WI.Simple.Point* self) {
   
   *(double*)self = 0.0;
   
@@ -499,7 +500,7 @@ bdv(WI.Simple.Point* self) {
 
 [SpecialName]
 internal static unsafe WI.Simple.Point*
-bdv(WI.Simple.Point* self, WI.Simple.Point* v) {
+Point_Assign(WI.Simple.Point* self, WI.Simple.Point* v) {
   
   *(double*)self = *(double*)v;
   
@@ -518,7 +519,7 @@ bdv(WI.Simple.Point* self, WI.Simple.Point* v) {
 /// </summary>
 [return: MarshalAs(UnmanagedType.U1)]
 internal static unsafe bool
-bdw(WI.Simple.Point* self) {
+IsFlat(WI.Simple.Point* self) {
   int flat;
   
   if (Math.Abs(*(double*)((byte*)self + 16)) < 0.001) {
@@ -531,13 +532,13 @@ bdw(WI.Simple.Point* self) {
 }
 
 /// <summary>
-/// Compares the values at offset 8 at nPrecision, and only when self passes the bdw test; otherwise
-/// the result is false. The casts truncate toward zero. With nPrecision 100, 1.239 and 1.231 both
-/// become 123 and match, and -0.009 and 0.009 both become 0.
+/// Compares the values at offset 8 at nPrecision, and only when self passes the IsFlat test;
+/// otherwise the result is false. The casts truncate toward zero. With nPrecision 100, 1.239 and
+/// 1.231 both become 123 and match, and -0.009 and 0.009 both become 0.
 /// </summary>
 [return: MarshalAs(UnmanagedType.U1)]
 internal static unsafe bool
-bdx(WI.Simple.Point* self, WI.Simple.Point* v, int nPrecision) {
+IsSameY(WI.Simple.Point* self, WI.Simple.Point* v, int nPrecision) {
   int flat;
   
   if (Math.Abs(*(double*)((byte*)self + 16)) < 0.001) {
@@ -559,11 +560,11 @@ bdx(WI.Simple.Point* self, WI.Simple.Point* v, int nPrecision) {
 }
 
 /// <summary>
-/// As bdx, but compares the values at offset 0.
+/// As IsSameY, but compares the values at offset 0.
 /// </summary>
 [return: MarshalAs(UnmanagedType.U1)]
 internal static unsafe bool
-bdy(WI.Simple.Point* self, WI.Simple.Point* v, int nPrecision) {
+IsSameX(WI.Simple.Point* self, WI.Simple.Point* v, int nPrecision) {
   int flat;
   
   if (Math.Abs(*(double*)((byte*)self + 16)) < 0.001) {
@@ -590,7 +591,7 @@ bdy(WI.Simple.Point* self, WI.Simple.Point* v, int nPrecision) {
 /// </summary>
 [return: MarshalAs(UnmanagedType.U1)]
 internal static unsafe bool
-bdz(WI.Simple.Point* self, WI.Simple.AXIS axis, WI.Simple.Point* v, int nPrecision) {
+IsSameOnAxis(WI.Simple.Point* self, WI.Simple.AXIS axis, WI.Simple.Point* v, int nPrecision) {
   double scale;
   bool equal;
   
@@ -615,7 +616,7 @@ bdz(WI.Simple.Point* self, WI.Simple.AXIS axis, WI.Simple.Point* v, int nPrecisi
 /// </summary>
 [return: MarshalAs(UnmanagedType.U1)]
 internal static unsafe bool
-bea(WI.Simple.Point* self, WI.Simple.AXIS axis, WI.Simple.Point* v, int nPrecision) {
+IsNotGreaterOnAxis(WI.Simple.Point* self, WI.Simple.AXIS axis, WI.Simple.Point* v, int nPrecision) {
   double scale;
   bool notGreater;
   
@@ -655,7 +656,7 @@ bea(WI.Simple.Point* self, WI.Simple.AXIS axis, WI.Simple.Point* v, int nPrecisi
 /// </summary>
 [return: MarshalAs(UnmanagedType.U1)]
 internal static unsafe bool
-beb(WI.Simple.Point* self, WI.Simple.AXIS axis, WI.Simple.Point* v1, WI.Simple.Point* v2, int nPrecision) {
+IsWithin(WI.Simple.Point* self, WI.Simple.AXIS axis, WI.Simple.Point* v1, WI.Simple.Point* v2, int nPrecision) {
   
   double scale;
   bool inside;
@@ -696,8 +697,8 @@ beb(WI.Simple.Point* self, WI.Simple.AXIS axis, WI.Simple.Point* v1, WI.Simple.P
 /// </summary>
 [return: MarshalAs(UnmanagedType.U1)]
 internal static unsafe bool
-bec(WI.Simple.Point* self, WI.Simple.AXIS axis, WI.Simple.Point* v1, WI.Simple.Point* v2, int nPrecision) {
-  return beb(self, axis, v2, v1, nPrecision);
+IsWithinReversed(WI.Simple.Point* self, WI.Simple.AXIS axis, WI.Simple.Point* v1, WI.Simple.Point* v2, int nPrecision) {
+  return IsWithin(self, axis, v2, v1, nPrecision);
 }
 
 /// <summary>
@@ -706,7 +707,7 @@ bec(WI.Simple.Point* self, WI.Simple.AXIS axis, WI.Simple.Point* v1, WI.Simple.P
 /// </summary>
 [return: MarshalAs(UnmanagedType.U1)]
 internal static unsafe bool
-bed(WI.Simple.Point* self, WI.Simple.Point* v) {
+IsSameXY(WI.Simple.Point* self, WI.Simple.Point* v) {
   
   int same;
   
@@ -727,7 +728,7 @@ bed(WI.Simple.Point* self, WI.Simple.Point* v) {
 /// AXIS.X gives lineA=-2, lineC=0, X=(0-1*4)/-2=2.
 /// </summary>
 internal static unsafe WI.Simple.Point*
-bee(WI.Simple.Point* self, WI.Simple.Point* result, WI.Simple.AXIS axis, WI.Simple.Point* v1, WI.Simple.Point* v2) {
+Intersect(WI.Simple.Point* self, WI.Simple.Point* result, WI.Simple.AXIS axis, WI.Simple.Point* v1, WI.Simple.Point* v2) {
   
   double dx;
   double lineA;
@@ -826,10 +827,10 @@ beh(std.fn* self) {
 }
 
 /// <summary>
-/// Same next-point rule as bbx, including the wrap on a closed list.
+/// Same next-point rule as GetNextPoint, including the wrap on a closed list.
 /// </summary>
 internal static unsafe WI.Simple.Point*
-ctb(PT.fg* self, int i) {
+GetNextPointConst(PT.fg* self, int i) {
   PT.fq* current;
   PT.fq* wrapped;
   PT.fq* following;

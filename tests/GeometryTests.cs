@@ -35,15 +35,15 @@ public unsafe class GeometryTests
     {
         var closed = Points(true, 0, 0, 4, 0, 4, 3);
         var open = Points(false, 0, 0, 4, 0, 4, 3);
-        Assert.Equal(3, Module1.bbu(closed));
-        Assert.True(Module1.bbv(closed));
-        Assert.Equal(4.0, X(Module1.bbw(closed, 1)));
-        Assert.Equal(3.0, Y(Module1.bbx(closed, 1)));
-        Assert.Equal(0.0, X(Module1.bbx(closed, 2)));
-        Assert.Equal(4.0, X(Module1.ctb(open, 2)));
-        Assert.Throws<ArgumentOutOfRangeException>(() => Module1.bbw(open, 3));
-        Assert.Throws<ArgumentOutOfRangeException>(() => Module1.bbw(open, -1));
-        Assert.Throws<ArgumentOutOfRangeException>(() => Module1.bbx(Points(true), 0));
+        Assert.Equal(3, Module1.GetPointCount(closed));
+        Assert.True(Module1.IsClosed(closed));
+        Assert.Equal(4.0, X(Module1.GetPointAt(closed, 1)));
+        Assert.Equal(3.0, Y(Module1.GetNextPoint(closed, 1)));
+        Assert.Equal(0.0, X(Module1.GetNextPoint(closed, 2)));
+        Assert.Equal(4.0, X(Module1.GetNextPointConst(open, 2)));
+        Assert.Throws<ArgumentOutOfRangeException>(() => Module1.GetPointAt(open, 3));
+        Assert.Throws<ArgumentOutOfRangeException>(() => Module1.GetPointAt(open, -1));
+        Assert.Throws<ArgumentOutOfRangeException>(() => Module1.GetNextPoint(Points(true), 0));
     }
 
     [Fact]
@@ -51,18 +51,18 @@ public unsafe class GeometryTests
     {
         var a = Point(1.239, -0.009);
         var b = Point(1.231, 0.009);
-        Assert.True(Module1.bdy(a, b, 100));
-        Assert.True(Module1.bdx(a, b, 100));
-        Assert.False(Module1.bdy(a, b, 1000));
-        Assert.False(Module1.bdx(Flat(Point(1, 1), 0.5), Point(1, 1), 100));
-        Assert.True(Module1.bdw(Flat(Point(1, 1), 0.0009)));
-        Assert.True(Module1.bdz(a, WI.Simple.AXIS.X, b, 100));
-        Assert.False(Module1.bdz(a, WI.Simple.AXIS.Y, Point(0, 0.02), 100));
-        Assert.True(Module1.bea(a, WI.Simple.AXIS.X, b, 100));
-        Assert.False(Module1.bea(a, WI.Simple.AXIS.X, b, 1000));
-        Assert.True(Module1.bea(b, WI.Simple.AXIS.Y, Point(0, 0.01), 1000));
-        Assert.True(Module1.bed(Point(2, 3), Point(2, 3)));
-        Assert.False(Module1.bed(Point(2, 3), Point(2, 3.0000001)));
+        Assert.True(Module1.IsSameX(a, b, 100));
+        Assert.True(Module1.IsSameY(a, b, 100));
+        Assert.False(Module1.IsSameX(a, b, 1000));
+        Assert.False(Module1.IsSameY(Flat(Point(1, 1), 0.5), Point(1, 1), 100));
+        Assert.True(Module1.IsFlat(Flat(Point(1, 1), 0.0009)));
+        Assert.True(Module1.IsSameOnAxis(a, WI.Simple.AXIS.X, b, 100));
+        Assert.False(Module1.IsSameOnAxis(a, WI.Simple.AXIS.Y, Point(0, 0.02), 100));
+        Assert.True(Module1.IsNotGreaterOnAxis(a, WI.Simple.AXIS.X, b, 100));
+        Assert.False(Module1.IsNotGreaterOnAxis(a, WI.Simple.AXIS.X, b, 1000));
+        Assert.True(Module1.IsNotGreaterOnAxis(b, WI.Simple.AXIS.Y, Point(0, 0.01), 1000));
+        Assert.True(Module1.IsSameXY(Point(2, 3), Point(2, 3)));
+        Assert.False(Module1.IsSameXY(Point(2, 3), Point(2, 3.0000001)));
     }
 
     [Fact]
@@ -70,24 +70,24 @@ public unsafe class GeometryTests
     {
         var low = Point(1, 10);
         var high = Point(3, 20);
-        Assert.True(Module1.beb(Point(1, 0), WI.Simple.AXIS.X, low, high, 10));
-        Assert.True(Module1.beb(Point(0, 20), WI.Simple.AXIS.Y, low, high, 10));
-        Assert.False(Module1.beb(Point(3.2, 0), WI.Simple.AXIS.X, low, high, 10));
-        Assert.False(Module1.beb(Point(2, 0), WI.Simple.AXIS.X, high, low, 10));
-        Assert.True(Module1.bec(Point(2, 0), WI.Simple.AXIS.X, high, low, 10));
+        Assert.True(Module1.IsWithin(Point(1, 0), WI.Simple.AXIS.X, low, high, 10));
+        Assert.True(Module1.IsWithin(Point(0, 20), WI.Simple.AXIS.Y, low, high, 10));
+        Assert.False(Module1.IsWithin(Point(3.2, 0), WI.Simple.AXIS.X, low, high, 10));
+        Assert.False(Module1.IsWithin(Point(2, 0), WI.Simple.AXIS.X, high, low, 10));
+        Assert.True(Module1.IsWithinReversed(Point(2, 0), WI.Simple.AXIS.X, high, low, 10));
     }
 
     [Fact]
     public void LinesIntersectOnTheHeldCoordinateAndParallelLinesGiveZero()
     {
         var result = Point(9, 9);
-        Module1.bee(Point(7, 1), result, WI.Simple.AXIS.X, Point(0, 0), Point(4, 2));
+        Module1.Intersect(Point(7, 1), result, WI.Simple.AXIS.X, Point(0, 0), Point(4, 2));
         Assert.Equal((2.0, 1.0), (X(result), Y(result)));
-        Module1.bee(Point(2, 7), result, WI.Simple.AXIS.Y, Point(0, 0), Point(4, 2));
+        Module1.Intersect(Point(2, 7), result, WI.Simple.AXIS.Y, Point(0, 0), Point(4, 2));
         Assert.Equal((2.0, 1.0), (X(result), Y(result)));
-        Module1.bee(Point(7, 1), result, WI.Simple.AXIS.X, Point(0, 1), Point(4, 1));
+        Module1.Intersect(Point(7, 1), result, WI.Simple.AXIS.X, Point(0, 1), Point(4, 1));
         Assert.Equal((0.0, 1.0), (X(result), Y(result)));
-        Module1.bee(Point(2, 7), result, WI.Simple.AXIS.Y, Point(3, 0), Point(3, 5));
+        Module1.Intersect(Point(2, 7), result, WI.Simple.AXIS.Y, Point(3, 0), Point(3, 5));
         Assert.Equal((2.0, 0.0), (X(result), Y(result)));
     }
 
@@ -169,9 +169,9 @@ public unsafe class GeometryTests
         *(PT.fg**)entries = points;
         *(byte**)(path + 20) = entries;
         *(byte**)(path + 24) = *(byte**)(path + 28) = entries + 8;
-        Assert.Equal(1, Module1.bbr((PT.fe*)path));
-        Assert.True(Module1.bbz(Module1.bbt((PT.fb*)Module1.bbs((PT.fe*)path, 0))) == (WI.Simple.fh*)points);
-        Assert.Throws<ArgumentOutOfRangeException>(() => Module1.bbs((PT.fe*)path, 1));
+        Assert.Equal(1, Module1.GetEntryCount((PT.fe*)path));
+        Assert.True(Module1.bbz(Module1.bbt((PT.fb*)Module1.GetEntryAt((PT.fe*)path, 0))) == (WI.Simple.fh*)points);
+        Assert.Throws<ArgumentOutOfRangeException>(() => Module1.GetEntryAt((PT.fe*)path, 1));
 
         byte* set = Native.New(32u);
         *(int*)(set + 4) = 1;
