@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 
-// The native cut objects, polygon sets and colours that Module1.StartupAndCutObjects.cs reaches through
-// pointers, with the native members it calls. A cut object (88 bytes) holds its polygon set at 8,
+// The native cut objects, polygon sets and colours that Module1.StartupAndCutObjects.cs reaches
+// through pointers, with the native members it calls. A cut object (88 bytes) holds its polygon set at 8,
 // its colour at 16, its page at 72 and its line width at 80; a polygon set, polygon or sub-polygon
 // keeps its reference count at 4.
 [StructLayout(LayoutKind.Sequential, Size = 88)] internal struct CCutObject { }
@@ -80,7 +80,7 @@ internal partial class Module1
 }
 
 // The cutter-driver records on the native side (Module1.DriverRecords.cs). Their strings are
-// ATL CStringA fields and their lists are std trees (12 bytes each). The 003 part's wrappers of
+// ATL CStringA fields and their lists are std trees (12 bytes each). The driver's wrappers of
 // the same names hold the GCHandle of their managed record at offset 4 instead.
 [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct CCDGlobal { internal enum CD_MEASUREMENT_TYPE { } }
 [StructLayout(LayoutKind.Sequential, Size = 104)] internal struct CCDPort { }

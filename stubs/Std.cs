@@ -387,8 +387,7 @@ internal partial class Module1
         for (int i = 12; i < nil; i++) copy[i] = node[i];
         if (size == 24u)
         {
-            *(int*)(copy + 12) = 0;
-            CStringAssign((ATL.CStringA*)(copy + 12), (ATL.CStringA*)(node + 12));
+            CStringConstruct((ATL.CStringA*)(copy + 12), (ATL.CStringA*)(node + 12));
         }
         *(byte**)(copy + 4) = parent;
         *(byte**)copy = CopyTreeNodes(*(byte**)node, copy, head, size, nil);
@@ -396,8 +395,8 @@ internal partial class Module1
         return copy;
     }
 
-    internal static void bdp() => throw new ArgumentOutOfRangeException(null, "vector<T> too long");
-    internal static void bgs() => throw new ArgumentOutOfRangeException(null, "vector<T> too long");
+    internal static void bdp() => _Xlen();
+    internal static void bgs() => _Xlen();
     internal static unsafe CCutObject* ben(std.CutObjectListAllocator* allocator, uint _Count) => (CCutObject*)@new(_Count * 32u);
     internal static unsafe uint cng(fv* allocator) => 0x3FFFFFFFu;
     internal static unsafe WI.Simple.ey* cnf(fv* allocator, uint _Count, int hint) => (WI.Simple.ey*)@new(_Count * 4u);
